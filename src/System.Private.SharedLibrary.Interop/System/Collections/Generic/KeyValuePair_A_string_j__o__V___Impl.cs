@@ -1,0 +1,46 @@
+using System;
+using System.Diagnostics.Contracts;
+using __System = global::System;
+using __ComObject = global::System.__ComObject;
+using System.Runtime.CompilerServices;
+
+namespace System.Collections.Generic
+{
+    public static class KeyValuePair_A_string_j__o__V___Impl
+    {
+        public static class Stubs
+        {
+            // Getting the "Key" property
+            public static System.String get_Key(__ComObject __this)
+            {
+                System.String __retVal = __Interop.ForwardComStubs.Stub_1<global::Windows.Foundation.Collections.IKeyValuePair<System.String, System.Object>>(__this, 6);
+                DebugAnnotations.PreviousCallContainsUserCode();
+                return __retVal;
+            }
+
+            // Getting the "Value" property
+            public static System.Object get_Value(__ComObject __this)
+            {
+                System.Object __retVal = __Interop.ForwardComStubs.Stub_11<global::Windows.Foundation.Collections.IKeyValuePair<System.String, System.Object>>(__this, 7);
+                DebugAnnotations.PreviousCallContainsUserCode();
+                return __retVal;
+            }
+
+        }
+
+        internal struct Vtbl
+        {
+            private IntPtr pfnQueryInterface;
+            private IntPtr pfnAddRef;
+            private IntPtr pfnRelease;
+            private IntPtr pfnGetIids;
+            private IntPtr pfnGetRuntimeClassName;
+            private IntPtr pfnGetTrustLevel;
+            private IntPtr pfnget_Key_;
+            private IntPtr pfnget_Value_;
+
+            private static Vtbl s_staticVtable;
+            private static IntPtr s_cachedVtable;
+        }
+    }
+}
