@@ -9,7 +9,7 @@ namespace System.Collections.Generic
     using global::Mcg.System;
 
 
-    public static class IList_A_ushort_V___Impl
+    public static partial class IList_A_ushort_V___Impl
     {
         public static class Stubs
         {

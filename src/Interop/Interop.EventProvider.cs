@@ -2,7 +2,7 @@ using global::System.Runtime.InteropServices;
 using global::System.Diagnostics;
 using global::System.Diagnostics.Tracing;
 
-internal static class Interop_mincore_EtwEnableCallback__System_Diagnostics_Tracing__Impl
+internal static partial class Interop_mincore_EtwEnableCallback__System_Diagnostics_Tracing__Impl
 {
     public sealed unsafe class NativeWrapperDelegate : global::System.Runtime.InteropServices.NativeFunctionPointerWrapper {
         internal NativeWrapperDelegate (global::System.IntPtr functionPointer) : base(functionPointer) {}

@@ -8,7 +8,7 @@
 [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 [global::System.Runtime.CompilerServices.ReflectionBlockedAttribute]
 [global::System.Diagnostics.DebuggerStepThroughAttribute]
-internal static class Interop_mincore_EtwEnableCallback__System_Diagnostics_Tracing__Impl
+internal static partial class Interop_mincore_EtwEnableCallback__System_Diagnostics_Tracing__Impl
 {
     internal static unsafe void ReverseDelegateStub(
         global::System.Guid* unsafe_sourceId,

@@ -8,7 +8,6 @@ using global::System.Runtime.InteropServices;
 using global::System.Runtime.InteropServices.WindowsRuntime;
 using global::System.Security;
 using global::System.Threading;
-using global::Internal.Runtime.CompilerServices;
 
 namespace Windows.Foundation {
     static public partial class IPropertyValue__Impl {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Windows.Foundation;
 
 namespace System.Runtime.InteropServices.WindowsRuntime {
-    public sealed partial class CLRIKeyValuePairImpl<K,V> : BoxedKeyValuePair, Windows.Foundation.Collections.IKeyValuePair<K,V>  {
+    public sealed partial class CLRIKeyValuePairImpl<K,V> : BoxedKeyValuePair, global::Windows.Foundation.Collections.IKeyValuePair<K,V>  {
         public CLRIKeyValuePairImpl(ref KeyValuePair<K,V> pair) {
             _pair = pair;
         }
@@ -38,7 +38,7 @@ namespace System.Runtime.InteropServices.WindowsRuntime {
                 return wrapperAsThis._pair;
             }
 
-            var wrapperAsIKeyValuePair = wrapper as Windows.Foundation.Collections.IKeyValuePair<K,V>;
+            var wrapperAsIKeyValuePair = wrapper as global::Windows.Foundation.Collections.IKeyValuePair<K,V>;
             return new KeyValuePair<K,V>(wrapperAsIKeyValuePair.Key, wrapperAsIKeyValuePair.Value);
         }
 

@@ -3,6 +3,7 @@ using System.Diagnostics.Contracts;
 using __System = global::System;
 using __ComObject = global::System.__ComObject;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 namespace System.Collections.Generic
 {

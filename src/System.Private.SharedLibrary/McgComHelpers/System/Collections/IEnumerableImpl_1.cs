@@ -6,7 +6,6 @@ using global::System;
 using global::System.Collections;
 using global::System.Collections.Generic;
 
-using global::Internal.Runtime.CompilerServices;
 
 namespace System.Collections
 {
@@ -14,7 +13,7 @@ namespace System.Collections
     {
         public static class Stubs
         {
-            public static unsafe Windows.UI.Xaml.Interop.IBindableIterator First(__ComObject __this) { return __Interop.ForwardComStubs.Stub_2<global::System.Collections.IEnumerable, Windows.UI.Xaml.Interop.IBindableIterator>(__this, 6); }
+            public static unsafe global::Windows.UI.Xaml.Interop.IBindableIterator First(__ComObject __this) { return __Interop.ForwardComStubs.Stub_2<global::System.Collections.IEnumerable, global::Windows.UI.Xaml.Interop.IBindableIterator>(__this, 6); }
         }
 
         [StructLayout(LayoutKind.Sequential)]

@@ -6,7 +6,6 @@ using global::System;
 using global::System.Collections;
 using global::System.Collections.Generic;
 
-using global::Internal.Runtime.CompilerServices;
 
 namespace System.Collections
 {
@@ -16,7 +15,7 @@ namespace System.Collections
         {
             public static unsafe System.Object GetAt(__ComObject __this, UInt32 index) { return __Interop.ForwardComStubs.Stub_4(__this, index, 6); }
             public static unsafe UInt32 get_Size(__ComObject __this) { return __Interop.ForwardComStubs.Stub_5(__this, 7); }
-            public static unsafe Windows.UI.Xaml.Interop.IBindableVectorView GetView(__ComObject __this) { return __Interop.ForwardComStubs.Stub_2<global::System.Collections.IList, Windows.UI.Xaml.Interop.IBindableVectorView>(__this, 8); }
+            public static unsafe global::Windows.UI.Xaml.Interop.IBindableVectorView GetView(__ComObject __this) { return __Interop.ForwardComStubs.Stub_2<global::System.Collections.IList, global::Windows.UI.Xaml.Interop.IBindableVectorView>(__this, 8); }
             public static unsafe bool IndexOf(__ComObject __this, System.Object value, out UInt32 index) { return __Interop.ForwardComStubs.Stub_6(__this, value, out index, 9); }
             public static unsafe void SetAt(__ComObject __this, UInt32 index, System.Object value) { __Interop.ForwardComStubs.Stub_7(__this, index, value, 10); }
             public static unsafe void InsertAt(__ComObject __this, UInt32 index, System.Object value) { __Interop.ForwardComStubs.Stub_7(__this, index, value, 11); }

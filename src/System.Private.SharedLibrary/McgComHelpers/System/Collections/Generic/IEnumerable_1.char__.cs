@@ -5,7 +5,6 @@ using global::System;
 using global::System.Collections;
 using global::System.Collections.Generic;
 
-using global::Internal.Runtime.CompilerServices;
 
 namespace System.Collections.Generic
 {
@@ -13,7 +12,7 @@ namespace System.Collections.Generic
     {
         public static class Stubs
         {
-            public static Windows.Foundation.Collections.IIterator<char> First(__ComObject __this) { return __Interop.ForwardComStubs.Stub_2<global::System.Collections.Generic.IEnumerable<char>, Windows.Foundation.Collections.IIterator<char>>(__this, 6); }
+            public static global::Windows.Foundation.Collections.IIterator<char> First(__ComObject __this) { return __Interop.ForwardComStubs.Stub_2<global::System.Collections.Generic.IEnumerable<char>, global::Windows.Foundation.Collections.IIterator<char>>(__this, 6); }
         }
     }
 }

@@ -6,7 +6,6 @@ using global::System.Runtime.InteropServices.WindowsRuntime;
 using global::System.Collections;
 using global::System.Collections.Specialized;
 using global::System.Collections.Generic;
-using global::Internal.Runtime.CompilerServices;
 
 namespace System.Collections.Specialized
 {

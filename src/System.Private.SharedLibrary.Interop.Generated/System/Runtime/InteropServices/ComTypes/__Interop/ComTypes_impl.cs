@@ -6,12 +6,11 @@ namespace System.Runtime.InteropServices.ComTypes {
     using System.Dynamic;
     using System.Runtime;
     using System.Linq.Expressions;
-    using Internal.Runtime.Augments;
     using System.Security;
 
 
-    internal static class IBindCtx__System_Private_Interop__Impl {
-        internal static class Stubs {
+    internal static partial class IBindCtx__System_Private_Interop__Impl {
+        internal static partial class Stubs {
             internal static void RegisterObjectBound(global::System.__ComObject __this, object punk) {
                 __Interop.ForwardComStubs.Stub_47<global::System.Runtime.InteropServices.ComTypes.IBindCtx>(__this, punk, 3);
                 
@@ -64,7 +63,7 @@ namespace System.Runtime.InteropServices.ComTypes {
         }
     }
 
-    internal static class IRunningObjectTable__System_Private_Interop__Impl {
+    internal static partial class IRunningObjectTable__System_Private_Interop__Impl {
         internal static class Stubs {
             unsafe internal static int Register(global::System.__ComObject __this, int grfFlags, object punkObject, global::System.Runtime.InteropServices.ComTypes.IMoniker pmkObjectName) {
                 void** __punkObject_native = default(void**);

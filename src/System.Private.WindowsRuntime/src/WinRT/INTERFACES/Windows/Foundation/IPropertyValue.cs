@@ -4,9 +4,6 @@ using global::System.Diagnostics;
 using global::System.Reflection;
 using global::System.Runtime.CompilerServices;
 
-using global::Internal.Runtime;
-using global::Internal.Runtime.Augments;
-using global::Internal.NativeFormat;
 using global::System.Collections.Generic;
 using global::System.Runtime.InteropServices;
 using global::System.Runtime.InteropServices.WindowsRuntime;
@@ -16,10 +13,8 @@ using global::Windows.Foundation.Collections;
 
 using global::Windows.UI.Xaml;
 using global::Windows.UI.Xaml.Interop;
-using global::Windows.UI.Xaml.Controls.Primitives;
 
 using global::__Interop;
-using global::__Interop.ComCallHelpers;
 
 #pragma warning disable 436
 [assembly: InternalsVisibleTo("App")]
@@ -50,12 +45,12 @@ namespace Windows.Foundation
     #region internal projected types
 
 
-    public static class IPropertyValue__Impl
+    public static partial class IPropertyValue__Impl
     {
 
         #region Public API
         #endregion
-        public static class Stubs
+        public static partial class Stubs
         {
             unsafe public static global::Windows.Foundation.PropertyType get_Type(System.__ComObject __this)
             {
