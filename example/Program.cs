@@ -1,0 +1,35 @@
+// Runs the library's jobs against the stand-in Windows host (stubs/).
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using StandIn;
+
+static class Program
+{
+    static void Main()
+    {
+        Host.Attach(typeof(McgMarshal).Assembly);
+
+        // Job 1: a WinRT IVector<Int32> used as a .NET IList<int>.
+        IntPtr vector = Host.CreateVector("i4", new[] { 1, 2, 3 });
+        var list = (IList<int>)McgMarshal.ComInterfaceToObject(vector, typeof(IList<int>).TypeHandle);
+        var items = new int[list.Count];
+        list.CopyTo(items, 0);
+        Console.WriteLine("read:    [" + string.Join(", ", items) + "] (Count " + list.Count + ", list[1] = " + list[1] + ", IndexOf(3) = " + list.IndexOf(3) + ")");
+        list[1] = 20;
+        list.Add(4);
+        list.Insert(0, 0);
+        list.Remove(3);
+        Console.WriteLine("wrote:   list[1] = 20, Add(4), Insert(0, 0), Remove(3)");
+        Console.WriteLine("host:    [" + string.Join(", ", Host.ReadVector<int>(vector)) + "]");
+        try
+        {
+            Console.WriteLine(list[10]);
+        }
+        catch (ArgumentOutOfRangeException)
+        {
+            Console.WriteLine("list[10]: ArgumentOutOfRangeException (E_BOUNDS from the host)");
+        }
+        Host.Release(vector);
+    }
+}
