@@ -16,7 +16,6 @@ namespace __Interop
         public static implicit operator NativeArg(int v) { return new NativeArg { Value = v }; }
         public static implicit operator NativeArg(uint v) { return new NativeArg { Value = v }; }
         public static implicit operator NativeArg(long v) { return new NativeArg { Value = v }; }
-        public static implicit operator NativeArg(ulong v) { return new NativeArg { Value = (long)v }; }
         public static implicit operator NativeArg(bool v) { return new NativeArg { Value = v ? 1 : 0 }; }
         public static implicit operator NativeArg(IntPtr v) { return new NativeArg { Value = (long)v }; }
         public static implicit operator NativeArg(void* v) { return new NativeArg { Value = (long)v }; }

@@ -58,19 +58,6 @@ namespace __Interop
             return result;
         }
 
-        private static void In<TThis, T>(__ComObject __this, T value, RuntimeTypeHandle valueType, int __methodIndex)
-        {
-            IntPtr pValue = McgMarshal.ObjectToComInterface(value, valueType);
-            try
-            {
-                ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, pValue);
-            }
-            finally
-            {
-                McgMarshal.ComSafeRelease(pValue);
-            }
-        }
-
         internal static string Stub_1<TThis>(__ComObject __this, int __methodIndex)
         {
             return HStringToStringAndFree(Out<TThis, IntPtr>(__this, __methodIndex));
@@ -217,7 +204,18 @@ namespace __Interop
 
         internal static void Stub_45<TThis>(__ComObject __this, int value, int __methodIndex) { ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, value); }
 
-        internal static void Stub_47<TThis>(__ComObject __this, object punk, int __methodIndex) { In<TThis, object>(__this, punk, typeof(__com_IUnknown).TypeHandle, __methodIndex); }
+        internal static void Stub_47<TThis>(__ComObject __this, object punk, int __methodIndex)
+        {
+            IntPtr pUnk = McgMarshal.ObjectToComInterface(punk, typeof(__com_IUnknown).TypeHandle);
+            try
+            {
+                ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, pUnk);
+            }
+            finally
+            {
+                McgMarshal.ComSafeRelease(pUnk);
+            }
+        }
 
         internal static void Stub_48<TThis>(__ComObject __this, out IEnumString ppenum, int __methodIndex) { ppenum = ToObject<IEnumString>(Out<TThis, IntPtr>(__this, __methodIndex)); }
 
@@ -249,7 +247,14 @@ namespace __Interop
                 IntPtr result = IntPtr.Zero;
                 fixed (Guid* pIid = &riid)
                     ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, pBindCtx, pToLeft, pIid, &result);
-                ppv = ToObject<object>(result);
+                try
+                {
+                    ppv = McgMarshal.ComInterfaceToObject(result, typeof(__com_IUnknown).TypeHandle);
+                }
+                finally
+                {
+                    McgMarshal.ComSafeRelease(result);
+                }
             }
             finally
             {

@@ -178,21 +178,6 @@ namespace System.Runtime.InteropServices
             return new string(buffer, 0, (int)length);
         }
 
-        /// <summary>A new HSTRING holding a copy of <paramref name="str"/>; the caller frees it.</summary>
-        public static IntPtr StringToHString(string str)
-        {
-            if (str == null)
-                throw new ArgumentNullException(nameof(str));
-            void* hstring;
-            fixed (char* pChars = str)
-            {
-                int hr = ExternalInterop.WindowsCreateString(pChars, (uint)str.Length, &hstring);
-                if (hr < 0)
-                    throw GetExceptionForHR(hr);
-            }
-            return new IntPtr(hstring);
-        }
-
         /// <summary>A fast-pass HSTRING over the pinned characters of <paramref name="str"/>, valid while they stay pinned.</summary>
         public static void StringToHStringReference(char* pchPinnedSourceString, string sourceString, HSTRING_HEADER* pHeader, HSTRING* phString)
         {

@@ -8,7 +8,7 @@ namespace System.Runtime.InteropServices
 {
     /// <summary>
     /// The interop type table: for each interface that the library marshals, its IID, the RCW class
-    /// to create for it and, for interfaces that .NET objects expose to COM, the vtable of its Vtbl struct.
+    /// to create for it.
     /// Filled by Mcg.StartupCodeTrigger.InternalInitialize().
     /// </summary>
     internal static class McgTypeTable
@@ -18,16 +18,15 @@ namespace System.Runtime.InteropServices
             internal Type InterfaceType;
             internal Guid Iid;
             internal Func<__ComObject> CreateRcw;
-            internal Func<IntPtr> GetVtable;
         }
 
         private static readonly Dictionary<RuntimeTypeHandle, Entry> s_entries = new Dictionary<RuntimeTypeHandle, Entry>();
         private static readonly Dictionary<RuntimeTypeHandle, Guid> s_iids = new Dictionary<RuntimeTypeHandle, Guid>();
 
-        internal static void Register(Type interfaceType, Func<__ComObject> createRcw, Func<IntPtr> getVtable = null)
+        internal static void Register(Type interfaceType, Func<__ComObject> createRcw)
         {
             lock (s_entries)
-                s_entries[interfaceType.TypeHandle] = new Entry { InterfaceType = interfaceType, Iid = GetIid(interfaceType.TypeHandle), CreateRcw = createRcw, GetVtable = getVtable };
+                s_entries[interfaceType.TypeHandle] = new Entry { InterfaceType = interfaceType, Iid = GetIid(interfaceType.TypeHandle), CreateRcw = createRcw };
         }
 
         internal static Entry Find(RuntimeTypeHandle interfaceType)
@@ -38,13 +37,6 @@ namespace System.Runtime.InteropServices
                 Entry entry;
                 return s_entries.TryGetValue(interfaceType, out entry) ? entry : null;
             }
-        }
-
-        internal static Entry[] All()
-        {
-            global::Mcg.StartupCodeTrigger.Initialize();
-            lock (s_entries)
-                return new List<Entry>(s_entries.Values).ToArray();
         }
 
         /// <summary>The IID of an interface: its [Guid], or for a parameterized WinRT interface the WinRT SHA-1 rule.</summary>
