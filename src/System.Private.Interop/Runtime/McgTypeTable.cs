@@ -7,16 +7,14 @@ using global::System.Text;
 namespace System.Runtime.InteropServices
 {
     /// <summary>
-    /// The interop type table: for each interface that the library marshals, its IID, the RCW class
-    /// to create for it.
+    /// The interop type table: for each interface that the library marshals, the RCW class to create
+    /// for it (its IID comes from GetIid).
     /// Filled by Mcg.StartupCodeTrigger.InternalInitialize().
     /// </summary>
     internal static class McgTypeTable
     {
         internal sealed class Entry
         {
-            internal Type InterfaceType;
-            internal Guid Iid;
             internal Func<__ComObject> CreateRcw;
         }
 
@@ -26,7 +24,7 @@ namespace System.Runtime.InteropServices
         internal static void Register(Type interfaceType, Func<__ComObject> createRcw)
         {
             lock (s_entries)
-                s_entries[interfaceType.TypeHandle] = new Entry { InterfaceType = interfaceType, Iid = GetIid(interfaceType.TypeHandle), CreateRcw = createRcw };
+                s_entries[interfaceType.TypeHandle] = new Entry { CreateRcw = createRcw };
         }
 
         internal static Entry Find(RuntimeTypeHandle interfaceType)
