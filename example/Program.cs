@@ -31,5 +31,21 @@ static class Program
             Console.WriteLine("list[10]: ArgumentOutOfRangeException (E_BOUNDS from the host)");
         }
         Host.Release(vector);
+
+        // Job 5: a host PropertyValue read in .NET, and .NET values read by the host through their CCWs.
+        IntPtr boxed = Host.CreatePropertyValue(Windows.Foundation.PropertyType.Double, 2.5);
+        var value = (Windows.Foundation.IPropertyValue)McgMarshal.ComInterfaceToObject(boxed, typeof(Windows.Foundation.IPropertyValue).TypeHandle);
+        Console.WriteLine("host value: " + value.Type + " " + value.GetDouble() + ", unboxed: " + McgMarshal.IInspectableToObject(boxed));
+        Host.Release(boxed);
+        IntPtr ccw = McgMarshal.ObjectToIInspectable(new[] { 1, 2, 3 });
+        Windows.Foundation.PropertyType type;
+        double[] doubles;
+        Host.ReadPropertyValue(ccw, Windows.Foundation.PropertyType.DoubleArray, out type, out doubles);
+        Console.WriteLine("host read: " + type + " as DoubleArray [" + string.Join(", ", doubles) + "]");
+        Host.Release(ccw);
+        ccw = McgMarshal.ObjectToIInspectable(300);
+        int hr = Host.ReadPropertyValue(ccw, Windows.Foundation.PropertyType.UInt8, out type, out byte[] bytes);
+        Console.WriteLine("host read: " + type + " 300 as UInt8: HRESULT 0x" + hr.ToString("X8") + " (DISP_E_OVERFLOW)");
+        Host.Release(ccw);
     }
 }

@@ -18,6 +18,7 @@ constexpr HRESULT E_OUTOFMEMORY = (HRESULT)0x8007000E;
 constexpr HRESULT E_INVALIDARG = (HRESULT)0x80070057;
 constexpr HRESULT E_BOUNDS = (HRESULT)0x8000000B;
 constexpr HRESULT E_CHANGED_STATE = (HRESULT)0x8000000C;
+constexpr HRESULT TYPE_E_TYPEMISMATCH = (HRESULT)0x80028CA0;
 
 struct GUID
 {
@@ -50,6 +51,8 @@ struct IInspectable : IUnknown
 EXPORT void* CoTaskMemAlloc(size_t size);
 EXPORT void CoTaskMemFree(void* p);
 EXPORT HRESULT WindowsCreateString(const char16_t* source, uint32_t length, HSTRING* string);
+EXPORT HRESULT WindowsDeleteString(HSTRING string);
+EXPORT const char16_t* WindowsGetStringRawBuffer(HSTRING string, uint32_t* length);
 
 // Reference counting shared by the stand-in's objects; Derived's IUnknown slots call these.
 struct RefCount

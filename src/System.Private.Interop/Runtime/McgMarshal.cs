@@ -46,8 +46,22 @@ namespace System.Runtime.InteropServices
         }
 
         /// <summary>The .NET object for a native interface pointer: null for 0, the .NET target for one of our
-        /// CCWs, else the RCW for its native identity (the class the type table gives for <paramref name="interfaceType"/>).</summary>
+        /// CCWs, else the RCW for its native identity (the class the type table gives for <paramref name="interfaceType"/>).
+        /// Asked for as IUnknown or IInspectable, our boxes give back their value and a native IPropertyValue
+        /// holding a scalar or a string gives its .NET value.</summary>
         public static object ComInterfaceToObject(IntPtr pComItf, RuntimeTypeHandle interfaceType)
+        {
+            if (pComItf == IntPtr.Zero)
+                return null;
+            if (!IsObjectType(interfaceType))
+                return ComInterfaceToObject_NoUnboxing(pComItf, interfaceType);
+            object target;
+            if (TryGetCcwTarget(pComItf, out target))
+                return Unbox(target);
+            return UnboxPropertyValue(pComItf) ?? GetOrCreateRcw(pComItf, interfaceType);
+        }
+
+        public static object ComInterfaceToObject_NoUnboxing(IntPtr pComItf, RuntimeTypeHandle interfaceType)
         {
             if (pComItf == IntPtr.Zero)
                 return null;
@@ -57,9 +71,62 @@ namespace System.Runtime.InteropServices
             return GetOrCreateRcw(pComItf, interfaceType);
         }
 
-        public static object ComInterfaceToObject_NoUnboxing(IntPtr pComItf, RuntimeTypeHandle interfaceType)
+        /// <summary>The .NET object for an IInspectable pointer, unboxed.</summary>
+        public static object IInspectableToObject(IntPtr pInspectable)
         {
-            return ComInterfaceToObject(pComItf, interfaceType);
+            return ComInterfaceToObject(pInspectable, typeof(__com_IInspectable).TypeHandle);
+        }
+
+        /// <summary>An IInspectable pointer for a .NET object, AddRef'd; strings, scalars, arrays and key/value pairs boxed.</summary>
+        public static IntPtr ObjectToIInspectable(object obj)
+        {
+            return ObjectToComInterface(obj, typeof(__com_IInspectable).TypeHandle);
+        }
+
+        private static bool IsObjectType(RuntimeTypeHandle interfaceType)
+        {
+            return interfaceType.Equals(typeof(__com_IInspectable).TypeHandle) || interfaceType.Equals(typeof(__com_IUnknown).TypeHandle);
+        }
+
+        /// <summary>The value of a native IPropertyValue scalar or string; its RCW for an array or another type;
+        /// null when the object is no IPropertyValue.</summary>
+        private static object UnboxPropertyValue(IntPtr pComItf)
+        {
+            Guid iid = typeof(global::Windows.Foundation.IPropertyValue).GUID;
+            IntPtr pValue;
+            if (QueryInterface(pComItf, ref iid, out pValue) < 0)
+                return null;
+            __ComObject rcw;
+            try
+            {
+                rcw = GetOrCreateRcw(pValue, typeof(global::Windows.Foundation.IPropertyValue).TypeHandle);
+            }
+            finally
+            {
+                ComSafeRelease(pValue);
+            }
+            switch (global::Windows.Foundation.IPropertyValue__Impl.Stubs.get_Type(rcw))
+            {
+                case global::Windows.Foundation.PropertyType.UInt8: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetUInt8(rcw);
+                case global::Windows.Foundation.PropertyType.Int16: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetInt16(rcw);
+                case global::Windows.Foundation.PropertyType.UInt16: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetUInt16(rcw);
+                case global::Windows.Foundation.PropertyType.Int32: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetInt32(rcw);
+                case global::Windows.Foundation.PropertyType.UInt32: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetUInt32(rcw);
+                case global::Windows.Foundation.PropertyType.Int64: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetInt64(rcw);
+                case global::Windows.Foundation.PropertyType.UInt64: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetUInt64(rcw);
+                case global::Windows.Foundation.PropertyType.Single: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetSingle(rcw);
+                case global::Windows.Foundation.PropertyType.Double: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetDouble(rcw);
+                case global::Windows.Foundation.PropertyType.Char16: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetChar16(rcw);
+                case global::Windows.Foundation.PropertyType.Boolean: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetBoolean(rcw);
+                case global::Windows.Foundation.PropertyType.String: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetString(rcw);
+                case global::Windows.Foundation.PropertyType.Guid: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetGuid(rcw);
+                case global::Windows.Foundation.PropertyType.DateTime: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetDateTime(rcw);
+                case global::Windows.Foundation.PropertyType.TimeSpan: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetTimeSpan(rcw);
+                case global::Windows.Foundation.PropertyType.Point: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetPoint(rcw);
+                case global::Windows.Foundation.PropertyType.Size: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetSize(rcw);
+                case global::Windows.Foundation.PropertyType.Rect: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetRect(rcw);
+                default: return rcw;
+            }
         }
 
         internal static __ComObject GetOrCreateRcw(IntPtr pComItf, RuntimeTypeHandle interfaceType)
@@ -111,7 +178,7 @@ namespace System.Runtime.InteropServices
         }
 
         /// <summary>A native pointer for <paramref name="obj"/> as <paramref name="interfaceType"/>, AddRef'd for the caller:
-        /// 0 for null, the RCW's own pointer, or the CCW of a .NET object.</summary>
+        /// 0 for null, the RCW's own pointer, or the CCW of a .NET object (boxed first when asked for as IUnknown or IInspectable).</summary>
         public static IntPtr ObjectToComInterface(object obj, RuntimeTypeHandle interfaceType)
         {
             if (obj == null)
@@ -124,7 +191,100 @@ namespace System.Runtime.InteropServices
                 GC.KeepAlive(rcw);
                 return p;
             }
+            if (IsObjectType(interfaceType))
+                obj = Box(obj);
             return GetCcwForObject(obj, interfaceType);
+        }
+
+        /// <summary>The .NET target of one of our CCWs.</summary>
+        public static object ThisPointerToTargetObject(IntPtr pUnk)
+        {
+            return ComCallableObject.FromBlock(pUnk).Target;
+        }
+
+        private static bool TryGetCcwTarget(IntPtr pComItf, out object target)
+        {
+            target = ComCallableObject.IsCcw(pComItf) ? ComCallableObject.FromBlock(pComItf).Target : null;
+            return target != null;
+        }
+
+        /// <summary>The CCW of <paramref name="obj"/> for <paramref name="interfaceType"/>, AddRef'd; the object must
+        /// implement an interface that the type table exposes, or be asked for as IUnknown or IInspectable.</summary>
+        private static IntPtr GetCcwForObject(object obj, RuntimeTypeHandle interfaceType)
+        {
+            ComCallableObject ccw = ComCallableObject.Get(obj);
+            if (IsObjectType(interfaceType))
+                return ccw.GetIdentity();
+            McgTypeTable.Entry entry = McgTypeTable.Find(interfaceType);
+            Type type = Type.GetTypeFromHandle(interfaceType);
+            if (entry == null || entry.GetCcwVtable == null || !type.IsInstanceOfType(obj))
+                throw new InvalidCastException("Unable to expose an object of type '" + obj.GetType() + "' to native code as '" + type + "'.", unchecked((int)0x80004002));
+            return ccw.GetInterface(interfaceType, entry.GetCcwVtable());
+        }
+
+        // The PropertyType of each .NET type that WinRT boxes as an IPropertyValue (object only as array elements).
+        private static readonly Dictionary<Type, global::Windows.Foundation.PropertyType> s_propertyTypes = new Dictionary<Type, global::Windows.Foundation.PropertyType>
+        {
+            { typeof(byte), global::Windows.Foundation.PropertyType.UInt8 }, { typeof(short), global::Windows.Foundation.PropertyType.Int16 },
+            { typeof(ushort), global::Windows.Foundation.PropertyType.UInt16 }, { typeof(int), global::Windows.Foundation.PropertyType.Int32 },
+            { typeof(uint), global::Windows.Foundation.PropertyType.UInt32 }, { typeof(long), global::Windows.Foundation.PropertyType.Int64 },
+            { typeof(ulong), global::Windows.Foundation.PropertyType.UInt64 }, { typeof(float), global::Windows.Foundation.PropertyType.Single },
+            { typeof(double), global::Windows.Foundation.PropertyType.Double }, { typeof(char), global::Windows.Foundation.PropertyType.Char16 },
+            { typeof(bool), global::Windows.Foundation.PropertyType.Boolean }, { typeof(string), global::Windows.Foundation.PropertyType.String },
+            { typeof(object), global::Windows.Foundation.PropertyType.Inspectable }, { typeof(DateTimeOffset), global::Windows.Foundation.PropertyType.DateTime },
+            { typeof(TimeSpan), global::Windows.Foundation.PropertyType.TimeSpan }, { typeof(Guid), global::Windows.Foundation.PropertyType.Guid },
+            { typeof(global::Windows.Foundation.Point), global::Windows.Foundation.PropertyType.Point },
+            { typeof(global::Windows.Foundation.Size), global::Windows.Foundation.PropertyType.Size },
+            { typeof(global::Windows.Foundation.Rect), global::Windows.Foundation.PropertyType.Rect },
+        };
+
+        /// <summary>The WinRT box of a string, scalar, array of a PropertyType, KeyValuePair or KeyValuePair[];
+        /// any other object as it is.</summary>
+        internal static object Box(object obj)
+        {
+            Type type = obj.GetType();
+            global::Windows.Foundation.PropertyType propertyType;
+            if (type != typeof(object) && s_propertyTypes.TryGetValue(type, out propertyType))
+                return new global::System.Runtime.InteropServices.WindowsRuntime.PropertyValueImpl(obj, (int)propertyType);
+            Type element = type.IsArray && type.GetArrayRank() == 1 ? type.GetElementType() : null;
+            if (element != null && s_propertyTypes.TryGetValue(element, out propertyType))
+                return Activator.CreateInstance(typeof(global::System.Runtime.InteropServices.WindowsRuntime.ReferenceArrayImpl<>).MakeGenericType(element), obj, propertyType + 1024);
+            if (IsKeyValuePair(type))
+                return ((global::System.Runtime.InteropServices.WindowsRuntime.BoxedKeyValuePair)RuntimeHelpers.GetUninitializedObject(
+                    typeof(global::System.Runtime.InteropServices.WindowsRuntime.CLRIKeyValuePairImpl<,>).MakeGenericType(type.GetGenericArguments()))).Initialize(obj);
+            if (element != null && IsKeyValuePair(element))
+                return ((global::System.Runtime.InteropServices.WindowsRuntime.BoxedKeyValuePair)Activator.CreateInstance(
+                    typeof(global::System.Runtime.InteropServices.WindowsRuntime.CLRIKeyValuePairArrayImpl<,>).MakeGenericType(element.GetGenericArguments()))).Initialize(obj);
+            return obj;
+        }
+
+        private static bool IsKeyValuePair(Type type)
+        {
+            return type.IsGenericType && type.GetGenericTypeDefinition() == typeof(KeyValuePair<,>);
+        }
+
+        /// <summary>The value in one of our boxes; any other object as it is.</summary>
+        internal static object Unbox(object target)
+        {
+            global::System.Runtime.InteropServices.WindowsRuntime.PropertyValueImpl value = target as global::System.Runtime.InteropServices.WindowsRuntime.PropertyValueImpl;
+            if (value != null)
+                return value.Data;
+            global::System.Runtime.InteropServices.WindowsRuntime.BoxedKeyValuePair pair = target as global::System.Runtime.InteropServices.WindowsRuntime.BoxedKeyValuePair;
+            return pair != null ? pair.GetTarget() : target;
+        }
+
+        /// <summary>A new HSTRING holding <paramref name="value"/> (0 for null or empty); the receiver frees it.</summary>
+        internal static IntPtr StringToHString(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+                return IntPtr.Zero;
+            void* hstring;
+            int hr;
+            fixed (char* chars = value)
+                hr = ExternalInterop.WindowsCreateString(chars, (uint)value.Length, &hstring);
+            if (hr < 0)
+                throw GetExceptionForHR(hr);
+            return (IntPtr)hstring;
         }
 
         public static T FastCast<T>(object value) where T : class

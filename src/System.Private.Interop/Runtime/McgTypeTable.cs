@@ -8,7 +8,8 @@ namespace System.Runtime.InteropServices
 {
     /// <summary>
     /// The interop type table: for each interface that the library marshals, the RCW class to create
-    /// for it (its IID comes from GetIid).
+    /// for it and, for an interface that .NET objects are exposed through, the vtable of its CCW
+    /// (its IID comes from GetIid).
     /// Filled by Mcg.StartupCodeTrigger.InternalInitialize().
     /// </summary>
     internal static class McgTypeTable
@@ -16,15 +17,51 @@ namespace System.Runtime.InteropServices
         internal sealed class Entry
         {
             internal Func<__ComObject> CreateRcw;
+            internal Func<IntPtr> GetCcwVtable;
         }
 
         private static readonly Dictionary<RuntimeTypeHandle, Entry> s_entries = new Dictionary<RuntimeTypeHandle, Entry>();
         private static readonly Dictionary<RuntimeTypeHandle, Guid> s_iids = new Dictionary<RuntimeTypeHandle, Guid>();
 
-        internal static void Register(Type interfaceType, Func<__ComObject> createRcw)
+        internal static void Register(Type interfaceType, Func<__ComObject> createRcw, Func<IntPtr> getCcwVtable = null)
         {
             lock (s_entries)
-                s_entries[interfaceType.TypeHandle] = new Entry { CreateRcw = createRcw };
+                s_entries[interfaceType.TypeHandle] = new Entry { CreateRcw = createRcw, GetCcwVtable = getCcwVtable };
+        }
+
+        /// <summary>The CCW-exposable interface with IID <paramref name="iid"/>, if <paramref name="target"/> implements it.</summary>
+        internal static bool FindCcwInterface(Guid iid, object target, out RuntimeTypeHandle interfaceType, out IntPtr vtable)
+        {
+            global::Mcg.StartupCodeTrigger.Initialize();
+            lock (s_entries)
+            {
+                foreach (KeyValuePair<RuntimeTypeHandle, Entry> entry in s_entries)
+                {
+                    if (entry.Value.GetCcwVtable != null && GetIid(entry.Key) == iid && Type.GetTypeFromHandle(entry.Key).IsInstanceOfType(target))
+                    {
+                        interfaceType = entry.Key;
+                        vtable = entry.Value.GetCcwVtable();
+                        return true;
+                    }
+                }
+            }
+            interfaceType = default(RuntimeTypeHandle);
+            vtable = IntPtr.Zero;
+            return false;
+        }
+
+        /// <summary>The IIDs of the CCW-exposable interfaces that <paramref name="target"/> implements.</summary>
+        internal static List<Guid> GetCcwIids(object target)
+        {
+            global::Mcg.StartupCodeTrigger.Initialize();
+            List<Guid> iids = new List<Guid>();
+            lock (s_entries)
+            {
+                foreach (KeyValuePair<RuntimeTypeHandle, Entry> entry in s_entries)
+                    if (entry.Value.GetCcwVtable != null && Type.GetTypeFromHandle(entry.Key).IsInstanceOfType(target))
+                        iids.Add(GetIid(entry.Key));
+            }
+            return iids;
         }
 
         internal static Entry Find(RuntimeTypeHandle interfaceType)

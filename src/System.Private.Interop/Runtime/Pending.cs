@@ -5,98 +5,6 @@ using global::Windows.Foundation;
 
 namespace System.Runtime.InteropServices.WindowsRuntime
 {
-    /// <summary>A .NET value boxed for WinRT as an IPropertyValue (job 5).</summary>
-    public partial class PropertyValueImpl : IPropertyValue
-    {
-        protected object m_data;
-        protected short m_type;
-
-        internal PropertyValueImpl(object data, int type)
-        {
-            Initialize(data, type);
-        }
-
-        public virtual void Initialize(object val, int type)
-        {
-            m_data = val;
-            m_type = (short)type;
-        }
-
-        public PropertyType Type { get { return (PropertyType)m_type; } }
-        public bool IsNumericScalar { get { throw new NotImplementedException(); } }
-        public byte GetUInt8() { throw new NotImplementedException(); }
-        public short GetInt16() { throw new NotImplementedException(); }
-        public ushort GetUInt16() { throw new NotImplementedException(); }
-        public int GetInt32() { throw new NotImplementedException(); }
-        public uint GetUInt32() { throw new NotImplementedException(); }
-        public long GetInt64() { throw new NotImplementedException(); }
-        public ulong GetUInt64() { throw new NotImplementedException(); }
-        public float GetSingle() { throw new NotImplementedException(); }
-        public double GetDouble() { throw new NotImplementedException(); }
-        public char GetChar16() { throw new NotImplementedException(); }
-        public bool GetBoolean() { throw new NotImplementedException(); }
-        public string GetString() { throw new NotImplementedException(); }
-        public Guid GetGuid() { throw new NotImplementedException(); }
-        public DateTimeOffset GetDateTime() { throw new NotImplementedException(); }
-        public TimeSpan GetTimeSpan() { throw new NotImplementedException(); }
-        public Point GetPoint() { throw new NotImplementedException(); }
-        public Size GetSize() { throw new NotImplementedException(); }
-        public Rect GetRect() { throw new NotImplementedException(); }
-        public void GetUInt8Array(out byte[] value) { throw new NotImplementedException(); }
-        public void GetInt16Array(out short[] value) { throw new NotImplementedException(); }
-        public void GetUInt16Array(out ushort[] value) { throw new NotImplementedException(); }
-        public void GetInt32Array(out int[] value) { throw new NotImplementedException(); }
-        public void GetUInt32Array(out uint[] value) { throw new NotImplementedException(); }
-        public void GetInt64Array(out long[] value) { throw new NotImplementedException(); }
-        public void GetUInt64Array(out ulong[] value) { throw new NotImplementedException(); }
-        public void GetSingleArray(out float[] value) { throw new NotImplementedException(); }
-        public void GetDoubleArray(out double[] value) { throw new NotImplementedException(); }
-        public void GetChar16Array(out char[] value) { throw new NotImplementedException(); }
-        public void GetBooleanArray(out bool[] value) { throw new NotImplementedException(); }
-        public void GetStringArray(out string[] value) { throw new NotImplementedException(); }
-        public void GetInspectableArray(out object[] value) { throw new NotImplementedException(); }
-        public void GetGuidArray(out Guid[] value) { throw new NotImplementedException(); }
-        public void GetDateTimeArray(out DateTimeOffset[] value) { throw new NotImplementedException(); }
-        public void GetTimeSpanArray(out TimeSpan[] value) { throw new NotImplementedException(); }
-        public void GetPointArray(out Point[] value) { throw new NotImplementedException(); }
-        public void GetSizeArray(out Size[] value) { throw new NotImplementedException(); }
-        public void GetRectArray(out Rect[] value) { throw new NotImplementedException(); }
-    }
-
-    /// <summary>Base of the boxes of KeyValuePair and KeyValuePair[] for WinRT (job 5).</summary>
-    public abstract class BoxedKeyValuePair
-    {
-        public abstract object Initialize(object pair);
-        public abstract object GetTarget();
-    }
-}
-
-namespace System.Runtime.InteropServices.WindowsRuntime
-{
-    public sealed partial class CLRIKeyValuePairImpl<K, V>
-    {
-        private global::System.Collections.Generic.KeyValuePair<K, V> _pair;
-    }
-
-    public sealed partial class CLRIKeyValuePairArrayImpl<K, V>
-    {
-        private object _pairs;
-    }
-
-    public partial class ReferenceArrayImplBase
-    {
-        // IIterable<IInspectable>
-        private static global::System.Guid IID_IIterableOfObject = new global::System.Guid("092b849b-60b1-52be-a44a-6fe8e933cbe4");
-        private global::System.Collections.IList _list;
-        private global::System.Collections.Generic.IEnumerable<object> _enumerableOfObject;
-    }
-
-    public sealed partial class ReferenceArrayImpl<T>
-    {
-        private T[] _value;
-        private bool m_unboxed;
-    }
-
     /// <summary>An IList exposed to WinRT as IBindableVector (job 3).</summary>
     internal static class IBindableVector_CCWAdapter
     {
@@ -163,34 +71,10 @@ namespace System.Runtime.InteropServices
 
     public static unsafe partial class McgMarshal
     {
-        /// <summary>The .NET target of one of our CCWs (job 3).</summary>
-        public static object ThisPointerToTargetObject(IntPtr pUnk) { throw new NotImplementedException(); }
-
-        // No CCW exists until job 3 makes them.
-        private static bool TryGetCcwTarget(IntPtr pComItf, out object target)
-        {
-            target = null;
-            return false;
-        }
-
-        private static IntPtr GetCcwForObject(object obj, RuntimeTypeHandle interfaceType) { throw new NotImplementedException(); }
-
         public static IntPtr DelegateToComInterface(Delegate del, RuntimeTypeHandle interfaceType) { throw new NotImplementedException(); }
 
         /// <summary>An adapter that enumerates or counts an RCW as another interface (job 2).</summary>
         public static object GetDynamicAdapter(__ComObject obj, RuntimeTypeHandle requestedType, RuntimeTypeHandle targetType) { throw new NotImplementedException(); }
-
-        /// <summary>The .NET object for an IInspectable pointer; IPropertyValue unboxing comes with job 5.</summary>
-        public static object IInspectableToObject(IntPtr pInspectable)
-        {
-            return ComInterfaceToObject(pInspectable, typeof(__com_IInspectable).TypeHandle);
-        }
-
-        /// <summary>An IInspectable pointer for a .NET object, AddRef'd; boxing of strings and scalars comes with job 5.</summary>
-        public static IntPtr ObjectToIInspectable(object obj)
-        {
-            return ObjectToComInterface(obj, typeof(__com_IInspectable).TypeHandle);
-        }
 
         public static __ComObject GetActivationFactory(string typeName, RuntimeTypeHandle factoryInterface) { throw new NotImplementedException(); } // job 7
 
@@ -241,36 +125,6 @@ namespace __Interop
         internal static void Call__93(IntPtr pfn, ref Guid sourceId, int isEnabled, byte level, ulong matchAnyKeywords, ulong matchAllKeywords, global::Interop.mincore.EVENT_FILTER_DESCRIPTOR* filterData, IntPtr callbackContext)
         {
             ((delegate*<ref Guid, int, byte, ulong, ulong, global::Interop.mincore.EVENT_FILTER_DESCRIPTOR*, IntPtr, void>)pfn)(ref sourceId, isEnabled, level, matchAnyKeywords, matchAllKeywords, filterData, callbackContext);
-        }
-    }
-}
-
-namespace Windows.Foundation
-{
-    public static partial class IPropertyValue__Impl
-    {
-        // The array getters of an IPropertyValue RCW (job 5).
-        public static partial class Stubs
-        {
-            public static void GetUInt8Array(global::System.__ComObject __this, out byte[] value) { throw new NotImplementedException(); }
-            public static void GetInt16Array(global::System.__ComObject __this, out short[] value) { throw new NotImplementedException(); }
-            public static void GetUInt16Array(global::System.__ComObject __this, out ushort[] value) { throw new NotImplementedException(); }
-            public static void GetInt32Array(global::System.__ComObject __this, out int[] value) { throw new NotImplementedException(); }
-            public static void GetUInt32Array(global::System.__ComObject __this, out uint[] value) { throw new NotImplementedException(); }
-            public static void GetInt64Array(global::System.__ComObject __this, out long[] value) { throw new NotImplementedException(); }
-            public static void GetUInt64Array(global::System.__ComObject __this, out ulong[] value) { throw new NotImplementedException(); }
-            public static void GetSingleArray(global::System.__ComObject __this, out float[] value) { throw new NotImplementedException(); }
-            public static void GetDoubleArray(global::System.__ComObject __this, out double[] value) { throw new NotImplementedException(); }
-            public static void GetChar16Array(global::System.__ComObject __this, out char[] value) { throw new NotImplementedException(); }
-            public static void GetBooleanArray(global::System.__ComObject __this, out bool[] value) { throw new NotImplementedException(); }
-            public static void GetStringArray(global::System.__ComObject __this, out string[] value) { throw new NotImplementedException(); }
-            public static void GetInspectableArray(global::System.__ComObject __this, out object[] value) { throw new NotImplementedException(); }
-            public static void GetGuidArray(global::System.__ComObject __this, out global::System.Guid[] value) { throw new NotImplementedException(); }
-            public static void GetDateTimeArray(global::System.__ComObject __this, out global::System.DateTimeOffset[] value) { throw new NotImplementedException(); }
-            public static void GetTimeSpanArray(global::System.__ComObject __this, out global::System.TimeSpan[] value) { throw new NotImplementedException(); }
-            public static void GetPointArray(global::System.__ComObject __this, out global::Windows.Foundation.Point[] value) { throw new NotImplementedException(); }
-            public static void GetSizeArray(global::System.__ComObject __this, out global::Windows.Foundation.Size[] value) { throw new NotImplementedException(); }
-            public static void GetRectArray(global::System.__ComObject __this, out global::Windows.Foundation.Rect[] value) { throw new NotImplementedException(); }
         }
     }
 }

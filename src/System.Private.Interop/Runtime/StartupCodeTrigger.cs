@@ -32,7 +32,8 @@ namespace Mcg
         private sealed class KeyValuePair_A_string_j_int_V__RCW : global::System.Collections.Generic.KeyValuePair_A_string_j_int_V___Impl.Dispatcher { }
         private sealed class KeyValuePair_A_int_j__o__V__RCW : global::System.Collections.Generic.KeyValuePair_A_int_j__o__V___Impl.Dispatcher { }
 
-        /// <summary>Fills the interop type table: each interface the library marshals, its RCW class.</summary>
+        /// <summary>Fills the interop type table: each interface the library marshals, its RCW class and, for one
+        /// that .NET objects are exposed through, its CCW vtable.</summary>
         static partial void InternalInitialize();
 
         static partial void InternalInitialize()
@@ -42,7 +43,7 @@ namespace Mcg
             McgTypeTable.Register(typeof(global::System.Collections.Generic.IList<global::System.Exception>), () => new IList_A__s_Exception_V__RCW());
             McgTypeTable.Register(typeof(global::System.Runtime.InteropServices.ComTypes.IBindCtx), () => new IBindCtx__System_Private_Interop_RCW());
             McgTypeTable.Register(typeof(global::System.Runtime.InteropServices.ComTypes.IRunningObjectTable), () => new IRunningObjectTable__System_Private_Interop_RCW());
-            McgTypeTable.Register(typeof(global::Windows.Foundation.IPropertyValue), () => new IPropertyValue_RCW());
+            McgTypeTable.Register(typeof(global::Windows.Foundation.IPropertyValue), () => new IPropertyValue_RCW(), global::Windows.Foundation.IPropertyValue__Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::Windows.Foundation.IStringable), () => new IStringable_RCW());
             McgTypeTable.Register(typeof(global::Windows.UI.Xaml.Interop.IBindableIterator), () => new IBindableIterator_RCW());
             McgTypeTable.Register(typeof(global::Windows.UI.Xaml.Interop.IBindableVectorView), () => new IBindableVectorView_RCW());

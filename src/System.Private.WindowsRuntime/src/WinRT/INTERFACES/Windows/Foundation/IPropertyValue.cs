@@ -193,6 +193,80 @@ namespace Windows.Foundation
                 DebugAnnotations.PreviousCallContainsUserCode();
                 return __retval;
             }
+
+            public static void GetUInt8Array(System.__ComObject __this, out byte[] value) { value = ReceiveArray<byte>(__this, 26); }
+            public static void GetInt16Array(System.__ComObject __this, out short[] value) { value = ReceiveArray<short>(__this, 27); }
+            public static void GetUInt16Array(System.__ComObject __this, out ushort[] value) { value = ReceiveArray<ushort>(__this, 28); }
+            public static void GetInt32Array(System.__ComObject __this, out int[] value) { value = ReceiveArray<int>(__this, 29); }
+            public static void GetUInt32Array(System.__ComObject __this, out uint[] value) { value = ReceiveArray<uint>(__this, 30); }
+            public static void GetInt64Array(System.__ComObject __this, out long[] value) { value = ReceiveArray<long>(__this, 31); }
+            public static void GetUInt64Array(System.__ComObject __this, out ulong[] value) { value = ReceiveArray<ulong>(__this, 32); }
+            public static void GetSingleArray(System.__ComObject __this, out float[] value) { value = ReceiveArray<float>(__this, 33); }
+            public static void GetDoubleArray(System.__ComObject __this, out double[] value) { value = ReceiveArray<double>(__this, 34); }
+            public static void GetChar16Array(System.__ComObject __this, out char[] value) { value = ReceiveArray<char>(__this, 35); }
+
+            public static void GetBooleanArray(System.__ComObject __this, out bool[] value)
+            {
+                byte[] bytes = ReceiveArray<byte>(__this, 36);
+                value = bytes == null ? null : global::System.Array.ConvertAll(bytes, b => b != 0);
+            }
+
+            public static void GetStringArray(System.__ComObject __this, out string[] value)
+            {
+                System.IntPtr[] hstrings = ReceiveArray<System.IntPtr>(__this, 37);
+                value = hstrings == null ? null : new string[hstrings.Length];
+                for (int i = 0; value != null && i < value.Length; i++)
+                    value[i] = McgMarshal.HStringToString(hstrings[i]);
+                for (int i = 0; hstrings != null && i < hstrings.Length; i++)
+                    McgMarshal.FreeHString(hstrings[i]);
+            }
+
+            public static void GetInspectableArray(System.__ComObject __this, out object[] value)
+            {
+                System.IntPtr[] items = ReceiveArray<System.IntPtr>(__this, 38);
+                value = items == null ? null : new object[items.Length];
+                try
+                {
+                    for (int i = 0; value != null && i < value.Length; i++)
+                        value[i] = McgMarshal.IInspectableToObject(items[i]);
+                }
+                finally
+                {
+                    for (int i = 0; items != null && i < items.Length; i++)
+                        McgMarshal.ComSafeRelease(items[i]);
+                }
+            }
+
+            public static void GetGuidArray(System.__ComObject __this, out System.Guid[] value) { value = ReceiveArray<System.Guid>(__this, 39); }
+
+            public static void GetDateTimeArray(System.__ComObject __this, out global::System.DateTimeOffset[] value)
+            {
+                long[] times = ReceiveArray<long>(__this, 40);
+                value = times == null ? null : global::System.Array.ConvertAll(times, global::System.DateTimeOffset.FromFileTime);
+            }
+
+            public static void GetTimeSpanArray(System.__ComObject __this, out global::System.TimeSpan[] value) { value = ReceiveArray<global::System.TimeSpan>(__this, 41); }
+            public static void GetPointArray(System.__ComObject __this, out global::Windows.Foundation.Point[] value) { value = ReceiveArray<global::Windows.Foundation.Point>(__this, 42); }
+            public static void GetSizeArray(System.__ComObject __this, out global::Windows.Foundation.Size[] value) { value = ReceiveArray<global::Windows.Foundation.Size>(__this, 43); }
+            public static void GetRectArray(System.__ComObject __this, out global::Windows.Foundation.Rect[] value) { value = ReceiveArray<global::Windows.Foundation.Rect>(__this, 44); }
+
+            /// <summary>Calls the array getter in <paramref name="slot"/> (length, buffer) and copies the CoTaskMem
+            /// buffer it returns, then frees it; null for a null buffer.</summary>
+            unsafe private static T[] ReceiveArray<T>(System.__ComObject __this, int slot) where T : unmanaged
+            {
+                uint length = 0;
+                T* buffer = null;
+                ComCallHelpers.Call(__this, typeof(global::Windows.Foundation.IPropertyValue).TypeHandle, slot, &length, &buffer);
+                DebugAnnotations.PreviousCallContainsUserCode();
+                try
+                {
+                    return buffer == null ? null : new global::System.ReadOnlySpan<T>(buffer, (int)length).ToArray();
+                }
+                finally
+                {
+                    ExternalInterop.SafeCoTaskMemFree(buffer);
+                }
+            }
         }
 
         internal struct Vtbl
@@ -246,6 +320,173 @@ namespace Windows.Foundation
 
             private static System.IntPtr s_cachedVtable;
 
+            /// <summary>Fills the vtable of the IPropertyValue CCW (IInspectable's slots, then each getter) once.</summary>
+            unsafe internal static System.IntPtr GetVtable()
+            {
+                if (s_cachedVtable == System.IntPtr.Zero)
+                {
+                    s_staticVtable = new Vtbl
+                    {
+                        pfnQueryInterface = ComCallableObject.s_pfnQueryInterface,
+                        pfnAddRef = ComCallableObject.s_pfnAddRef,
+                        pfnRelease = ComCallableObject.s_pfnRelease,
+                        pfnGetIids = ComCallableObject.s_pfnGetIids,
+                        pfnGetRuntimeClassName = ComCallableObject.s_pfnGetRuntimeClassName,
+                        pfnGetTrustLevel = ComCallableObject.s_pfnGetTrustLevel,
+                        pfnget_Type_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, PropertyType*, int>)&get_Type__n,
+                        pfnget_IsNumericScalar_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, byte*, int>)&get_IsNumericScalar__n,
+                        pfnGetUInt8_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, byte*, int>)&GetUInt8__n,
+                        pfnGetInt16_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, short*, int>)&GetInt16__n,
+                        pfnGetUInt16_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, ushort*, int>)&GetUInt16__n,
+                        pfnGetInt32_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, int*, int>)&GetInt32__n,
+                        pfnGetUInt32_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, int>)&GetUInt32__n,
+                        pfnGetInt64_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, long*, int>)&GetInt64__n,
+                        pfnGetUInt64_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, ulong*, int>)&GetUInt64__n,
+                        pfnGetSingle_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, float*, int>)&GetSingle__n,
+                        pfnGetDouble_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, double*, int>)&GetDouble__n,
+                        pfnGetChar16_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, ushort*, int>)&GetChar16__n,
+                        pfnGetBoolean_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, byte*, int>)&GetBoolean__n,
+                        pfnGetString_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, System.IntPtr*, int>)&GetString__n,
+                        pfnGetGuid_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, System.Guid*, int>)&GetGuid__n,
+                        pfnGetDateTime_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, long*, int>)&GetDateTime__n,
+                        pfnGetTimeSpan_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, long*, int>)&GetTimeSpan__n,
+                        pfnGetPoint_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, global::Windows.Foundation.Point*, int>)&GetPoint__n,
+                        pfnGetSize_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, global::Windows.Foundation.Size*, int>)&GetSize__n,
+                        pfnGetRect_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, global::Windows.Foundation.Rect*, int>)&GetRect__n,
+                        pfnGetUInt8Array_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, byte**, int>)&GetUInt8Array__n,
+                        pfnGetInt16Array_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, short**, int>)&GetInt16Array__n,
+                        pfnGetUInt16Array_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, ushort**, int>)&GetUInt16Array__n,
+                        pfnGetInt32Array_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, int**, int>)&GetInt32Array__n,
+                        pfnGetUInt32Array_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, uint**, int>)&GetUInt32Array__n,
+                        pfnGetInt64Array_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, long**, int>)&GetInt64Array__n,
+                        pfnGetUInt64Array_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, ulong**, int>)&GetUInt64Array__n,
+                        pfnGetSingleArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, float**, int>)&GetSingleArray__n,
+                        pfnGetDoubleArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, double**, int>)&GetDoubleArray__n,
+                        pfnGetChar16Array_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, ushort**, int>)&GetChar16Array__n,
+                        pfnGetBooleanArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, sbyte**, int>)&GetBooleanArray__n,
+                        pfnGetStringArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, System.IntPtr**, int>)&GetStringArray__n,
+                        pfnGetInspectableArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, System.IntPtr**, int>)&GetInspectableArray__n,
+                        pfnGetGuidArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, System.Guid**, int>)&GetGuidArray__n,
+                        pfnGetDateTimeArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, long**, int>)&GetDateTimeArray__n,
+                        pfnGetTimeSpanArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, System.TimeSpan**, int>)&GetTimeSpanArray__n,
+                        pfnGetPointArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, global::Windows.Foundation.Point**, int>)&GetPointArray__n,
+                        pfnGetSizeArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, global::Windows.Foundation.Size**, int>)&GetSizeArray__n,
+                        pfnGetRectArray_ = (System.IntPtr)(delegate* unmanaged<System.IntPtr, uint*, global::Windows.Foundation.Rect**, int>)&GetRectArray__n,
+                    };
+                    s_cachedVtable = ComCallableObject.CopyVtable(s_staticVtable);
+                }
+                return s_cachedVtable;
+            }
+
+            /// <summary>A scalar getter of the IPropertyValue CCW: the value through <paramref name="get"/>, or the HRESULT of its exception.</summary>
+            unsafe private static int GetScalar__n<T>(System.IntPtr pComThis, T* unsafe_value__retval, global::System.Func<global::Windows.Foundation.IPropertyValue, T> get) where T : unmanaged
+            {
+                try
+                {
+                    var __this = (global::Windows.Foundation.IPropertyValue)McgMarshal.ThisPointerToTargetObject(pComThis);
+                    T _retval = get(__this);
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    if (unsafe_value__retval != null) *unsafe_value__retval = _retval;
+                    return global::System.Runtime.InteropServices.WindowsRuntime.WindowsRuntimeImports.S_OK;
+                }
+                catch (global::System.Exception __exception__)
+                {
+                    if (unsafe_value__retval != null) *unsafe_value__retval = default(T);
+                    return McgMarshal.GetHRForExceptionWinRT(__exception__);
+                }
+            }
+
+            [UnmanagedCallersOnly]
+            unsafe private static int get_IsNumericScalar__n(System.IntPtr pComThis, byte* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.IsNumericScalar ? (byte)1 : (byte)0); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetUInt8__n(System.IntPtr pComThis, byte* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetUInt8()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetInt16__n(System.IntPtr pComThis, short* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetInt16()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetUInt16__n(System.IntPtr pComThis, ushort* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetUInt16()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetInt32__n(System.IntPtr pComThis, int* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetInt32()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetUInt32__n(System.IntPtr pComThis, uint* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetUInt32()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetInt64__n(System.IntPtr pComThis, long* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetInt64()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetUInt64__n(System.IntPtr pComThis, ulong* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetUInt64()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetSingle__n(System.IntPtr pComThis, float* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetSingle()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetDouble__n(System.IntPtr pComThis, double* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetDouble()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetChar16__n(System.IntPtr pComThis, ushort* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => (ushort)v.GetChar16()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetBoolean__n(System.IntPtr pComThis, byte* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetBoolean() ? (byte)1 : (byte)0); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetString__n(System.IntPtr pComThis, System.IntPtr* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => McgMarshal.StringToHString(v.GetString())); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetGuid__n(System.IntPtr pComThis, System.Guid* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetGuid()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetDateTime__n(System.IntPtr pComThis, long* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetDateTime().ToFileTime()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetTimeSpan__n(System.IntPtr pComThis, long* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetTimeSpan().Ticks); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetPoint__n(System.IntPtr pComThis, global::Windows.Foundation.Point* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetPoint()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetSize__n(System.IntPtr pComThis, global::Windows.Foundation.Size* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetSize()); }
+            [UnmanagedCallersOnly]
+            unsafe private static int GetRect__n(System.IntPtr pComThis, global::Windows.Foundation.Rect* unsafe_value__retval) { return GetScalar__n(pComThis, unsafe_value__retval, v => v.GetRect()); }
+
+            /// <summary>An array getter of the IPropertyValue CCW whose items need converting: a CoTaskMem buffer of
+            /// <paramref name="convert"/>'s results (freed again, with what they own, through <paramref name="cleanup"/> on failure).</summary>
+            unsafe private static int GetConvertedArray__n<T, TNative>(System.IntPtr pComThis, uint* unsafe_value_mcgLength, TNative** unsafe_value, global::System.Func<global::Windows.Foundation.IPropertyValue, T[]> get, global::System.Func<T, TNative> convert, global::System.Action<TNative> cleanup) where TNative : unmanaged
+            {
+                if (unsafe_value != null) *unsafe_value = (TNative*)0;
+                uint done = 0;
+                try
+                {
+                    var __this = (global::Windows.Foundation.IPropertyValue)McgMarshal.ThisPointerToTargetObject(pComThis);
+                    T[] value = get(__this);
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    if (value != null)
+                    {
+                        *unsafe_value_mcgLength = (uint)value.Length;
+                        *unsafe_value = (TNative*)__Interop.McgHelpers.CoTaskMemAllocAndZeroMemory((System.IntPtr)checked((long)value.Length * sizeof(TNative)));
+                        for (; done < *unsafe_value_mcgLength; done++)
+                            (*unsafe_value)[done] = convert(value[done]);
+                    }
+                    return global::System.Runtime.InteropServices.WindowsRuntime.WindowsRuntimeImports.S_OK;
+                }
+                catch (global::System.Exception __exception__)
+                {
+                    if (unsafe_value != null && *unsafe_value != null)
+                    {
+                        for (uint i = 0; cleanup != null && i < done; i++)
+                            cleanup((*unsafe_value)[i]);
+                        System.Runtime.InteropServices.ExternalInterop.SafeCoTaskMemFree(*unsafe_value);
+                        *unsafe_value = (TNative*)0;
+                    }
+                    return McgMarshal.GetHRForExceptionWinRT(__exception__);
+                }
+            }
+
+            [UnmanagedCallersOnly]
+            unsafe private static int GetStringArray__n(System.IntPtr pComThis, uint* unsafe_value_mcgLength, System.IntPtr** unsafe_value)
+            {
+                return GetConvertedArray__n<string, System.IntPtr>(pComThis, unsafe_value_mcgLength, unsafe_value, v => { string[] a; v.GetStringArray(out a); return a; }, McgMarshal.StringToHString, McgMarshal.FreeHString);
+            }
+
+            [UnmanagedCallersOnly]
+            unsafe private static int GetInspectableArray__n(System.IntPtr pComThis, uint* unsafe_value_mcgLength, System.IntPtr** unsafe_value)
+            {
+                return GetConvertedArray__n<object, System.IntPtr>(pComThis, unsafe_value_mcgLength, unsafe_value, v => { object[] a; v.GetInspectableArray(out a); return a; }, McgMarshal.ObjectToIInspectable, p => McgMarshal.ComSafeRelease(p));
+            }
+
+            [UnmanagedCallersOnly]
+            unsafe private static int GetDateTimeArray__n(System.IntPtr pComThis, uint* unsafe_value_mcgLength, long** unsafe_value)
+            {
+                return GetConvertedArray__n<global::System.DateTimeOffset, long>(pComThis, unsafe_value_mcgLength, unsafe_value, v => { global::System.DateTimeOffset[] a; v.GetDateTimeArray(out a); return a; }, d => d.ToFileTime(), null);
+            }
+
+            [UnmanagedCallersOnly]
             unsafe private static int get_Type__n(IntPtr pComThis, PropertyType* unsafe_value__retval)
             {
                 PropertyType _retval;
@@ -270,6 +511,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetUInt8Array__n(IntPtr pComThis, uint* unsafe_value_mcgLength, byte** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (byte*)0;
@@ -311,6 +553,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetInt16Array__n(IntPtr pComThis, uint* unsafe_value_mcgLength, short** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (short*)0;
@@ -352,6 +595,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetUInt16Array__n(IntPtr pComThis, uint* unsafe_value_mcgLength, ushort** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (ushort*)0;
@@ -393,6 +637,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetInt32Array__n(IntPtr pComThis, uint* unsafe_value_mcgLength, int** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (int*)0;
@@ -434,6 +679,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetUInt32Array__n(IntPtr pComThis, uint* unsafe_value_mcgLength, uint** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (uint*)0;
@@ -475,6 +721,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetInt64Array__n(IntPtr pComThis, uint* unsafe_value_mcgLength, long** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (long*)0;
@@ -516,6 +763,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetUInt64Array__n(IntPtr pComThis, uint* unsafe_value_mcgLength, ulong** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (ulong*)0;
@@ -557,6 +805,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetSingleArray__n(IntPtr pComThis, uint* unsafe_value_mcgLength, float** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (float*)0;
@@ -598,6 +847,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetDoubleArray__n(IntPtr pComThis, uint* unsafe_value_mcgLength, double** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (double*)0;
@@ -639,6 +889,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetChar16Array__n(IntPtr pComThis, uint* unsafe_value_mcgLength, ushort** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (ushort*)0;
@@ -680,6 +931,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetBooleanArray__n(IntPtr pComThis, uint* unsafe_value_mcgLength, sbyte** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (sbyte*)0;
@@ -721,6 +973,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetGuidArray__n(IntPtr pComThis, uint* unsafe_value_mcgLength, System.Guid** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (System.Guid*)0;
@@ -762,6 +1015,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetTimeSpanArray__n(IntPtr pComThis, uint* unsafe_value_mcgLength, System.TimeSpan** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (System.TimeSpan*)0;
@@ -803,6 +1057,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetPointArray__n(IntPtr pComThis, uint* unsafe_value_mcgLength, global::Windows.Foundation.Point** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (global::Windows.Foundation.Point*)0;
@@ -844,6 +1099,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetSizeArray__n(IntPtr pComThis, uint* unsafe_value_mcgLength, global::Windows.Foundation.Size** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (global::Windows.Foundation.Size*)0;
@@ -885,6 +1141,7 @@ namespace Windows.Foundation
                 }
             }
 
+            [UnmanagedCallersOnly]
             unsafe private static int GetRectArray__n(IntPtr pComThis, uint* unsafe_value_mcgLength, global::Windows.Foundation.Rect** unsafe_value)
             {
                 if (unsafe_value != null) *unsafe_value = (global::Windows.Foundation.Rect*)0;
