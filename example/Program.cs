@@ -47,5 +47,19 @@ static class Program
         int hr = Host.ReadPropertyValue(ccw, Windows.Foundation.PropertyType.UInt8, out type, out byte[] bytes);
         Console.WriteLine("host read: " + type + " 300 as UInt8: HRESULT 0x" + hr.ToString("X8") + " (DISP_E_OVERFLOW)");
         Host.Release(ccw);
+
+        // Jobs 2 and 3: a host bindable vector as a .NET IList, and a .NET list driven by the host as XAML would.
+        IntPtr text = Host.CreatePropertyValue(Windows.Foundation.PropertyType.String, "host item");
+        IntPtr bindable = Host.CreateBindableVector(text);
+        Host.Release(text);
+        var bindableList = (System.Collections.IList)McgMarshal.ComInterfaceToObject(bindable, typeof(System.Collections.IList).TypeHandle);
+        bindableList.Add(42);
+        Console.WriteLine("bindable: [" + string.Join(", ", System.Linq.Enumerable.Cast<object>(bindableList)) + "]");
+        Host.Release(bindable);
+        var objects = new List<object> { "a", 1, "b" };
+        ccw = McgMarshal.ObjectToIInspectable(objects);
+        Console.WriteLine("host drove a List<object>: " + Host.DriveBindableVector(ccw));
+        Console.WriteLine("the list now: [" + string.Join(", ", objects) + "]");
+        Host.Release(ccw);
     }
 }

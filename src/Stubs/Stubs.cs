@@ -32,9 +32,9 @@ namespace Windows.UI.Xaml.Interop
     {
         internal static class Stubs
         {
-            internal static object GetAt(__ComObject __this, uint index) { throw new NotImplemented(); } // job 2
+            internal static object GetAt(__ComObject __this, uint index) { return __Interop.ForwardComStubs.Stub_4<global::Windows.UI.Xaml.Interop.IBindableVectorView>(__this, index, 6); }
             internal static uint get_Size(__ComObject __this) { return __Interop.ForwardComStubs.Stub_5<global::Windows.UI.Xaml.Interop.IBindableVectorView>(__this, 7); }
-            internal static bool IndexOf(__ComObject __this, object value, out uint index) { throw new NotImplemented(); } // job 2
+            internal static bool IndexOf(__ComObject __this, object value, out uint index) { return __Interop.ForwardComStubs.Stub_6<global::Windows.UI.Xaml.Interop.IBindableVectorView>(__this, value, out index, 8); }
         }
     }
 

@@ -32,5 +32,82 @@ namespace Windows.UI.Xaml.Interop {
                 return retval;
             }
         }
+        internal struct Vtbl
+        {
+            private IntPtr pfnQueryInterface;
+            private IntPtr pfnAddRef;
+            private IntPtr pfnRelease;
+            private IntPtr pfnGetIids;
+            private IntPtr pfnGetRuntimeClassName;
+            private IntPtr pfnGetTrustLevel;
+            private IntPtr pfnget_Current_;
+            private IntPtr pfnget_HasCurrent_;
+            private IntPtr pfnMoveNext_;
+
+            private static Vtbl s_staticVtable;
+            private static IntPtr s_cachedVtable;
+
+            /// <summary>Fills the vtable of the IBindableIterator CCW once.</summary>
+            internal static unsafe IntPtr GetVtable()
+            {
+                if (s_cachedVtable == IntPtr.Zero)
+                {
+                    s_cachedVtable = ComCallableObject.NewVtable(out s_staticVtable,
+                        (IntPtr)(delegate* unmanaged<IntPtr, IntPtr*, int>)&get_Current__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, byte*, int>)&get_HasCurrent__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, byte*, int>)&MoveNext__n);
+                }
+                return s_cachedVtable;
+            }
+
+            [UnmanagedCallersOnly]
+            private static unsafe int get_Current__n(IntPtr pComThis, IntPtr* unsafe_returnValue__retval)
+            {
+                *unsafe_returnValue__retval = IntPtr.Zero;
+                try
+                {
+                    object returnValue = ((global::Windows.UI.Xaml.Interop.IBindableIterator)McgMarshal.ThisPointerToTargetObject(pComThis)).Current;
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    *unsafe_returnValue__retval = McgMarshal.ObjectToIInspectable(returnValue);
+                    return 0; //S_OK
+                }
+                catch (global::System.Exception unsafe_exception)
+                {
+                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
+                }
+            }
+
+            [UnmanagedCallersOnly]
+            private static unsafe int get_HasCurrent__n(IntPtr pComThis, byte* unsafe_value__retval)
+            {
+                try
+                {
+                    *unsafe_value__retval = ((global::Windows.UI.Xaml.Interop.IBindableIterator)McgMarshal.ThisPointerToTargetObject(pComThis)).HasCurrent ? (byte)1 : (byte)0;
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    return 0; //S_OK
+                }
+                catch (global::System.Exception unsafe_exception)
+                {
+                    *unsafe_value__retval = 0;
+                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
+                }
+            }
+
+            [UnmanagedCallersOnly]
+            private static unsafe int MoveNext__n(IntPtr pComThis, byte* unsafe_value__retval)
+            {
+                try
+                {
+                    *unsafe_value__retval = ((global::Windows.UI.Xaml.Interop.IBindableIterator)McgMarshal.ThisPointerToTargetObject(pComThis)).MoveNext() ? (byte)1 : (byte)0;
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    return 0; //S_OK
+                }
+                catch (global::System.Exception unsafe_exception)
+                {
+                    *unsafe_value__retval = 0;
+                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
+                }
+            }
+        }
     }
 }

@@ -33,5 +33,86 @@ namespace Windows.UI.Xaml.Interop {
                 return retval;
             }
         }
+        internal struct Vtbl
+        {
+            private IntPtr pfnQueryInterface;
+            private IntPtr pfnAddRef;
+            private IntPtr pfnRelease;
+            private IntPtr pfnGetIids;
+            private IntPtr pfnGetRuntimeClassName;
+            private IntPtr pfnGetTrustLevel;
+            private IntPtr pfnGetAt_;
+            private IntPtr pfnget_Size_;
+            private IntPtr pfnIndexOf_;
+
+            private static Vtbl s_staticVtable;
+            private static IntPtr s_cachedVtable;
+
+            /// <summary>Fills the vtable of the IBindableVectorView CCW once.</summary>
+            internal static unsafe IntPtr GetVtable()
+            {
+                if (s_cachedVtable == IntPtr.Zero)
+                {
+                    s_cachedVtable = ComCallableObject.NewVtable(out s_staticVtable,
+                        (IntPtr)(delegate* unmanaged<IntPtr, uint, IntPtr*, int>)&GetAt__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, uint*, int>)&get_Size__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, IntPtr, uint*, byte*, int>)&IndexOf__n);
+                }
+                return s_cachedVtable;
+            }
+
+            [UnmanagedCallersOnly]
+            private static unsafe int GetAt__n(IntPtr pComThis, uint unsafe_index, IntPtr* unsafe_returnValue__retval)
+            {
+                *unsafe_returnValue__retval = IntPtr.Zero;
+                try
+                {
+                    object returnValue = ((global::Windows.UI.Xaml.Interop.IBindableVectorView)McgMarshal.ThisPointerToTargetObject(pComThis)).GetAt(unsafe_index);
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    *unsafe_returnValue__retval = McgMarshal.ObjectToIInspectable(returnValue);
+                    return 0; //S_OK
+                }
+                catch (global::System.Exception unsafe_exception)
+                {
+                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
+                }
+            }
+
+            [UnmanagedCallersOnly]
+            private static unsafe int get_Size__n(IntPtr pComThis, uint* unsafe_value__retval)
+            {
+                try
+                {
+                    *unsafe_value__retval = ((global::Windows.UI.Xaml.Interop.IBindableVectorView)McgMarshal.ThisPointerToTargetObject(pComThis)).Size;
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    return 0; //S_OK
+                }
+                catch (global::System.Exception unsafe_exception)
+                {
+                    *unsafe_value__retval = 0;
+                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
+                }
+            }
+
+            [UnmanagedCallersOnly]
+            private static unsafe int IndexOf__n(IntPtr pComThis, IntPtr unsafe_value, uint* unsafe_index, byte* unsafe_returnValue__retval)
+            {
+                try
+                {
+                    uint index;
+                    bool found = ((global::Windows.UI.Xaml.Interop.IBindableVectorView)McgMarshal.ThisPointerToTargetObject(pComThis)).IndexOf(McgMarshal.IInspectableToObject(unsafe_value), out index);
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    *unsafe_index = index;
+                    *unsafe_returnValue__retval = found ? (byte)1 : (byte)0;
+                    return 0; //S_OK
+                }
+                catch (global::System.Exception unsafe_exception)
+                {
+                    *unsafe_index = 0;
+                    *unsafe_returnValue__retval = 0;
+                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
+                }
+            }
+        }
     }
 }

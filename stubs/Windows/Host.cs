@@ -31,6 +31,11 @@ namespace StandIn
         [DllImport(Native)] static extern uint StandIn_Release(IntPtr unknown);
         [DllImport(Native)] static extern int StandIn_CreatePropertyValue(int type, void* items, uint count, IntPtr* value);
         [DllImport(Native)] static extern int StandIn_ReadPropertyValue(IntPtr inspectable, int kind, int* type, uint* count, void** data);
+        [DllImport(Native)] static extern int StandIn_CreateBindableVector(IntPtr* items, uint count, IntPtr* vector);
+        [DllImport(Native)] static extern int StandIn_CreateIterableView(int char16Iterables, IntPtr* items, uint count, IntPtr* view);
+        [DllImport(Native)] static extern int StandIn_DriveBindableVector(IntPtr list, char* report, uint capacity);
+        [DllImport(Native)] static extern int StandIn_DriveBindableIterable(IntPtr iterable, char* report, uint capacity);
+        [DllImport(Native)] static extern int StandIn_DriveIterable(IntPtr iterable, int elementKind, char* report, uint capacity);
         [DllImport(Native)] static extern void CoTaskMemFree(void* p);
         [DllImport(Native)] static extern char* WindowsGetStringRawBuffer(IntPtr hstring, uint* length);
         [DllImport(Native)] static extern int WindowsDeleteString(IntPtr hstring);
@@ -133,6 +138,73 @@ namespace StandIn
             }
             CoTaskMemFree(data);
             return hr;
+        }
+
+        /// <summary>A new native XAML bindable vector (IBindableVector, also IBindableIterable; GetView gives a live
+        /// IBindableVectorView) holding <paramref name="items"/>: IInspectable pointers, null allowed, AddRef'd by the vector.
+        /// Returns its IBindableVector pointer, which the caller owns.</summary>
+        public static IntPtr CreateBindableVector(params IntPtr[] items)
+        {
+            IntPtr vector;
+            fixed (IntPtr* pItems = items)
+            {
+                int hr = StandIn_CreateBindableVector(pItems, (uint)items.Length, &vector);
+                if (hr < 0) Marshal.ThrowExceptionForHR(hr);
+            }
+            return vector;
+        }
+
+        /// <summary>A new native IVectorView&lt;X&gt; (also IIterable&lt;X&gt;) of <paramref name="items"/>, X being
+        /// IIterable&lt;Char16&gt; if <paramref name="char16Iterables"/>, else IBindableIterable. Each item (not null) is
+        /// QueryInterface'd for X and kept; throws with the HRESULT of the first that fails. Returns its IVectorView
+        /// pointer, which the caller owns.</summary>
+        public static IntPtr CreateIterableView(bool char16Iterables, params IntPtr[] items)
+        {
+            IntPtr view;
+            fixed (IntPtr* pItems = items)
+            {
+                int hr = StandIn_CreateIterableView(char16Iterables ? 1 : 0, pItems, (uint)items.Length, &view);
+                if (hr < 0) Marshal.ThrowExceptionForHR(hr);
+            }
+            return view;
+        }
+
+        /// <summary>What XAML does with an IList it is handed as IBindableVector (reads, IndexOf, edits, out-of-range
+        /// calls, its view, its iterator). Returns the report, e.g. for a list of "a", 1, "b":
+        /// size=3;items=a,1,b;past=8000000B;indexof=1:2;insertpast=8000000B;removepast=8000000B;view=3:A,7,1;viewpast=8000000B;viewindexof=0:0;iter=A,7,1
+        /// (items as text: null, a boxed String's text, a boxed Int32, else ?). Throws on the first failing call
+        /// that should succeed.</summary>
+        public static string DriveBindableVector(IntPtr list)
+        {
+            char* report = stackalloc char[ReportCapacity];
+            return Report(StandIn_DriveBindableVector(list, report, ReportCapacity), report);
+        }
+
+        /// <summary>What XAML does with an IEnumerable it is handed as IBindableIterable: First, then HasCurrent/Current/MoveNext
+        /// to the end and Current once more. Returns the report, e.g. iter=x,2;end=8000000B. Throws on the first failing
+        /// call that should succeed.</summary>
+        public static string DriveBindableIterable(IntPtr iterable)
+        {
+            char* report = stackalloc char[ReportCapacity];
+            return Report(StandIn_DriveBindableIterable(iterable, report, ReportCapacity), report);
+        }
+
+        /// <summary>What a WinRT caller does with an IIterable&lt;String&gt; (or IIterable&lt;Int32&gt; if
+        /// <paramref name="int32Items"/>): First, Current, MoveNext, GetMany(10), HasCurrent, Current at the end, then a
+        /// second First and GetMany(10). Returns the report, e.g. for x,y,z: first=x;next=1;many=2:y,z;has=0;end=8000000B;all=3:x,y,z.
+        /// Throws on the first failing call that should succeed.</summary>
+        public static string DriveIterable(IntPtr iterable, bool int32Items)
+        {
+            char* report = stackalloc char[ReportCapacity];
+            return Report(StandIn_DriveIterable(iterable, int32Items ? 1 : 0, report, ReportCapacity), report);
+        }
+
+        const int ReportCapacity = 4096;
+
+        static string Report(int hr, char* report)
+        {
+            if (hr < 0) Marshal.ThrowExceptionForHR(hr);
+            return new string(report);
         }
 
         static int Read(IntPtr inspectable, global::Windows.Foundation.PropertyType kind, out global::Windows.Foundation.PropertyType type,

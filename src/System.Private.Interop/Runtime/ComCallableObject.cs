@@ -5,8 +5,8 @@ using global::System.Runtime.CompilerServices;
 namespace System.Runtime.InteropServices
 {
     /// <summary>
-    /// The CCW of a .NET object: one native block per interface handed out (its vtable pointer, then a handle to
-    /// this object), the IUnknown and IInspectable slots they share, and one reference count for the object,
+    /// The CCW of a .NET object: one native block per interface handed out (its vtable pointer, a handle to
+    /// this object and the interface type), the IUnknown and IInspectable slots they share, and one reference count for the object,
     /// which stays alive while native references remain.
     /// </summary>
     internal sealed unsafe class ComCallableObject
@@ -18,6 +18,7 @@ namespace System.Runtime.InteropServices
         {
             internal IntPtr Vtable;
             internal IntPtr Handle;
+            internal IntPtr InterfaceType;
         }
 
         private static readonly ConditionalWeakTable<object, ComCallableObject> s_ccws = new ConditionalWeakTable<object, ComCallableObject>();
@@ -30,21 +31,8 @@ namespace System.Runtime.InteropServices
         internal static readonly IntPtr s_pfnGetRuntimeClassName = (IntPtr)(delegate* unmanaged<IntPtr, IntPtr*, int>)&GetRuntimeClassName;
         internal static readonly IntPtr s_pfnGetTrustLevel = (IntPtr)(delegate* unmanaged<IntPtr, int*, int>)&GetTrustLevel;
 
-        // The vtable of the identity block, answered for IUnknown and IInspectable.
-        private static readonly IntPtr s_identityVtable = CopyVtable(new InspectableVtbl
-        {
-            pfnQueryInterface = s_pfnQueryInterface,
-            pfnAddRef = s_pfnAddRef,
-            pfnRelease = s_pfnRelease,
-            pfnGetIids = s_pfnGetIids,
-            pfnGetRuntimeClassName = s_pfnGetRuntimeClassName,
-            pfnGetTrustLevel = s_pfnGetTrustLevel,
-        });
-
-        private struct InspectableVtbl
-        {
-            internal IntPtr pfnQueryInterface, pfnAddRef, pfnRelease, pfnGetIids, pfnGetRuntimeClassName, pfnGetTrustLevel;
-        }
+        // The vtable of the identity block, answered for IUnknown and IInspectable: IInspectable's six slots.
+        private static readonly IntPtr s_identityVtable = NewVtable();
 
         internal readonly object Target;
         private readonly Dictionary<RuntimeTypeHandle, IntPtr> m_blocks = new Dictionary<RuntimeTypeHandle, IntPtr>();
@@ -63,12 +51,27 @@ namespace System.Runtime.InteropServices
             return s_ccws.GetValue(target, t => new ComCallableObject(t));
         }
 
-        /// <summary>A vtable struct copied to native memory that never moves or goes away.</summary>
-        internal static IntPtr CopyVtable<TVtbl>(TVtbl vtbl) where TVtbl : unmanaged
+        /// <summary>A CCW vtable in native memory that never moves or goes away: IInspectable's six slots, then
+        /// <paramref name="methods"/> in order; <paramref name="vtbl"/> receives a copy.</summary>
+        internal static IntPtr NewVtable<TVtbl>(out TVtbl vtbl, params IntPtr[] methods) where TVtbl : unmanaged
         {
-            IntPtr p = (IntPtr)NativeMemory.Alloc((nuint)sizeof(TVtbl));
-            *(TVtbl*)p = vtbl;
-            return p;
+            IntPtr slots = NewVtable(methods);
+            vtbl = *(TVtbl*)slots;
+            return slots;
+        }
+
+        private static IntPtr NewVtable(params IntPtr[] methods)
+        {
+            IntPtr* slots = (IntPtr*)NativeMemory.Alloc((nuint)((6 + methods.Length) * sizeof(IntPtr)));
+            slots[0] = s_pfnQueryInterface;
+            slots[1] = s_pfnAddRef;
+            slots[2] = s_pfnRelease;
+            slots[3] = s_pfnGetIids;
+            slots[4] = s_pfnGetRuntimeClassName;
+            slots[5] = s_pfnGetTrustLevel;
+            for (int i = 0; i < methods.Length; i++)
+                slots[6 + i] = methods[i];
+            return (IntPtr)slots;
         }
 
         /// <summary>Whether <paramref name="pComItf"/> is one of our blocks: its QueryInterface slot is ours.</summary>
@@ -83,6 +86,28 @@ namespace System.Runtime.InteropServices
             if (ccw == null)
                 throw new InvalidComObjectException();
             return ccw;
+        }
+
+        /// <summary>The interface type that one of our blocks was handed out for.</summary>
+        internal static Type InterfaceTypeOf(IntPtr pComItf)
+        {
+            return Type.GetTypeFromHandle(RuntimeTypeHandle.FromIntPtr(((Block*)pComItf)->InterfaceType));
+        }
+
+        private static readonly Dictionary<IntPtr, object> s_handlers = new Dictionary<IntPtr, object>();
+
+        /// <summary>How the slots of a generic interface's CCW reach the code for its type arguments: the handler that
+        /// <paramref name="create"/> makes for the interface type <paramref name="pComItf"/> was handed out for, made once.</summary>
+        internal static THandler GetHandler<THandler>(IntPtr pComItf, Func<Type, THandler> create) where THandler : class
+        {
+            IntPtr key = ((Block*)pComItf)->InterfaceType;
+            lock (s_handlers)
+            {
+                object handler;
+                if (!s_handlers.TryGetValue(key, out handler))
+                    s_handlers[key] = handler = create(InterfaceTypeOf(pComItf));
+                return (THandler)handler;
+            }
         }
 
         /// <summary>The identity block (IUnknown, IInspectable), AddRef'd for the caller.</summary>
@@ -102,6 +127,7 @@ namespace System.Runtime.InteropServices
                     Block* block = (Block*)NativeMemory.Alloc((nuint)sizeof(Block));
                     block->Vtable = vtable;
                     block->Handle = GCHandle.ToIntPtr(m_self);
+                    block->InterfaceType = interfaceType.Value;
                     p = (IntPtr)block;
                     m_blocks[interfaceType] = p;
                 }

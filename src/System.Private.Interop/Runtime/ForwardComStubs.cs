@@ -70,25 +70,29 @@ namespace __Interop
 
         internal static int Stub_3<TThis>(__ComObject __this, int __methodIndex) { return Out<TThis, int>(__this, __methodIndex); }
 
-        internal static object Stub_4(__ComObject __this, uint index, int __methodIndex)
+        internal static object Stub_4<TThis>(__ComObject __this, uint index, int __methodIndex)
         {
             IntPtr result;
-            ComCallHelpers.Call(__this, IList, __methodIndex, index, &result);
+            ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, index, &result);
             return InspectableToObject(result);
         }
+
+        internal static object Stub_4(__ComObject __this, uint index, int __methodIndex) { return Stub_4<global::System.Collections.IList>(__this, index, __methodIndex); }
 
         internal static uint Stub_5<TThis>(__ComObject __this, int __methodIndex) { return Out<TThis, uint>(__this, __methodIndex); }
 
         internal static uint Stub_5(__ComObject __this, int __methodIndex) { return Out<global::System.Collections.IList, uint>(__this, __methodIndex); }
 
-        internal static bool Stub_6(__ComObject __this, object value, out uint index, int __methodIndex)
+        internal static bool Stub_6(__ComObject __this, object value, out uint index, int __methodIndex) { return Stub_6<global::System.Collections.IList>(__this, value, out index, __methodIndex); }
+
+        internal static bool Stub_6<TThis>(__ComObject __this, object value, out uint index, int __methodIndex)
         {
             IntPtr pValue = McgMarshal.ObjectToIInspectable(value);
             try
             {
                 uint i;
                 byte found;
-                ComCallHelpers.Call(__this, IList, __methodIndex, pValue, &i, &found);
+                ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, pValue, &i, &found);
                 index = i;
                 return found != 0;
             }

@@ -273,6 +273,28 @@ namespace System.Runtime.InteropServices
             return pair != null ? pair.GetTarget() : target;
         }
 
+        /// <summary>An adapter that enumerates or counts an RCW as another interface: the Count of an IReadOnlyList&lt;T&gt;
+        /// through its IVectorView&lt;T&gt;, an IEnumerable&lt;T&gt; through its IIterable&lt;T&gt;, an IEnumerable through its
+        /// IBindableIterable (<paramref name="targetType"/>, where given, names the interface more closely than
+        /// <paramref name="requestedType"/>).</summary>
+        public static object GetDynamicAdapter(__ComObject obj, RuntimeTypeHandle requestedType, RuntimeTypeHandle targetType)
+        {
+            Type type = Type.GetTypeFromHandle(targetType.Equals(default(RuntimeTypeHandle)) ? requestedType : targetType);
+            if (!type.IsGenericType)
+                return BindableItems(obj);
+            Type adapter = type.GetGenericTypeDefinition() == typeof(IReadOnlyList<>)
+                ? typeof(global::System.Runtime.InteropServices.WindowsRuntime.IVectorViewSharedReferenceTypesDynamicAdapter<>)
+                : typeof(global::System.Runtime.InteropServices.WindowsRuntime.IIterableSharedReferenceTypesDynamicAdapter<>);
+            return Activator.CreateInstance(adapter.MakeGenericType(type.GetGenericArguments()), obj);
+        }
+
+        private static global::System.Collections.IEnumerable BindableItems(__ComObject obj)
+        {
+            global::Windows.UI.Xaml.Interop.IBindableIterator iterator = global::System.Collections.IEnumerable__Impl.Stubs.First(obj);
+            for (bool more = iterator.HasCurrent; more; more = iterator.MoveNext())
+                yield return iterator.Current;
+        }
+
         /// <summary>A new HSTRING holding <paramref name="value"/> (0 for null or empty); the receiver frees it.</summary>
         internal static IntPtr StringToHString(string value)
         {

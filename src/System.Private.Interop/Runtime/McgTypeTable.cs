@@ -29,20 +29,46 @@ namespace System.Runtime.InteropServices
                 s_entries[interfaceType.TypeHandle] = new Entry { CreateRcw = createRcw, GetCcwVtable = getCcwVtable };
         }
 
-        /// <summary>The CCW-exposable interface with IID <paramref name="iid"/>, if <paramref name="target"/> implements it.</summary>
-        internal static bool FindCcwInterface(Guid iid, object target, out RuntimeTypeHandle interfaceType, out IntPtr vtable)
+        /// <summary>A generic interface: each of its instantiations gets the instantiation of <paramref name="rcwClass"/>
+        /// (a generic class of the same arity) as its RCW class, and the CCW vtable <paramref name="getCcwVtable"/> gives.</summary>
+        internal static void RegisterGeneric(Type interfaceDefinition, Type rcwClass, Func<IntPtr> getCcwVtable)
+        {
+            lock (s_entries)
+                s_generics[interfaceDefinition] = new KeyValuePair<Type, Func<IntPtr>>(rcwClass, getCcwVtable);
+        }
+
+        private static readonly Dictionary<Type, KeyValuePair<Type, Func<IntPtr>>> s_generics = new Dictionary<Type, KeyValuePair<Type, Func<IntPtr>>>();
+
+        internal static Entry Find(RuntimeTypeHandle interfaceType)
         {
             global::Mcg.StartupCodeTrigger.Initialize();
             lock (s_entries)
             {
-                foreach (KeyValuePair<RuntimeTypeHandle, Entry> entry in s_entries)
+                Entry entry;
+                if (s_entries.TryGetValue(interfaceType, out entry))
+                    return entry;
+                Type type = Type.GetTypeFromHandle(interfaceType);
+                KeyValuePair<Type, Func<IntPtr>> generic;
+                if (!type.IsGenericType || !s_generics.TryGetValue(type.GetGenericTypeDefinition(), out generic))
+                    return null;
+                Type rcwClass = generic.Key.MakeGenericType(type.GetGenericArguments());
+                entry = new Entry { CreateRcw = () => (__ComObject)Activator.CreateInstance(rcwClass), GetCcwVtable = generic.Value };
+                s_entries[interfaceType] = entry;
+                return entry;
+            }
+        }
+
+        /// <summary>The CCW-exposable interface with IID <paramref name="iid"/>, if <paramref name="target"/> implements it.</summary>
+        internal static bool FindCcwInterface(Guid iid, object target, out RuntimeTypeHandle interfaceType, out IntPtr vtable)
+        {
+            foreach (Type type in target.GetType().GetInterfaces())
+            {
+                Entry entry = Find(type.TypeHandle);
+                if (entry != null && entry.GetCcwVtable != null && GetIid(type.TypeHandle) == iid)
                 {
-                    if (entry.Value.GetCcwVtable != null && GetIid(entry.Key) == iid && Type.GetTypeFromHandle(entry.Key).IsInstanceOfType(target))
-                    {
-                        interfaceType = entry.Key;
-                        vtable = entry.Value.GetCcwVtable();
-                        return true;
-                    }
+                    interfaceType = type.TypeHandle;
+                    vtable = entry.GetCcwVtable();
+                    return true;
                 }
             }
             interfaceType = default(RuntimeTypeHandle);
@@ -53,25 +79,14 @@ namespace System.Runtime.InteropServices
         /// <summary>The IIDs of the CCW-exposable interfaces that <paramref name="target"/> implements.</summary>
         internal static List<Guid> GetCcwIids(object target)
         {
-            global::Mcg.StartupCodeTrigger.Initialize();
             List<Guid> iids = new List<Guid>();
-            lock (s_entries)
+            foreach (Type type in target.GetType().GetInterfaces())
             {
-                foreach (KeyValuePair<RuntimeTypeHandle, Entry> entry in s_entries)
-                    if (entry.Value.GetCcwVtable != null && Type.GetTypeFromHandle(entry.Key).IsInstanceOfType(target))
-                        iids.Add(GetIid(entry.Key));
+                Entry entry = Find(type.TypeHandle);
+                if (entry != null && entry.GetCcwVtable != null)
+                    iids.Add(GetIid(type.TypeHandle));
             }
             return iids;
-        }
-
-        internal static Entry Find(RuntimeTypeHandle interfaceType)
-        {
-            global::Mcg.StartupCodeTrigger.Initialize();
-            lock (s_entries)
-            {
-                Entry entry;
-                return s_entries.TryGetValue(interfaceType, out entry) ? entry : null;
-            }
         }
 
         /// <summary>The IID of an interface: its [Guid], or for a parameterized WinRT interface the WinRT SHA-1 rule.</summary>

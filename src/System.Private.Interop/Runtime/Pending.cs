@@ -5,53 +5,11 @@ using global::Windows.Foundation;
 
 namespace System.Runtime.InteropServices.WindowsRuntime
 {
-    /// <summary>An IList exposed to WinRT as IBindableVector (job 3).</summary>
-    internal static class IBindableVector_CCWAdapter
-    {
-        internal static object GetAt(global::System.Collections.IList list, uint index) { throw new NotImplementedException(); }
-        internal static uint get_Size(global::System.Collections.IList list) { throw new NotImplementedException(); }
-        internal static global::Windows.UI.Xaml.Interop.IBindableVectorView GetView(global::System.Collections.IList list) { throw new NotImplementedException(); }
-        internal static bool IndexOf(global::System.Collections.IList list, object value, out uint index) { throw new NotImplementedException(); }
-        internal static void SetAt(global::System.Collections.IList list, uint index, object value) { throw new NotImplementedException(); }
-        internal static void InsertAt(global::System.Collections.IList list, uint index, object value) { throw new NotImplementedException(); }
-        internal static void RemoveAt(global::System.Collections.IList list, uint index) { throw new NotImplementedException(); }
-        internal static void Append(global::System.Collections.IList list, object value) { throw new NotImplementedException(); }
-        internal static void RemoveAtEnd(global::System.Collections.IList list) { throw new NotImplementedException(); }
-        internal static void Clear(global::System.Collections.IList list) { throw new NotImplementedException(); }
-    }
-
-    /// <summary>An IEnumerable exposed to WinRT as IBindableIterable (job 3).</summary>
-    internal static class IBindableIterable_CCWAdapter
-    {
-        internal static global::Windows.UI.Xaml.Interop.IBindableIterator First(global::System.Collections.IEnumerable enumerable) { throw new NotImplementedException(); }
-    }
-
     /// <summary>An INotifyCollectionChanged exposed to WinRT (job 7).</summary>
     internal static class INotifyCollectionChanged_CCWAdapter
     {
         internal static EventRegistrationToken add_CollectionChanged(global::System.Collections.Specialized.INotifyCollectionChanged target, global::System.Collections.Specialized.NotifyCollectionChangedEventHandler handler) { throw new NotImplementedException(); }
         internal static void remove_CollectionChanged(global::System.Collections.Specialized.INotifyCollectionChanged target, EventRegistrationToken token) { throw new NotImplementedException(); }
-    }
-
-    /// <summary>A .NET enumerator exposed to WinRT as IIterator&lt;T&gt; (job 3).</summary>
-    internal sealed class IIteratorOfT_PrivateCCWAdapter<T>
-    {
-        internal IIteratorOfT_PrivateCCWAdapter(global::System.Collections.Generic.IEnumerator<T> enumerator) { throw new NotImplementedException(); }
-    }
-
-    /// <summary>Count of a WinRT vector view read as a .NET read-only collection (job 2).</summary>
-    internal abstract class IReadOnlyCollectionAdapter
-    {
-        internal abstract int Count { get; }
-    }
-
-    /// <summary>Enumeration of WinRT iterables and views of reference types (job 2).</summary>
-    internal sealed class IIterableSharedReferenceTypesDynamicAdapter<T>
-    {
-    }
-
-    internal sealed class IVectorViewSharedReferenceTypesDynamicAdapter<T>
-    {
     }
 }
 
@@ -72,9 +30,6 @@ namespace System.Runtime.InteropServices
     public static unsafe partial class McgMarshal
     {
         public static IntPtr DelegateToComInterface(Delegate del, RuntimeTypeHandle interfaceType) { throw new NotImplementedException(); }
-
-        /// <summary>An adapter that enumerates or counts an RCW as another interface (job 2).</summary>
-        public static object GetDynamicAdapter(__ComObject obj, RuntimeTypeHandle requestedType, RuntimeTypeHandle targetType) { throw new NotImplementedException(); }
 
         public static __ComObject GetActivationFactory(string typeName, RuntimeTypeHandle factoryInterface) { throw new NotImplementedException(); } // job 7
 

@@ -31,6 +31,13 @@ namespace Mcg
         private sealed class KeyValuePair_A_char_j_string_V__RCW : global::System.Collections.Generic.KeyValuePair_A_char_j_string_V___Impl.Dispatcher { }
         private sealed class KeyValuePair_A_string_j_int_V__RCW : global::System.Collections.Generic.KeyValuePair_A_string_j_int_V___Impl.Dispatcher { }
         private sealed class KeyValuePair_A_int_j__o__V__RCW : global::System.Collections.Generic.KeyValuePair_A_int_j__o__V___Impl.Dispatcher { }
+        private sealed class IList_RCW : global::System.Collections.IList__Impl.Dispatcher { }
+        private sealed class IEnumerable_RCW : global::System.Collections.IEnumerable__Impl.Dispatcher { }
+        private sealed class IReadOnlyList_A__sc_IEnumerable_V__RCW : global::System.Collections.Generic.IReadOnlyList_A__sc_IEnumerable_V___Impl.Dispatcher { }
+        private sealed class IReadOnlyList_A__scg_IEnumerable_A_char_V__V__RCW : global::System.Collections.Generic.IReadOnlyList_A__scg_IEnumerable_A_char_V__V___Impl.Dispatcher { }
+        private sealed class IEnumerable_RCW<T> : global::System.Collections.Generic.IEnumerable__Impl<T>.Dispatcher { }
+        private sealed class IReadOnlyList_RCW<T> : global::System.Collections.Generic.IReadOnlyList__Impl<T>.Dispatcher { }
+        private sealed class IIterator_RCW<T> : global::Windows.Foundation.Collections.IIterator__Impl<T>.Dispatcher { }
 
         /// <summary>Fills the interop type table: each interface the library marshals, its RCW class and, for one
         /// that .NET objects are exposed through, its CCW vtable.</summary>
@@ -45,8 +52,8 @@ namespace Mcg
             McgTypeTable.Register(typeof(global::System.Runtime.InteropServices.ComTypes.IRunningObjectTable), () => new IRunningObjectTable__System_Private_Interop_RCW());
             McgTypeTable.Register(typeof(global::Windows.Foundation.IPropertyValue), () => new IPropertyValue_RCW(), global::Windows.Foundation.IPropertyValue__Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::Windows.Foundation.IStringable), () => new IStringable_RCW());
-            McgTypeTable.Register(typeof(global::Windows.UI.Xaml.Interop.IBindableIterator), () => new IBindableIterator_RCW());
-            McgTypeTable.Register(typeof(global::Windows.UI.Xaml.Interop.IBindableVectorView), () => new IBindableVectorView_RCW());
+            McgTypeTable.Register(typeof(global::Windows.UI.Xaml.Interop.IBindableIterator), () => new IBindableIterator_RCW(), global::Windows.UI.Xaml.Interop.IBindableIterator__Impl.Vtbl.GetVtable);
+            McgTypeTable.Register(typeof(global::Windows.UI.Xaml.Interop.IBindableVectorView), () => new IBindableVectorView_RCW(), global::Windows.UI.Xaml.Interop.IBindableVectorView__Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::Windows.UI.Xaml.Interop.INotifyCollectionChangedEventArgs), () => new INotifyCollectionChangedEventArgs_RCW());
             McgTypeTable.Register(typeof(global::Windows.UI.Xaml.Interop.INotifyCollectionChangedEventArgsFactory), () => new INotifyCollectionChangedEventArgsFactory_RCW());
             McgTypeTable.Register(typeof(global::Windows.UI.Xaml.Data.ICustomProperty), () => new ICustomProperty_RCW());
@@ -63,6 +70,15 @@ namespace Mcg
             McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<char, string>), () => new KeyValuePair_A_char_j_string_V__RCW());
             McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<string, int>), () => new KeyValuePair_A_string_j_int_V__RCW());
             McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<int, object>), () => new KeyValuePair_A_int_j__o__V__RCW());
+            McgTypeTable.Register(typeof(global::System.Collections.IList), () => new IList_RCW(), global::System.Collections.IList__Impl.Vtbl.GetVtable);
+            McgTypeTable.Register(typeof(global::System.Collections.IEnumerable), () => new IEnumerable_RCW(), global::System.Collections.IEnumerable__Impl.Vtbl.GetVtable);
+            McgTypeTable.Register(typeof(global::System.Collections.Generic.IReadOnlyList<global::System.Collections.IEnumerable>), () => new IReadOnlyList_A__sc_IEnumerable_V__RCW());
+            McgTypeTable.Register(typeof(global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IEnumerable<char>>), () => new IReadOnlyList_A__scg_IEnumerable_A_char_V__V__RCW());
+
+            // The generic WinRT collections of any element type: IIterable<T>, IVectorView<T>, IIterator<T>.
+            McgTypeTable.RegisterGeneric(typeof(global::System.Collections.Generic.IEnumerable<>), typeof(IEnumerable_RCW<>), global::System.Collections.Generic.IEnumerable__Impl.Vtbl.GetVtable);
+            McgTypeTable.RegisterGeneric(typeof(global::System.Collections.Generic.IReadOnlyList<>), typeof(IReadOnlyList_RCW<>), null);
+            McgTypeTable.RegisterGeneric(typeof(global::Windows.Foundation.Collections.IIterator<>), typeof(IIterator_RCW<>), global::Windows.Foundation.Collections.IIterator__Impl.Vtbl.GetVtable);
 
             // Vectors that src/ reaches through the public static RCWAdapters only: their IID, no RCW class.
             McgTypeTable.Register(typeof(global::System.Collections.Generic.IList<sbyte>), null);

@@ -9,7 +9,7 @@ using global::System.Collections.Generic;
 
 namespace System.Collections
 {
-    public static class IEnumerable__Impl
+    public static partial class IEnumerable__Impl
     {
         public static class Stubs
         {
@@ -30,6 +30,18 @@ namespace System.Collections
             private static System.Collections.IEnumerable__Impl.Vtbl s_staticVtable;
             private static IntPtr s_cachedVtable;
 
+            /// <summary>Fills the vtable of the IBindableIterable CCW of a .NET IEnumerable once.</summary>
+            internal static unsafe IntPtr GetVtable()
+            {
+                if (s_cachedVtable == IntPtr.Zero)
+                {
+                    s_cachedVtable = ComCallableObject.NewVtable(out s_staticVtable,
+                        (IntPtr)(delegate* unmanaged<IntPtr, void**, int>)&First__n);
+                }
+                return s_cachedVtable;
+            }
+
+            [UnmanagedCallersOnly]
             private static unsafe int First__n(System.IntPtr pComThis, void** unsafe_returnValue__retval)
             {
                 if (unsafe_returnValue__retval != (void*)0)

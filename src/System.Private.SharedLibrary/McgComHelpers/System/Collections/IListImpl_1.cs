@@ -9,7 +9,7 @@ using global::System.Collections.Generic;
 
 namespace System.Collections
 {
-    public static class IList__Impl
+    public static partial class IList__Impl
     {
         public static class Stubs
         {
@@ -236,7 +236,28 @@ namespace System.Collections
         
             private static System.Collections.IList__Impl.Vtbl s_staticVtable;
             private static IntPtr s_cachedVtable;
+
+            /// <summary>Fills the vtable of the IBindableVector CCW of a .NET IList once.</summary>
+            internal static unsafe IntPtr GetVtable()
+            {
+                if (s_cachedVtable == IntPtr.Zero)
+                {
+                    s_cachedVtable = ComCallableObject.NewVtable(out s_staticVtable,
+                        (IntPtr)(delegate* unmanaged<IntPtr, uint, void**, int>)&GetAt__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, uint*, int>)&get_Size__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, void**, int>)&GetView__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, void*, uint*, sbyte*, int>)&IndexOf__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, uint, void*, int>)&SetAt__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, uint, void*, int>)&InsertAt__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, uint, int>)&RemoveAt__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, void*, int>)&Append__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, int>)&RemoveAtEnd__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, int>)&Clear__n);
+                }
+                return s_cachedVtable;
+            }
         
+            [UnmanagedCallersOnly]
             private static unsafe int GetAt__n(System.IntPtr pComThis, UInt32 unsafe_index, void** unsafe_returnValue__retval)
             {
                 if (unsafe_returnValue__retval != (void*)0)
@@ -271,6 +292,7 @@ namespace System.Collections
                 }
             }
 
+            [UnmanagedCallersOnly]
             private static unsafe int get_Size__n(System.IntPtr pComThis, UInt32 *unsafe_value__retval)
             {
                 try 
@@ -297,6 +319,7 @@ namespace System.Collections
                 }
             }
 
+            [UnmanagedCallersOnly]
             private static unsafe int GetView__n(System.IntPtr pComThis, void** unsafe_returnValue__retval)
             {
                 if (unsafe_returnValue__retval != (void*)0)
@@ -331,6 +354,7 @@ namespace System.Collections
                 }
             }
 
+            [UnmanagedCallersOnly]
             private static unsafe int IndexOf__n(System.IntPtr pComThis, void* unsafe_value, UInt32 *unsafe_index, sbyte* unsafe_returnValue__retval)
             {
                 global::System.Object __value = null;
@@ -375,6 +399,7 @@ namespace System.Collections
                 }
             }
 
+            [UnmanagedCallersOnly]
             private static unsafe int SetAt__n(System.IntPtr pComThis, UInt32 unsafe_index, void* unsafe_value)
             {
                 global::System.Object __value = null;
@@ -398,6 +423,7 @@ namespace System.Collections
                 }
             }
 
+            [UnmanagedCallersOnly]
             private static unsafe int InsertAt__n(System.IntPtr pComThis, UInt32 unsafe_index, void* unsafe_value)
             {
                 global::System.Object __value = null;
@@ -421,6 +447,7 @@ namespace System.Collections
                 }
             }
 
+			[UnmanagedCallersOnly]
 			private static int RemoveAt__n(System.IntPtr pComThis, UInt32 unsafe_index)
             {
                 try
@@ -439,6 +466,7 @@ namespace System.Collections
                 }
             }
 
+            [UnmanagedCallersOnly]
             private static unsafe int Append__n(System.IntPtr pComThis, void* unsafe_value)
             {
                 global::System.Object __value = null;
@@ -461,6 +489,7 @@ namespace System.Collections
                 }
             }
 
+            [UnmanagedCallersOnly]
             private static int RemoveAtEnd__n(System.IntPtr pComThis)
             {
                 try
@@ -478,6 +507,7 @@ namespace System.Collections
                 }
             }
 
+            [UnmanagedCallersOnly]
             private static int Clear__n(System.IntPtr pComThis)
             {
                 try
