@@ -61,5 +61,34 @@ static class Program
         Console.WriteLine("host drove a List<object>: " + Host.DriveBindableVector(ccw));
         Console.WriteLine("the list now: [" + string.Join(", ", objects) + "]");
         Host.Release(ccw);
+
+        // Job 4: a host key/value pair whose value is a Type, and a .NET pair read by the host.
+        IntPtr pair = Host.CreateKeyValuePair("String", "answer", "Type", ("Int32", 0));
+        var typed = (Windows.Foundation.Collections.IKeyValuePair<string, Type>)McgMarshal.ComInterfaceToObject(pair, typeof(Windows.Foundation.Collections.IKeyValuePair<string, Type>).TypeHandle);
+        Console.WriteLine("host pair: " + typed.Key + " = " + typed.Value);
+        Host.Release(pair);
+        ccw = McgMarshal.ObjectToIInspectable(new KeyValuePair<string, object>("dotnet", 42));
+        Console.WriteLine("host read a .NET pair: " + Host.ReadKeyValuePairs(ccw, false));
+        Host.Release(ccw);
+
+        // Job 6: a .NET object in the running object table under an item moniker, bound to again through it.
+        IntPtr pbc, pmk;
+        Host.CreateBindCtx(0, out pbc);
+        Host.CreateItemMoniker("!", "example", out pmk);
+        var bindCtx = (System.Runtime.InteropServices.ComTypes.IBindCtx)McgMarshal.ComInterfaceToObject(pbc, typeof(System.Runtime.InteropServices.ComTypes.IBindCtx).TypeHandle);
+        var moniker = (System.Runtime.InteropServices.ComTypes.IMoniker)McgMarshal.ComInterfaceToObject(pmk, typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle);
+        Host.Release(pbc);
+        Host.Release(pmk);
+        System.Runtime.InteropServices.ComTypes.IRunningObjectTable rot;
+        bindCtx.GetRunningObjectTable(out rot);
+        var registered = new List<string> { "registered" };
+        int cookie = rot.Register(0, registered, moniker);
+        string displayName;
+        moniker.GetDisplayName(bindCtx, null, out displayName);
+        Guid iidUnknown = new Guid("00000000-0000-0000-c000-000000000046");
+        object bound;
+        moniker.BindToObject(bindCtx, null, ref iidUnknown, out bound);
+        Console.WriteLine("moniker " + displayName + " binds to the registered object: " + ReferenceEquals(bound, registered));
+        rot.Revoke(cookie);
     }
 }

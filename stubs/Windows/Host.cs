@@ -36,6 +36,8 @@ namespace StandIn
         [DllImport(Native)] static extern int StandIn_DriveBindableVector(IntPtr list, char* report, uint capacity);
         [DllImport(Native)] static extern int StandIn_DriveBindableIterable(IntPtr iterable, char* report, uint capacity);
         [DllImport(Native)] static extern int StandIn_DriveIterable(IntPtr iterable, int elementKind, char* report, uint capacity);
+        [DllImport(Native)] static extern int StandIn_CreateKeyValuePair(byte* keyType, void* key, byte* valueType, void* value, IntPtr* pair);
+        [DllImport(Native)] static extern int StandIn_ReadKeyValuePairs(IntPtr inspectable, int uint64Values, char* report, uint capacity);
         [DllImport(Native)] static extern void CoTaskMemFree(void* p);
         [DllImport(Native)] static extern char* WindowsGetStringRawBuffer(IntPtr hstring, uint* length);
         [DllImport(Native)] static extern int WindowsDeleteString(IntPtr hstring);
@@ -199,12 +201,64 @@ namespace StandIn
             return Report(StandIn_DriveIterable(iterable, int32Items ? 1 : 0, report, ReportCapacity), report);
         }
 
+        /// <summary>A new native Windows.Foundation.Collections KeyValuePair (an IKeyValuePair&lt;K, V&gt;, as a map's iterator
+        /// hands out); the key and value types by name (Int32, UInt64, Char16, String, Object, Type), one of the twelve pairs
+        /// the library knows. <paramref name="key"/> and <paramref name="value"/> as int, ulong, char, string (null allowed),
+        /// IntPtr (an IInspectable pointer or zero, AddRef'd by the pair) or, for Type, a (name, kind) ValueTuple&lt;string, int&gt;.
+        /// Returns its IInspectable pointer, which the caller owns.</summary>
+        public static IntPtr CreateKeyValuePair(string keyType, object key, string valueType, object value)
+        {
+            IntPtr* abi = stackalloc IntPtr[4]; // the key at 0, the value at 2, as the native side reads them
+            try
+            {
+                Pack(key, abi);
+                Pack(value, abi + 2);
+                IntPtr pair;
+                fixed (byte* pKeyType = global::System.Text.Encoding.UTF8.GetBytes(keyType + "\0"))
+                fixed (byte* pValueType = global::System.Text.Encoding.UTF8.GetBytes(valueType + "\0"))
+                {
+                    int hr = StandIn_CreateKeyValuePair(pKeyType, abi, pValueType, abi + 2, &pair);
+                    if (hr < 0) Marshal.ThrowExceptionForHR(hr);
+                }
+                return pair;
+            }
+            finally
+            {
+                if (key is string || key is ValueTuple<string, int>) Marshal.FreeHGlobal(abi[0]);
+                if (value is string || value is ValueTuple<string, int>) Marshal.FreeHGlobal(abi[2]);
+            }
+        }
+
+        /// <summary>What a WinRT caller does with a .NET key/value pair it is handed, an IKeyValuePair&lt;String, V&gt; (V UInt64
+        /// if <paramref name="uint64Values"/>, else Object), or with a boxed InspectableArray of them: reads Key and Value of each.
+        /// Returns the report, e.g. a=1,b=null (key=value joined by ','; a UInt64 in decimal, an Object as null, a boxed String's
+        /// text, a boxed Int32, else ?). Throws on the first failing call.</summary>
+        public static string ReadKeyValuePairs(IntPtr pairOrArray, bool uint64Values)
+        {
+            char* report = stackalloc char[ReportCapacity];
+            return Report(StandIn_ReadKeyValuePairs(pairOrArray, uint64Values ? 1 : 0, report, ReportCapacity), report);
+        }
+
         const int ReportCapacity = 4096;
 
         static string Report(int hr, char* report)
         {
             if (hr < 0) Marshal.ThrowExceptionForHR(hr);
             return new string(report);
+        }
+
+        // A key or value of CreateKeyValuePair as the native side reads it; a string (also a Type's name) in a new HGlobal.
+        static void Pack(object item, IntPtr* to)
+        {
+            switch (item)
+            {
+                case int i: *(int*)to = i; break;
+                case ulong u: *(ulong*)to = u; break;
+                case char c: *(char*)to = c; break;
+                case IntPtr p: *to = p; break;
+                case ValueTuple<string, int> type: to[0] = Marshal.StringToHGlobalUni(type.Item1); *(int*)(to + 1) = type.Item2; break;
+                default: *to = Marshal.StringToHGlobalUni((string)item); break;
+            }
         }
 
         static int Read(IntPtr inspectable, global::Windows.Foundation.PropertyType kind, out global::Windows.Foundation.PropertyType type,
@@ -219,5 +273,20 @@ namespace StandIn
             data = d;
             return hr;
         }
+
+        // ole32 stand-in (stubs/native/ole.cpp): the classic COM API, as declared by Windows.
+
+        /// <summary>CreateBindCtx: a new IBindCtx (bind options cbStruct 16, grfMode STGM_READWRITE), which the caller owns.</summary>
+        [DllImport(Native)] public static extern int CreateBindCtx(uint reserved, out IntPtr ppbc);
+
+        /// <summary>GetRunningObjectTable: the one process-wide IRunningObjectTable, AddRef'd for the caller.</summary>
+        [DllImport(Native)] public static extern int GetRunningObjectTable(uint reserved, out IntPtr pprot);
+
+        /// <summary>CreateItemMoniker: a new item moniker (display name delimiter + item), which the caller owns.</summary>
+        [DllImport(Native, CharSet = CharSet.Unicode)] public static extern int CreateItemMoniker(string delimiter, string item, out IntPtr ppmk);
+
+        /// <summary>CreateStreamOnHGlobal: a new empty memory IStream, which the caller owns; <paramref name="hGlobal"/> must be
+        /// IntPtr.Zero (else E_INVALIDARG), <paramref name="deleteOnRelease"/> has no effect.</summary>
+        [DllImport(Native)] public static extern int CreateStreamOnHGlobal(IntPtr hGlobal, bool deleteOnRelease, out IntPtr ppstm);
     }
 }

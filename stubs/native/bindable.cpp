@@ -4,9 +4,8 @@
 // collection it is handed (an ItemsSource): the calls it makes, written down as a report. Real IIDs (the WinRT rule
 // for the parameterized ones, computed once and held here as constants).
 #include "collections.h"
-#include "propertyvalue.h"
+#include "report.h"
 #include <cstdio>
-#include <string>
 #include <vector>
 
 constexpr GUID IID_IBindableVector = {0x393de7de, 0x6fd0, 0x4c0d, {0xbb, 0x71, 0x47, 0x24, 0x4a, 0x11, 0x3e, 0x93}};
@@ -50,39 +49,12 @@ struct IBindableVector : IInspectable
     virtual HRESULT Clear() = 0;
 };
 
-// As WIL's RETURN_IF_FAILED: returns the HRESULT of call if it failed.
-#define RETURN_IF_FAILED(call) \
-    do \
-    { \
-        HRESULT hr_ = (call); \
-        if (hr_ < 0) return hr_; \
-    } while (0)
-
-// Owns one reference (as WRL's ComPtr): released when it goes out of scope.
-template <class I> struct Ref
-{
-    I* p = nullptr;
-    Ref() = default;
-    Ref(const Ref&) = delete;
-    ~Ref()
-    {
-        if (p) p->Release();
-    }
-    I* operator->() const { return p; }
-};
-
 // COM identity: the same object if both give the same IUnknown (two nulls are the same).
 static bool SameObject(IUnknown* a, IUnknown* b)
 {
     if (a == b || !a || !b) return a == b;
     Ref<IUnknown> ua, ub;
     return a->QueryInterface(IID_IUnknown, (void**)&ua.p) >= 0 && b->QueryInterface(IID_IUnknown, (void**)&ub.p) >= 0 && ua.p == ub.p;
-}
-
-static std::u16string Decimal(int64_t n)
-{
-    std::string s = std::to_string(n);
-    return std::u16string(s.begin(), s.end());
 }
 
 static std::u16string Hex(HRESULT hr)
@@ -92,13 +64,6 @@ static std::u16string Hex(HRESULT hr)
     return std::u16string(s, s + 8);
 }
 
-static std::u16string Text(HSTRING string)
-{
-    uint32_t length;
-    const char16_t* chars = WindowsGetStringRawBuffer(string, &length);
-    return std::u16string(chars, length);
-}
-
 // The PropertyType of a boxed value, or -1 if item is not an IPropertyValue.
 static int32_t TypeOf(IInspectable* item)
 {
@@ -106,25 +71,6 @@ static int32_t TypeOf(IInspectable* item)
     int32_t type;
     if (!item || item->QueryInterface(IID_IPropertyValue, (void**)&pv.p) < 0 || pv->get_Type(&type) < 0) return -1;
     return type;
-}
-
-// An item as text: null, a boxed String's text, a boxed Int32 in decimal, else ?.
-static std::u16string Render(IInspectable* item)
-{
-    if (!item) return u"null";
-    Ref<IPropertyValue> pv;
-    int32_t type, n;
-    HSTRING s;
-    std::u16string text = u"?";
-    if (item->QueryInterface(IID_IPropertyValue, (void**)&pv.p) < 0 || pv->get_Type(&type) < 0) return text;
-    if (type == PropertyType::String && pv->GetString(&s) >= 0)
-    {
-        text = Text(s);
-        WindowsDeleteString(s);
-    }
-    else if (type == PropertyType::Int32 && pv->GetInt32(&n) >= 0)
-        text = Decimal(n);
-    return text;
 }
 
 // Bindable equality: the same object, or boxed Strings with the same text / boxed Int32s with the same value.
@@ -527,15 +473,6 @@ EXPORT HRESULT StandIn_CreateIterableView(int32_t char16Iterables, IInspectable*
     return NewItemsView<IBindableIterable>(&s_bindableIterables, items, count, view);
 }
 
-// Copies text into report, truncated to capacity with its terminator.
-static void Write(const std::u16string& text, char16_t* report, uint32_t capacity)
-{
-    if (!capacity) return;
-    size_t n = text.size() < capacity ? text.size() : capacity - 1;
-    memcpy(report, text.data(), n * sizeof(char16_t));
-    report[n] = 0;
-}
-
 static HRESULT NewString(const char16_t* chars, Ref<IInspectable>& value)
 {
     return StandIn_CreatePropertyValue(PropertyType::String, &chars, 1, &value.p);
@@ -640,14 +577,7 @@ static HRESULT DriveBindableIterable(IInspectable* object, std::u16string& text)
     return S_OK;
 }
 
-// What an IIterator<String> / IIterator<Int32> hands out, as text; a received HSTRING is deleted.
-static std::u16string Take(HSTRING s)
-{
-    std::u16string text = Text(s);
-    WindowsDeleteString(s);
-    return text;
-}
-
+// What an IIterator<Int32> hands out, as text (an IIterator<String>'s: Take(HSTRING)).
 static std::u16string Take(int32_t n) { return Decimal(n); }
 
 // K:items of one GetMany(capacity 10).

@@ -78,9 +78,18 @@ HRESULT InspectableGetIids(const GUID* iids, uint32_t n, uint32_t* count, GUID**
     return S_OK;
 }
 
-HRESULT InspectableClassName(const char16_t* name, HSTRING* out)
+HRESULT CreateString(const char16_t* chars, HSTRING* string)
 {
-    uint32_t n = 0;
-    while (name[n]) n++;
-    return WindowsCreateString(name, n, out);
+    uint32_t length = 0;
+    while (chars && chars[length]) length++;
+    return WindowsCreateString(chars, length, string);
 }
+
+HRESULT Duplicate(HSTRING string, HSTRING* copy)
+{
+    uint32_t length;
+    const char16_t* chars = WindowsGetStringRawBuffer(string, &length);
+    return WindowsCreateString(chars, length, copy);
+}
+
+HRESULT InspectableClassName(const char16_t* name, HSTRING* out) { return CreateString(name, out); }

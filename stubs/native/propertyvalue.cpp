@@ -14,13 +14,6 @@ static int32_t ElementType(int32_t type)
     return -1;
 }
 
-static HRESULT Duplicate(HSTRING string, HSTRING* copy)
-{
-    uint32_t length;
-    const char16_t* chars = WindowsGetStringRawBuffer(string, &length);
-    return WindowsCreateString(chars, length, copy);
-}
-
 struct PropertyValue final : IPropertyValue, RefCount
 {
     int32_t type;
@@ -165,10 +158,7 @@ EXPORT HRESULT StandIn_CreatePropertyValue(int32_t type, const void* items, uint
     if (element == PropertyType::String)
         for (uint32_t i = 0; i < count; i++)
         {
-            const char16_t* chars = ((const char16_t* const*)items)[i];
-            uint32_t length = 0;
-            while (chars && chars[length]) length++;
-            HRESULT hr = WindowsCreateString(chars, length, &((HSTRING*)object->bytes.data())[i]);
+            HRESULT hr = CreateString(((const char16_t* const*)items)[i], &((HSTRING*)object->bytes.data())[i]);
             if (hr < 0)
             {
                 object->Release();

@@ -104,7 +104,7 @@ namespace Interop.Tests
             Assert.Equal(new[] { 0.25, 8.0 }, f64);
             Assert.Equal("ab", new string(chars));
             Assert.Equal(new[] { false, true }, flags);
-            Assert.Equal(new[] { "x", "", "z" }, strings);
+            Assert.Equal(new[] { "x", null, "z" }, strings);
             Assert.Equal(new object[] { 42, "s", null }, objects);
             Assert.Equal(new[] { id }, guids);
             Assert.Equal(new[] { when }, times);

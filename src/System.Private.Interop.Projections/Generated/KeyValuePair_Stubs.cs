@@ -16,7 +16,7 @@ namespace System.Collections.Generic
     {
         public static class Stubs
         {
-            public static global::System.Type get_Key(global::System.__ComObject __this) { throw new NotImplementedException(); } // Windows.UI.Xaml.Interop.TypeName: job 4
+            public static global::System.Type get_Key(global::System.__ComObject __this) { return __Interop.ForwardComStubs.Stub_58<global::Windows.Foundation.Collections.IKeyValuePair<global::System.Type, object>>(__this, 6); }
             public static object get_Value(global::System.__ComObject __this) { return __Interop.ForwardComStubs.Stub_11<global::Windows.Foundation.Collections.IKeyValuePair<global::System.Type, object>>(__this, 7); }
         }
     }
@@ -62,7 +62,7 @@ namespace System.Collections.Generic
         public static class Stubs
         {
             public static string get_Key(global::System.__ComObject __this) { return __Interop.ForwardComStubs.Stub_1<global::Windows.Foundation.Collections.IKeyValuePair<string, global::System.Type>>(__this, 6); }
-            public static global::System.Type get_Value(global::System.__ComObject __this) { throw new NotImplementedException(); } // Windows.UI.Xaml.Interop.TypeName: job 4
+            public static global::System.Type get_Value(global::System.__ComObject __this) { return __Interop.ForwardComStubs.Stub_58<global::Windows.Foundation.Collections.IKeyValuePair<string, global::System.Type>>(__this, 7); }
         }
     }
 

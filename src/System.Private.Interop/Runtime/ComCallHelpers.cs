@@ -81,6 +81,13 @@ namespace __Interop
             return hr;
         }
 
+        internal static int Call__int__(__ComObject obj, RuntimeTypeHandle type, int slot, NativeArg a1, NativeArg a2, NativeArg a3, NativeArg a4, NativeArg a5)
+        {
+            IntPtr pfn, pThis = Target(obj, type, slot, out pfn);
+            int hr = ((delegate* unmanaged<IntPtr, long, long, long, long, long, int>)pfn)(pThis, a1.Value, a2.Value, a3.Value, a4.Value, a5.Value);
+            GC.KeepAlive(obj);
+            return hr;
+        }
 
         internal static int Call(__ComObject obj, RuntimeTypeHandle type, int slot)
         {
@@ -105,6 +112,11 @@ namespace __Interop
         internal static int Call(__ComObject obj, RuntimeTypeHandle type, int slot, NativeArg a1, NativeArg a2, NativeArg a3, NativeArg a4)
         {
             return Check(Call__int__(obj, type, slot, a1, a2, a3, a4));
+        }
+
+        internal static int Call(__ComObject obj, RuntimeTypeHandle type, int slot, NativeArg a1, NativeArg a2, NativeArg a3, NativeArg a4, NativeArg a5)
+        {
+            return Check(Call__int__(obj, type, slot, a1, a2, a3, a4, a5));
         }
 
     }

@@ -287,5 +287,8 @@ namespace __Interop
         internal static void Stub_56<TThis>(__ComObject __this, long offset, long count, int type, int __methodIndex) { ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, offset, count, type); }
 
         internal static int Stub_57<TThis>(__ComObject __this, int value, int __methodIndex) { return ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, value); }
+
+        /// <summary>Out: a Windows.UI.Xaml.Interop.TypeName, as the System.Type it names.</summary>
+        internal static Type Stub_58<TThis>(__ComObject __this, int __methodIndex) { return McgMarshal.TypeNameToType(Out<TThis, TypeName>(__this, __methodIndex)); }
     }
 }

@@ -16,6 +16,13 @@ namespace System.Runtime.InteropServices
     {
     }
 
+    /// <summary>Windows.UI.Xaml.Interop.TypeName, as which a System.Type crosses.</summary>
+    internal struct TypeName
+    {
+        internal IntPtr Name;
+        internal int Kind;
+    }
+
     /// <summary>Marshalling between .NET objects and COM/WinRT interface pointers.</summary>
     public static unsafe partial class McgMarshal
     {
@@ -295,6 +302,50 @@ namespace System.Runtime.InteropServices
                 yield return iterator.Current;
         }
 
+        // The WinRT primitive types, which a TypeName names by their WinRT names.
+        private static readonly Dictionary<Type, string> s_primitiveTypeNames = new Dictionary<Type, string>
+        {
+            { typeof(bool), "Boolean" }, { typeof(char), "Char16" }, { typeof(byte), "UInt8" }, { typeof(short), "Int16" },
+            { typeof(ushort), "UInt16" }, { typeof(int), "Int32" }, { typeof(uint), "UInt32" }, { typeof(long), "Int64" },
+            { typeof(ulong), "UInt64" }, { typeof(float), "Single" }, { typeof(double), "Double" }, { typeof(Guid), "Guid" },
+            { typeof(string), "String" }, { typeof(object), "Object" },
+        };
+
+        private const int TypeKindPrimitive = 0, TypeKindMetadata = 1, TypeKindCustom = 2;
+
+        /// <summary>A System.Type as the WinRT TypeName: a primitive by its WinRT name (Primitive), another type by its
+        /// full name (Metadata for a Windows.* type, else Custom); null as the null name. The name is the receiver's.</summary>
+        internal static TypeName TypeToTypeName(Type type)
+        {
+            string name;
+            if (type == null)
+                return new TypeName { Kind = TypeKindCustom };
+            if (s_primitiveTypeNames.TryGetValue(type, out name))
+                return new TypeName { Name = StringToHString(name), Kind = TypeKindPrimitive };
+            return new TypeName { Name = StringToHString(type.FullName), Kind = type.FullName.StartsWith("Windows.", StringComparison.Ordinal) ? TypeKindMetadata : TypeKindCustom };
+        }
+
+        /// <summary>The System.Type that a WinRT TypeName names (null for the null name), its name freed.</summary>
+        internal static Type TypeNameToType(TypeName typeName)
+        {
+            string name = HStringToString(typeName.Name);
+            FreeHString(typeName.Name);
+            if (string.IsNullOrEmpty(name))
+                return null;
+            if (typeName.Kind == TypeKindPrimitive)
+            {
+                foreach (KeyValuePair<Type, string> primitive in s_primitiveTypeNames)
+                    if (primitive.Value == name)
+                        return primitive.Key;
+            }
+            Type type = Type.GetType(name);
+            foreach (global::System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+                type = type ?? assembly.GetType(name);
+            if (type == null)
+                throw new TypeLoadException(name);
+            return type;
+        }
+
         /// <summary>A new HSTRING holding <paramref name="value"/> (0 for null or empty); the receiver frees it.</summary>
         internal static IntPtr StringToHString(string value)
         {
@@ -345,7 +396,8 @@ namespace System.Runtime.InteropServices
             return e == null ? 0 : e.HResult;
         }
 
-        /// <summary>The .NET string for an HSTRING (null for the null HSTRING is the empty string).</summary>
+        /// <summary>The .NET string for an HSTRING; null for the null HSTRING (a null string handed out crosses as it,
+        /// and callers such as WindowsFoundationUri2SystemUri test for null).</summary>
         public static string HStringToString(HSTRING hstring)
         {
             return HStringToString(hstring.handle);
@@ -354,7 +406,7 @@ namespace System.Runtime.InteropServices
         public static string HStringToString(IntPtr hstring)
         {
             if (hstring == IntPtr.Zero)
-                return string.Empty;
+                return null;
             uint length;
             char* buffer = ExternalInterop.WindowsGetStringRawBuffer(hstring.ToPointer(), &length);
             return new string(buffer, 0, (int)length);

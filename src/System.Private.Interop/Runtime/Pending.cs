@@ -53,21 +53,6 @@ namespace System.Runtime.InteropServices
     }
 }
 
-namespace System.Runtime.InteropServices.ComTypes
-{
-    /// <summary>Marshalling of STATSTG (job 6).</summary>
-    internal static class STATSTG__System_Private_Interop__Impl
-    {
-        internal struct UnsafeType
-        {
-        }
-
-        internal static void Marshal__UnsafeToSafe(ref UnsafeType unsafeValue, out STATSTG safeValue) { throw new NotImplementedException(); }
-
-        internal static void Cleanup__Unsafe(ref UnsafeType unsafeValue) { throw new NotImplementedException(); }
-    }
-}
-
 namespace __Interop
 {
     internal static unsafe class Intrinsics
@@ -80,20 +65,6 @@ namespace __Interop
         internal static void Call__93(IntPtr pfn, ref Guid sourceId, int isEnabled, byte level, ulong matchAnyKeywords, ulong matchAllKeywords, global::Interop.mincore.EVENT_FILTER_DESCRIPTOR* filterData, IntPtr callbackContext)
         {
             ((delegate*<ref Guid, int, byte, ulong, ulong, global::Interop.mincore.EVENT_FILTER_DESCRIPTOR*, IntPtr, void>)pfn)(ref sourceId, isEnabled, level, matchAnyKeywords, matchAllKeywords, filterData, callbackContext);
-        }
-    }
-}
-
-namespace System.Runtime.InteropServices.ComTypes
-{
-    internal static partial class IBindCtx__System_Private_Interop__Impl
-    {
-        // The object parameters of a bind context (job 6).
-        internal static partial class Stubs
-        {
-            internal static void RegisterObjectParam(global::System.__ComObject __this, string pszKey, object punk) { throw new NotImplementedException(); }
-            internal static void GetObjectParam(global::System.__ComObject __this, string pszKey, out object ppunk) { throw new NotImplementedException(); }
-            internal static int RevokeObjectParam(global::System.__ComObject __this, string pszKey) { throw new NotImplementedException(); }
         }
     }
 }

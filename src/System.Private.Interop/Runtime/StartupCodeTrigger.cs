@@ -11,6 +11,10 @@ namespace Mcg
         private sealed class IList_A__s_Exception_V__RCW : global::System.Collections.Generic.IList_A__s_Exception_V___Impl.Dispatcher { }
         private sealed class IBindCtx__System_Private_Interop_RCW : global::System.Runtime.InteropServices.ComTypes.IBindCtx__System_Private_Interop__Impl.Dispatcher { }
         private sealed class IRunningObjectTable__System_Private_Interop_RCW : global::System.Runtime.InteropServices.ComTypes.IRunningObjectTable__System_Private_Interop__Impl.Dispatcher { }
+        private sealed class IMoniker__System_Private_Interop_RCW : global::System.Runtime.InteropServices.ComTypes.IMoniker__System_Private_Interop__Impl.Dispatcher { }
+        private sealed class IStream__System_Private_Interop_RCW : global::System.Runtime.InteropServices.ComTypes.IStream__System_Private_Interop__Impl.Dispatcher { }
+        private sealed class IEnumMoniker__System_Private_Interop_RCW : global::System.Runtime.InteropServices.ComTypes.IEnumMoniker__System_Private_Interop__Impl.Dispatcher { }
+        private sealed class IEnumString__System_Private_Interop_RCW : global::System.Runtime.InteropServices.ComTypes.IEnumString__System_Private_Interop__Impl.Dispatcher { }
         private sealed class IPropertyValue_RCW : global::Windows.Foundation.IPropertyValue__Impl.Dispatcher { }
         private sealed class IStringable_RCW : global::Windows.Foundation.IStringable__Impl.Dispatcher { }
         private sealed class IBindableIterator_RCW : global::Windows.UI.Xaml.Interop.IBindableIterator__Impl.Dispatcher { }
@@ -50,6 +54,10 @@ namespace Mcg
             McgTypeTable.Register(typeof(global::System.Collections.Generic.IList<global::System.Exception>), () => new IList_A__s_Exception_V__RCW());
             McgTypeTable.Register(typeof(global::System.Runtime.InteropServices.ComTypes.IBindCtx), () => new IBindCtx__System_Private_Interop_RCW());
             McgTypeTable.Register(typeof(global::System.Runtime.InteropServices.ComTypes.IRunningObjectTable), () => new IRunningObjectTable__System_Private_Interop_RCW());
+            McgTypeTable.Register(typeof(global::System.Runtime.InteropServices.ComTypes.IMoniker), () => new IMoniker__System_Private_Interop_RCW());
+            McgTypeTable.Register(typeof(global::System.Runtime.InteropServices.ComTypes.IStream), () => new IStream__System_Private_Interop_RCW());
+            McgTypeTable.Register(typeof(global::System.Runtime.InteropServices.ComTypes.IEnumMoniker), () => new IEnumMoniker__System_Private_Interop_RCW());
+            McgTypeTable.Register(typeof(global::System.Runtime.InteropServices.ComTypes.IEnumString), () => new IEnumString__System_Private_Interop_RCW());
             McgTypeTable.Register(typeof(global::Windows.Foundation.IPropertyValue), () => new IPropertyValue_RCW(), global::Windows.Foundation.IPropertyValue__Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::Windows.Foundation.IStringable), () => new IStringable_RCW());
             McgTypeTable.Register(typeof(global::Windows.UI.Xaml.Interop.IBindableIterator), () => new IBindableIterator_RCW(), global::Windows.UI.Xaml.Interop.IBindableIterator__Impl.Vtbl.GetVtable);
@@ -70,6 +78,8 @@ namespace Mcg
             McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<char, string>), () => new KeyValuePair_A_char_j_string_V__RCW());
             McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<string, int>), () => new KeyValuePair_A_string_j_int_V__RCW());
             McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<int, object>), () => new KeyValuePair_A_int_j__o__V__RCW());
+            McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<string, object>), null, global::System.Collections.Generic.KeyValuePair_A_string_j__o__V___Impl.Vtbl.GetVtable);
+            McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<string, ulong>), null, global::System.Collections.Generic.KeyValuePair_A_string_j_ulong_V___Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::System.Collections.IList), () => new IList_RCW(), global::System.Collections.IList__Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::System.Collections.IEnumerable), () => new IEnumerable_RCW(), global::System.Collections.IEnumerable__Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::System.Collections.Generic.IReadOnlyList<global::System.Collections.IEnumerable>), () => new IReadOnlyList_A__sc_IEnumerable_V__RCW());

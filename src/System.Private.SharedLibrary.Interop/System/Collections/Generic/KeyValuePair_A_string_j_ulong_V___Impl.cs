@@ -42,6 +42,50 @@ namespace System.Collections.Generic
 
             private static Vtbl s_staticVtable;
             private static IntPtr s_cachedVtable;
+
+            /// <summary>Fills the vtable of the IKeyValuePair&lt;String, UInt64&gt; CCW of a .NET pair once.</summary>
+            internal static unsafe IntPtr GetVtable()
+            {
+                if (s_cachedVtable == IntPtr.Zero)
+                    s_cachedVtable = ComCallableObject.NewVtable(out s_staticVtable,
+                        (IntPtr)(delegate* unmanaged<IntPtr, IntPtr*, int>)&get_Key__n,
+                        (IntPtr)(delegate* unmanaged<IntPtr, ulong*, int>)&get_Value__n);
+                return s_cachedVtable;
+            }
+
+            [UnmanagedCallersOnly]
+            private static unsafe int get_Key__n(IntPtr pComThis, IntPtr* unsafe_key__retval)
+            {
+                *unsafe_key__retval = IntPtr.Zero;
+                try
+                {
+                    var __this = (global::Windows.Foundation.Collections.IKeyValuePair<string, ulong>)McgMarshal.ThisPointerToTargetObject(pComThis);
+                    *unsafe_key__retval = McgMarshal.StringToHString(__this.Key);
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    return 0; //S_OK
+                }
+                catch (Exception unsafe_exception)
+                {
+                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
+                }
+            }
+
+            [UnmanagedCallersOnly]
+            private static unsafe int get_Value__n(IntPtr pComThis, ulong* unsafe_value__retval)
+            {
+                *unsafe_value__retval = 0;
+                try
+                {
+                    var __this = (global::Windows.Foundation.Collections.IKeyValuePair<string, ulong>)McgMarshal.ThisPointerToTargetObject(pComThis);
+                    *unsafe_value__retval = __this.Value;
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    return 0; //S_OK
+                }
+                catch (Exception unsafe_exception)
+                {
+                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
+                }
+            }
         }
     }
 }

@@ -60,6 +60,42 @@ namespace System.Runtime.InteropServices.ComTypes {
                 
                 DebugAnnotations.PreviousCallContainsUserCode();
             }
+            
+            unsafe internal static void RegisterObjectParam(global::System.__ComObject __this, string pszKey, object punk) {
+                void** __punk_native = default(void**);
+                try {
+                    __punk_native = (void**)McgMarshal.ObjectToComInterface(punk, typeof(System.Runtime.InteropServices.__com_IUnknown).TypeHandle);
+                    fixed (char* __pszKey_native = pszKey) {
+                        int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IBindCtx).TypeHandle, 9, __pszKey_native, __punk_native));
+                    }
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                }
+                finally {
+                    McgMarshal.ComSafeRelease((global::System.IntPtr)__punk_native);
+                }
+            }
+            
+            unsafe internal static void GetObjectParam(global::System.__ComObject __this, string pszKey, out object ppunk) {
+                void* __ppunk_native = default(void*);
+                try {
+                    fixed (char* __pszKey_native = pszKey) {
+                        int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IBindCtx).TypeHandle, 10, __pszKey_native, &__ppunk_native));
+                    }
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    ppunk = McgMarshal.ComInterfaceToObject((global::System.IntPtr)(__ppunk_native), typeof(System.Runtime.InteropServices.__com_IUnknown).TypeHandle);
+                }
+                finally {
+                    McgMarshal.ComSafeRelease((global::System.IntPtr)__ppunk_native);
+                }
+            }
+            
+            unsafe internal static int RevokeObjectParam(global::System.__ComObject __this, string pszKey) {
+                fixed (char* __pszKey_native = pszKey) {
+                    int __retVal = (global::__Interop.ComCallHelpers.Call__int__(__this, typeof(System.Runtime.InteropServices.ComTypes.IBindCtx).TypeHandle, 12, __pszKey_native));
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    return __retVal;
+                }
+            }
         }
     }
 
@@ -146,7 +182,7 @@ namespace System.Runtime.InteropServices.ComTypes {
         }
     }
 
-    internal static class IMoniker__System_Private_Interop__Impl {
+    internal static partial class IMoniker__System_Private_Interop__Impl {
         internal static class Stubs {
             internal static void GetClassID(global::System.__ComObject __this, out global::System.Guid pClassID) {
                 __Interop.ForwardComStubs.Stub_51<global::System.Runtime.InteropServices.ComTypes.IMoniker>(__this, out pClassID, 3);
@@ -165,6 +201,19 @@ namespace System.Runtime.InteropServices.ComTypes {
                 try {
                     __pStm_native = (void*)McgMarshal.ObjectToComInterface(pStm, typeof(System.Runtime.InteropServices.ComTypes.IStream).TypeHandle);
                     int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle, 5, __pStm_native));
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                }
+                finally {
+                    McgMarshal.ComSafeRelease((global::System.IntPtr)__pStm_native);
+                    System.GC.KeepAlive(pStm);
+                }
+            }
+            
+            unsafe internal static void Save(global::System.__ComObject __this, global::System.Runtime.InteropServices.ComTypes.IStream pStm, bool fClearDirty) {
+                void* __pStm_native = default(void*);
+                try {
+                    __pStm_native = (void*)McgMarshal.ObjectToComInterface(pStm, typeof(System.Runtime.InteropServices.ComTypes.IStream).TypeHandle);
+                    int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle, 6, __pStm_native, fClearDirty ? 1 : 0));
                     DebugAnnotations.PreviousCallContainsUserCode();
                 }
                 finally {
@@ -211,6 +260,34 @@ namespace System.Runtime.InteropServices.ComTypes {
                     McgMarshal.ComSafeRelease((global::System.IntPtr)__ppmkToLeft_native);
                     System.GC.KeepAlive(ppmkToLeft);
                     McgMarshal.ComSafeRelease((global::System.IntPtr)__ppmkReduced_native);
+                }
+            }
+            
+            unsafe internal static void ComposeWith(global::System.__ComObject __this, global::System.Runtime.InteropServices.ComTypes.IMoniker pmkRight, bool fOnlyIfNotGeneric, out global::System.Runtime.InteropServices.ComTypes.IMoniker ppmkComposite) {
+                void* __pmkRight_native = default(void*);
+                void* __retval = default(void*);
+                try {
+                    __pmkRight_native = (void*)McgMarshal.ObjectToComInterface(pmkRight, typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle);
+                    int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle, 11, __pmkRight_native, fOnlyIfNotGeneric ? 1 : 0, &__retval));
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    ppmkComposite = (global::System.Runtime.InteropServices.ComTypes.IMoniker)McgMarshal.ComInterfaceToObject((global::System.IntPtr)(__retval), typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle);
+                }
+                finally {
+                    McgMarshal.ComSafeRelease((global::System.IntPtr)__pmkRight_native);
+                    System.GC.KeepAlive(pmkRight);
+                    McgMarshal.ComSafeRelease((global::System.IntPtr)__retval);
+                }
+            }
+            
+            unsafe internal static void Enum(global::System.__ComObject __this, bool fForward, out global::System.Runtime.InteropServices.ComTypes.IEnumMoniker ppenumMoniker) {
+                void* __retval = default(void*);
+                try {
+                    int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle, 12, fForward ? 1 : 0, &__retval));
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    ppenumMoniker = (global::System.Runtime.InteropServices.ComTypes.IEnumMoniker)McgMarshal.ComInterfaceToObject((global::System.IntPtr)(__retval), typeof(System.Runtime.InteropServices.ComTypes.IEnumMoniker).TypeHandle);
+                }
+                finally {
+                    McgMarshal.ComSafeRelease((global::System.IntPtr)__retval);
                 }
             }
             
@@ -313,6 +390,30 @@ namespace System.Runtime.InteropServices.ComTypes {
                 }
             }
             
+            unsafe internal static void ParseDisplayName(global::System.__ComObject __this, global::System.Runtime.InteropServices.ComTypes.IBindCtx pbc, global::System.Runtime.InteropServices.ComTypes.IMoniker pmkToLeft, string pszDisplayName, out int pchEaten, out global::System.Runtime.InteropServices.ComTypes.IMoniker ppmkOut) {
+                void* __pbc_native = default(void*);
+                void* __pmkToLeft_native = default(void*);
+                void* __retval = default(void*);
+                try {
+                    __pbc_native = (void*)McgMarshal.ObjectToComInterface(pbc, typeof(System.Runtime.InteropServices.ComTypes.IBindCtx).TypeHandle);
+                    __pmkToLeft_native = (void*)McgMarshal.ObjectToComInterface(pmkToLeft, typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle);
+                    int __pchEaten_local;
+                    fixed (char* __pszDisplayName_native = pszDisplayName) {
+                        int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle, 21, __pbc_native, __pmkToLeft_native, __pszDisplayName_native, &__pchEaten_local, &__retval));
+                    }
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    pchEaten = __pchEaten_local;
+                    ppmkOut = (global::System.Runtime.InteropServices.ComTypes.IMoniker)McgMarshal.ComInterfaceToObject((global::System.IntPtr)(__retval), typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle);
+                }
+                finally {
+                    McgMarshal.ComSafeRelease((global::System.IntPtr)__pbc_native);
+                    System.GC.KeepAlive(pbc);
+                    McgMarshal.ComSafeRelease((global::System.IntPtr)__pmkToLeft_native);
+                    System.GC.KeepAlive(pmkToLeft);
+                    McgMarshal.ComSafeRelease((global::System.IntPtr)__retval);
+                }
+            }
+            
             unsafe internal static int IsSystemMoniker(global::System.__ComObject __this, out int pdwMksys) {
                 int __pdwMksys_local;
                 int __retVal = (global::__Interop.ComCallHelpers.Call__int__(__this, typeof(System.Runtime.InteropServices.ComTypes.IMoniker).TypeHandle, 22, &__pdwMksys_local));
@@ -323,7 +424,7 @@ namespace System.Runtime.InteropServices.ComTypes {
         }
     }
 
-    internal static class IStream__System_Private_Interop__Impl {
+    internal static partial class IStream__System_Private_Interop__Impl {
         internal static class Stubs {
             unsafe internal static void Read(global::System.__ComObject __this, byte[] pv, int cb, System.IntPtr pcbRead) {
                 fixed (byte* pv_ = global::__Interop.McgHelpers.GetArrayForCompat(pv)) {
@@ -417,7 +518,7 @@ namespace System.Runtime.InteropServices.ComTypes {
         }
     }
 
-    internal static class IEnumMoniker__System_Private_Interop__Impl {
+    internal static partial class IEnumMoniker__System_Private_Interop__Impl {
         internal static class Stubs {
             unsafe internal static int Next(global::System.__ComObject __this, int celt, global::System.Runtime.InteropServices.ComTypes.IMoniker[] rgelt, System.IntPtr pceltFetched) {
                 void** __rgelt_native = default(void**);
@@ -461,6 +562,89 @@ namespace System.Runtime.InteropServices.ComTypes {
                 
                 DebugAnnotations.PreviousCallContainsUserCode();
             }
+        }
+    }
+
+    internal static partial class IEnumString__System_Private_Interop__Impl {
+        internal static class Stubs {
+            unsafe internal static int Next(global::System.__ComObject __this, int celt, string[] rgelt, System.IntPtr pceltFetched) {
+                char** __rgelt_native = default(char**);
+                try {
+                    if (rgelt != null) {
+                        __rgelt_native = (char**)global::__Interop.McgHelpers.CoTaskMemAllocAndZeroMemory((System.IntPtr)checked(rgelt.Length * sizeof(char*)));
+                    }
+                    int __retVal = (global::__Interop.ComCallHelpers.Call__int__(__this, typeof(System.Runtime.InteropServices.ComTypes.IEnumString).TypeHandle, 3, celt, __rgelt_native, pceltFetched));
+                    DebugAnnotations.PreviousCallContainsUserCode();
+                    if (rgelt != null) {
+                        for (uint __index = 0; (__index < rgelt.Length); __index = (__index + 1)) {
+                            rgelt[__index] = __rgelt_native[__index] != null ? new string(__rgelt_native[__index]) : null;
+                        }
+                    }
+                    return __retVal;
+                }
+                finally {
+                    if (!(__rgelt_native == null)) {
+                        for (uint __cleanup_index = 0; (__cleanup_index < rgelt.Length); __cleanup_index = (__cleanup_index + 1)) {
+                            ExternalInterop.SafeCoTaskMemFree(__rgelt_native[__cleanup_index]);
+                        }
+                    }
+                    ExternalInterop.SafeCoTaskMemFree((void*)__rgelt_native);
+                }
+            }
+            
+            internal static int Skip(global::System.__ComObject __this, int celt) {
+                int retVal = __Interop.ForwardComStubs.Stub_57<global::System.Runtime.InteropServices.ComTypes.IEnumString>(__this, celt, 4);
+                DebugAnnotations.PreviousCallContainsUserCode();
+                return retVal;
+            }
+            
+            internal static void Reset(global::System.__ComObject __this) {
+                __Interop.ForwardComStubs.Stub_10<global::System.Runtime.InteropServices.ComTypes.IEnumString>(__this, 5);
+                
+                DebugAnnotations.PreviousCallContainsUserCode();
+            }
+            
+            internal static void Clone(global::System.__ComObject __this, out global::System.Runtime.InteropServices.ComTypes.IEnumString ppenum) {
+                __Interop.ForwardComStubs.Stub_48<global::System.Runtime.InteropServices.ComTypes.IEnumString>(__this, out ppenum, 6);
+                
+                DebugAnnotations.PreviousCallContainsUserCode();
+            }
+        }
+    }
+
+    internal static class STATSTG__System_Private_Interop__Impl {
+        // STATSTG as the native code lays it out: the name is a CoTaskMem string, the times FILETIMEs.
+        internal unsafe struct UnsafeType {
+            internal char* pwcsName;
+            internal int type;
+            internal long cbSize;
+            internal global::System.Runtime.InteropServices.ComTypes.FILETIME mtime;
+            internal global::System.Runtime.InteropServices.ComTypes.FILETIME ctime;
+            internal global::System.Runtime.InteropServices.ComTypes.FILETIME atime;
+            internal int grfMode;
+            internal int grfLocksSupported;
+            internal global::System.Guid clsid;
+            internal int grfStateBits;
+            internal int reserved;
+        }
+
+        unsafe internal static void Marshal__UnsafeToSafe(ref UnsafeType unsafeValue, out global::System.Runtime.InteropServices.ComTypes.STATSTG safeValue) {
+            safeValue.pwcsName = unsafeValue.pwcsName != null ? new string(unsafeValue.pwcsName) : null;
+            safeValue.type = unsafeValue.type;
+            safeValue.cbSize = unsafeValue.cbSize;
+            safeValue.mtime = unsafeValue.mtime;
+            safeValue.ctime = unsafeValue.ctime;
+            safeValue.atime = unsafeValue.atime;
+            safeValue.grfMode = unsafeValue.grfMode;
+            safeValue.grfLocksSupported = unsafeValue.grfLocksSupported;
+            safeValue.clsid = unsafeValue.clsid;
+            safeValue.grfStateBits = unsafeValue.grfStateBits;
+            safeValue.reserved = unsafeValue.reserved;
+        }
+
+        unsafe internal static void Cleanup__Unsafe(ref UnsafeType unsafeValue) {
+            ExternalInterop.SafeCoTaskMemFree(unsafeValue.pwcsName);
+            unsafeValue.pwcsName = null;
         }
     }
 }
