@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using StandIn;
 
-static class Program
+static unsafe class Program
 {
     static void Main()
     {
@@ -90,5 +90,29 @@ static class Program
         moniker.BindToObject(bindCtx, null, ref iidUnknown, out bound);
         Console.WriteLine("moniker " + displayName + " binds to the registered object: " + ReferenceEquals(bound, registered));
         rot.Revoke(cookie);
+
+        // Job 7: a System.Uri as a Windows.Foundation.Uri and back; a host async action completing a .NET handler.
+        ccw = McgMarshal.ObjectToIInspectable(new Uri("http://Example.com/path?q=1"));
+        Console.WriteLine("uri round trip: " + McgMarshal.IInspectableToObject(ccw));
+        Host.Release(ccw);
+        Windows.Foundation.AsyncActionCompletedHandler completed = (info, status) => Console.WriteLine("async action: " + status);
+        ccw = McgMarshal.DelegateToComInterface(completed, typeof(Windows.Foundation.AsyncActionCompletedHandler).TypeHandle);
+        Host.CompleteAsyncAction(ccw);
+        Host.Release(ccw);
+
+        // Job 8: Windows API wrappers, and a .NET ETW enable callback called by the host's provider registration.
+        var temp = new System.Text.StringBuilder(260);
+        __Interop.api_ms_win_core_file_l1_2_1_dll.GetTempPathW(260, temp);
+        Console.WriteLine("process " + __Interop.api_ms_win_core_processthreads_l1_1_2_dll.GetCurrentProcessId() + ", temp path " + temp);
+        Interop.mincore.EtwEnableCallback enable = OnEnable;
+        Guid seen;
+        ulong registration = Host.EventRegister(Guid.NewGuid(), McgMarshal.DelegateToFunctionPointer(enable), IntPtr.Zero, out seen);
+        __Interop.api_ms_win_eventing_provider_l1_1_0_dll.EventUnregister(registration);
+        GC.KeepAlive(enable);
+    }
+
+    static unsafe void OnEnable(ref Guid sourceId, int isEnabled, byte level, ulong matchAnyKeywords, ulong matchAllKeywords, Interop.mincore.EVENT_FILTER_DESCRIPTOR* filterData, IntPtr callbackContext)
+    {
+        Console.WriteLine("ETW enable callback: enabled " + isEnabled + ", level " + level);
     }
 }

@@ -66,8 +66,16 @@ namespace Windows.Foundation
             private static global::Windows.Foundation.AsyncActionCompletedHandler__Impl.Vtbl s_staticVtable;
             private static global::System.IntPtr s_cachedVtable;
 
+            internal static unsafe global::System.IntPtr GetVtable()
+            {
+                if (s_cachedVtable == global::System.IntPtr.Zero)
+                    s_cachedVtable = global::System.Runtime.InteropServices.ComCallableObject.NewDelegateVtable(out s_staticVtable, (global::System.IntPtr)(delegate* unmanaged<global::System.IntPtr, void*, global::Windows.Foundation.AsyncStatus, int>)&Invoke__n);
+                return s_cachedVtable;
+            }
+
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
             [global::System.Diagnostics.DebuggerStepThroughAttribute]
+            [global::System.Runtime.InteropServices.UnmanagedCallersOnly]
             private static unsafe int Invoke__n(global::System.IntPtr pComThis,void* unsafe_asyncInfo,global::Windows.Foundation.AsyncStatus unsafe_asyncStatus)
             {
                 global::Windows.Foundation.IAsyncAction asyncInfo = default(global::Windows.Foundation.IAsyncAction);

@@ -1,12 +1,18 @@
 // The Stubs of the Windows.* interfaces whose Dispatchers stand in this folder: each calls its slot
-// (IInspectable's six come first) through the shared forwarding stubs. Those marked with a job are
-// filled in by that job of ../shared/DESIGN.md and throw NotImplementedException until then.
+// (IInspectable's six come first) through the shared forwarding stubs.
 using global::System;
 using global::System.Runtime.InteropServices;
-using NotImplemented = global::System.NotImplementedException;
 
 namespace Windows.Foundation
 {
+    // IAsyncAction has no members that src/ calls: its RCW class only carries the interface.
+    static partial class IAsyncAction__Impl
+    {
+        internal abstract class Dispatcher : global::System.__ComObject, global::Windows.Foundation.IAsyncAction
+        {
+        }
+    }
+
     static partial class IStringable__Impl
     {
         internal static class Stubs
@@ -54,7 +60,7 @@ namespace Windows.UI.Xaml.Interop
     {
         internal static class Stubs
         {
-            internal static IntPtr CreateInstanceWithAllParameters(__ComObject __this, global::System.Collections.Specialized.NotifyCollectionChangedAction action, global::System.Collections.IList newItems, global::System.Collections.IList oldItems, int newIndex, int oldIndex, IntPtr outer, out IntPtr inner) { throw new NotImplemented(); } // job 7
+            internal static IntPtr CreateInstanceWithAllParameters(__ComObject __this, global::System.Collections.Specialized.NotifyCollectionChangedAction action, global::System.Collections.IList newItems, global::System.Collections.IList oldItems, int newIndex, int oldIndex, IntPtr outer, out IntPtr inner) { return __Interop.ForwardComStubs.Stub_65<global::Windows.UI.Xaml.Interop.INotifyCollectionChangedEventArgsFactory>(__this, (int)action, newItems, oldItems, newIndex, oldIndex, outer, out inner, 6); }
         }
     }
 }
@@ -65,12 +71,12 @@ namespace Windows.UI.Xaml.Data
     {
         internal static class Stubs
         {
-            internal static global::System.Type get_Type(__ComObject __this) { throw new NotImplemented(); } // job 7
+            internal static global::System.Type get_Type(__ComObject __this) { return __Interop.ForwardComStubs.Stub_58<global::Windows.UI.Xaml.Data.ICustomProperty>(__this, 6); }
             internal static string get_Name(__ComObject __this) { return __Interop.ForwardComStubs.Stub_1<global::Windows.UI.Xaml.Data.ICustomProperty>(__this, 7); }
-            internal static object GetValue(__ComObject __this, object target) { throw new NotImplemented(); } // job 7
-            internal static void SetValue(__ComObject __this, object target, object value) { throw new NotImplemented(); } // job 7
-            internal static object GetIndexedValue(__ComObject __this, object target, object index) { throw new NotImplemented(); } // job 7
-            internal static void SetIndexedValue(__ComObject __this, object target, object value, object index) { throw new NotImplemented(); } // job 7
+            internal static object GetValue(__ComObject __this, object target) { return __Interop.ForwardComStubs.Stub_59<global::Windows.UI.Xaml.Data.ICustomProperty>(__this, target, 8); }
+            internal static void SetValue(__ComObject __this, object target, object value) { __Interop.ForwardComStubs.Stub_60<global::Windows.UI.Xaml.Data.ICustomProperty>(__this, target, value, 9); }
+            internal static object GetIndexedValue(__ComObject __this, object target, object index) { return __Interop.ForwardComStubs.Stub_61<global::Windows.UI.Xaml.Data.ICustomProperty>(__this, target, index, 10); }
+            internal static void SetIndexedValue(__ComObject __this, object target, object value, object index) { __Interop.ForwardComStubs.Stub_62<global::Windows.UI.Xaml.Data.ICustomProperty>(__this, target, value, index, 11); }
             internal static bool get_CanWrite(__ComObject __this) { return __Interop.ForwardComStubs.Stub_12<global::Windows.UI.Xaml.Data.ICustomProperty>(__this, 12); }
             internal static bool get_CanRead(__ComObject __this) { return __Interop.ForwardComStubs.Stub_12<global::Windows.UI.Xaml.Data.ICustomProperty>(__this, 13); }
         }
@@ -80,8 +86,8 @@ namespace Windows.UI.Xaml.Data
     {
         internal static class Stubs
         {
-            internal static object Convert(__ComObject __this, object value, global::System.Type targetType, object parameter, string language) { throw new NotImplemented(); } // job 7
-            internal static object ConvertBack(__ComObject __this, object value, global::System.Type targetType, object parameter, string language) { throw new NotImplemented(); } // job 7
+            internal static object Convert(__ComObject __this, object value, global::System.Type targetType, object parameter, string language) { return __Interop.ForwardComStubs.Stub_63<global::Windows.UI.Xaml.Data.IValueConverter>(__this, value, targetType, parameter, language, 6); }
+            internal static object ConvertBack(__ComObject __this, object value, global::System.Type targetType, object parameter, string language) { return __Interop.ForwardComStubs.Stub_63<global::Windows.UI.Xaml.Data.IValueConverter>(__this, value, targetType, parameter, language, 7); }
         }
     }
 
@@ -97,7 +103,7 @@ namespace Windows.UI.Xaml.Data
     {
         internal static class Stubs
         {
-            internal static IntPtr CreateInstance(__ComObject __this, string name, IntPtr outer, out IntPtr inner) { throw new NotImplemented(); } // job 7
+            internal static IntPtr CreateInstance(__ComObject __this, string name, IntPtr outer, out IntPtr inner) { return __Interop.ForwardComStubs.Stub_64<global::Windows.UI.Xaml.Data.IPropertyChangedEventArgsFactory>(__this, name, outer, out inner, 6); }
         }
     }
 }

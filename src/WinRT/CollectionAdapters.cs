@@ -104,6 +104,38 @@ namespace System.Runtime.InteropServices.WindowsRuntime
         }
     }
 
+    /// <summary>An INotifyCollectionChanged exposed to WinRT: handlers added and removed by EventRegistrationToken.</summary>
+    internal static class INotifyCollectionChanged_CCWAdapter
+    {
+        private static readonly Dictionary<long, KeyValuePair<global::System.Collections.Specialized.INotifyCollectionChanged, global::System.Collections.Specialized.NotifyCollectionChangedEventHandler>> s_handlers =
+            new Dictionary<long, KeyValuePair<global::System.Collections.Specialized.INotifyCollectionChanged, global::System.Collections.Specialized.NotifyCollectionChangedEventHandler>>();
+        private static long s_lastToken;
+
+        internal static EventRegistrationToken add_CollectionChanged(global::System.Collections.Specialized.INotifyCollectionChanged target, global::System.Collections.Specialized.NotifyCollectionChangedEventHandler handler)
+        {
+            target.CollectionChanged += handler;
+            lock (s_handlers)
+            {
+                EventRegistrationToken token = new EventRegistrationToken { Value = ++s_lastToken };
+                s_handlers[token.Value] = new KeyValuePair<global::System.Collections.Specialized.INotifyCollectionChanged, global::System.Collections.Specialized.NotifyCollectionChangedEventHandler>(target, handler);
+                return token;
+            }
+        }
+
+        /// <summary>Removes the handler added under <paramref name="token"/> (a token of another object, or none, is ignored).</summary>
+        internal static void remove_CollectionChanged(global::System.Collections.Specialized.INotifyCollectionChanged target, EventRegistrationToken token)
+        {
+            KeyValuePair<global::System.Collections.Specialized.INotifyCollectionChanged, global::System.Collections.Specialized.NotifyCollectionChangedEventHandler> added;
+            lock (s_handlers)
+            {
+                if (!s_handlers.TryGetValue(token.Value, out added) || added.Key != target)
+                    return;
+                s_handlers.Remove(token.Value);
+            }
+            target.CollectionChanged -= added.Value;
+        }
+    }
+
     /// <summary>An IEnumerable exposed to WinRT as IBindableIterable.</summary>
     internal static class IBindableIterable_CCWAdapter
     {

@@ -7,7 +7,7 @@ using global::System.Runtime.InteropServices;
 
 namespace StandIn
 {
-    public static unsafe class Host
+    public static unsafe partial class Host
     {
         const string Native = "winhost";
         static IntPtr s_handle;

@@ -4,73 +4,20 @@
 // collection it is handed (an ItemsSource): the calls it makes, written down as a report. Real IIDs (the WinRT rule
 // for the parameterized ones, computed once and held here as constants).
 #include "collections.h"
+#include "interop.h"
 #include "report.h"
 #include <cstdio>
 #include <vector>
 
-constexpr GUID IID_IBindableVector = {0x393de7de, 0x6fd0, 0x4c0d, {0xbb, 0x71, 0x47, 0x24, 0x4a, 0x11, 0x3e, 0x93}};
-constexpr GUID IID_IBindableVectorView = {0x346dd6e7, 0x976e, 0x4bc3, {0x81, 0x5d, 0xec, 0xe2, 0x43, 0xbc, 0x0f, 0x33}};
-constexpr GUID IID_IBindableIterable = {0x036d2c08, 0xdf29, 0x41af, {0x8a, 0xa2, 0xd7, 0x74, 0xbe, 0x62, 0xba, 0x6f}};
-constexpr GUID IID_IBindableIterator = {0x6a1d6c07, 0x076d, 0x49f2, {0x83, 0x14, 0xf5, 0x2c, 0x9c, 0x9a, 0x83, 0x31}};
 constexpr GUID IID_IIterable_Char16 = {0x3d54d66f, 0xc4a8, 0x58e8, {0x9a, 0x68, 0x53, 0x72, 0x9a, 0x6b, 0x90, 0x95}};
 constexpr GUID IID_IIterable_String = {0xe2fcc7c1, 0x3bfc, 0x5a0b, {0xb2, 0xb0, 0x72, 0xe7, 0x69, 0xd1, 0xcb, 0x7e}};
 constexpr GUID IID_IIterable_Int32 = {0x81a643fb, 0xf51c, 0x5565, {0x83, 0xc4, 0xf9, 0x64, 0x25, 0x77, 0x7b, 0x66}};
-
-struct IBindableIterator : IInspectable
-{
-    virtual HRESULT get_Current(IInspectable** current) = 0;
-    virtual HRESULT get_HasCurrent(uint8_t* hasCurrent) = 0;
-    virtual HRESULT MoveNext(uint8_t* hasCurrent) = 0;
-};
-
-struct IBindableIterable : IInspectable
-{
-    virtual HRESULT First(IBindableIterator** first) = 0;
-};
-
-struct IBindableVectorView : IInspectable
-{
-    virtual HRESULT GetAt(uint32_t index, IInspectable** item) = 0;
-    virtual HRESULT get_Size(uint32_t* size) = 0;
-    virtual HRESULT IndexOf(IInspectable* value, uint32_t* index, uint8_t* found) = 0;
-};
-
-struct IBindableVector : IInspectable
-{
-    virtual HRESULT GetAt(uint32_t index, IInspectable** item) = 0;
-    virtual HRESULT get_Size(uint32_t* size) = 0;
-    virtual HRESULT GetView(IInspectable** view) = 0; // an IBindableVectorView
-    virtual HRESULT IndexOf(IInspectable* value, uint32_t* index, uint8_t* found) = 0;
-    virtual HRESULT SetAt(uint32_t index, IInspectable* value) = 0;
-    virtual HRESULT InsertAt(uint32_t index, IInspectable* value) = 0;
-    virtual HRESULT RemoveAt(uint32_t index) = 0;
-    virtual HRESULT Append(IInspectable* value) = 0;
-    virtual HRESULT RemoveAtEnd() = 0;
-    virtual HRESULT Clear() = 0;
-};
-
-// COM identity: the same object if both give the same IUnknown (two nulls are the same).
-static bool SameObject(IUnknown* a, IUnknown* b)
-{
-    if (a == b || !a || !b) return a == b;
-    Ref<IUnknown> ua, ub;
-    return a->QueryInterface(IID_IUnknown, (void**)&ua.p) >= 0 && b->QueryInterface(IID_IUnknown, (void**)&ub.p) >= 0 && ua.p == ub.p;
-}
 
 static std::u16string Hex(HRESULT hr)
 {
     char s[9];
     snprintf(s, sizeof s, "%08X", (uint32_t)hr);
     return std::u16string(s, s + 8);
-}
-
-// The PropertyType of a boxed value, or -1 if item is not an IPropertyValue.
-static int32_t TypeOf(IInspectable* item)
-{
-    Ref<IPropertyValue> pv;
-    int32_t type;
-    if (!item || item->QueryInterface(IID_IPropertyValue, (void**)&pv.p) < 0 || pv->get_Type(&type) < 0) return -1;
-    return type;
 }
 
 // Bindable equality: the same object, or boxed Strings with the same text / boxed Int32s with the same value.
@@ -485,18 +432,6 @@ static HRESULT Expected(HRESULT hr, IInspectable* item)
 {
     if (hr >= 0 && item) item->Release();
     return hr;
-}
-
-// Items 0..size-1 of a bindable vector or view, rendered and joined by ','.
-template <class I> static HRESULT ReadAt(I* list, uint32_t size, std::u16string& text)
-{
-    for (uint32_t i = 0; i < size; i++)
-    {
-        Ref<IInspectable> item;
-        RETURN_IF_FAILED(list->GetAt(i, &item.p));
-        text += (i ? u"," : u"") + Render(item.p);
-    }
-    return S_OK;
 }
 
 // The items an iterator yields from where it is to the end (HasCurrent / Current / MoveNext), joined by ','.

@@ -2,14 +2,10 @@
 // iterator hands out), for the twelve K, V the library knows, and for a WinRT caller reading a .NET key/value pair.
 // Real IIDs (the WinRT rule, computed once and held here as constants).
 #include "collections.h"
+#include "interop.h"
 #include "report.h"
 
-// Windows.UI.Xaml.Interop.TypeName (Kind: 0 Primitive, 1 Metadata, 2 Custom), and the host's form of one.
-struct TypeName
-{
-    HSTRING Name;
-    int32_t Kind;
-};
+// The host's form of a TypeName.
 struct TypeNameChars
 {
     const char16_t* name;

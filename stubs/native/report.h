@@ -25,6 +25,14 @@ template <class I> struct Ref
     I* operator->() const { return p; }
 };
 
+// COM identity: the same object if both give the same IUnknown (two nulls are the same).
+inline bool SameObject(IUnknown* a, IUnknown* b)
+{
+    if (a == b || !a || !b) return a == b;
+    Ref<IUnknown> ua, ub;
+    return a->QueryInterface(IID_IUnknown, (void**)&ua.p) >= 0 && b->QueryInterface(IID_IUnknown, (void**)&ub.p) >= 0 && ua.p == ub.p;
+}
+
 template <class N> inline std::u16string Decimal(N n)
 {
     std::string s = std::to_string(n);
@@ -60,6 +68,27 @@ inline std::u16string Render(IInspectable* item)
     else if (type == PropertyType::Int32 && pv->GetInt32(&n) >= 0)
         text = Decimal(n);
     return text;
+}
+
+// The PropertyType of a boxed value, or -1 if item is not an IPropertyValue.
+inline int32_t TypeOf(IInspectable* item)
+{
+    Ref<IPropertyValue> pv;
+    int32_t type;
+    if (!item || item->QueryInterface(IID_IPropertyValue, (void**)&pv.p) < 0 || pv->get_Type(&type) < 0) return -1;
+    return type;
+}
+
+// Items 0..size-1 of a bindable vector or view, rendered and joined by ','.
+template <class I> inline HRESULT ReadAt(I* list, uint32_t size, std::u16string& text)
+{
+    for (uint32_t i = 0; i < size; i++)
+    {
+        Ref<IInspectable> item;
+        RETURN_IF_FAILED(list->GetAt(i, &item.p));
+        text += (i ? u"," : u"") + Render(item.p);
+    }
+    return S_OK;
 }
 
 // Copies text into report, truncated to capacity with its terminator.

@@ -89,6 +89,22 @@ namespace __Interop
             return hr;
         }
 
+        internal static int Call__int__(__ComObject obj, RuntimeTypeHandle type, int slot, NativeArg a1, NativeArg a2, NativeArg a3, NativeArg a4, NativeArg a5, NativeArg a6)
+        {
+            IntPtr pfn, pThis = Target(obj, type, slot, out pfn);
+            int hr = ((delegate* unmanaged<IntPtr, long, long, long, long, long, long, int>)pfn)(pThis, a1.Value, a2.Value, a3.Value, a4.Value, a5.Value, a6.Value);
+            GC.KeepAlive(obj);
+            return hr;
+        }
+
+        internal static int Call__int__(__ComObject obj, RuntimeTypeHandle type, int slot, NativeArg a1, NativeArg a2, NativeArg a3, NativeArg a4, NativeArg a5, NativeArg a6, NativeArg a7, NativeArg a8)
+        {
+            IntPtr pfn, pThis = Target(obj, type, slot, out pfn);
+            int hr = ((delegate* unmanaged<IntPtr, long, long, long, long, long, long, long, long, int>)pfn)(pThis, a1.Value, a2.Value, a3.Value, a4.Value, a5.Value, a6.Value, a7.Value, a8.Value);
+            GC.KeepAlive(obj);
+            return hr;
+        }
+
         internal static int Call(__ComObject obj, RuntimeTypeHandle type, int slot)
         {
             return Check(Call__int__(obj, type, slot));
@@ -117,6 +133,16 @@ namespace __Interop
         internal static int Call(__ComObject obj, RuntimeTypeHandle type, int slot, NativeArg a1, NativeArg a2, NativeArg a3, NativeArg a4, NativeArg a5)
         {
             return Check(Call__int__(obj, type, slot, a1, a2, a3, a4, a5));
+        }
+
+        internal static int Call(__ComObject obj, RuntimeTypeHandle type, int slot, NativeArg a1, NativeArg a2, NativeArg a3, NativeArg a4, NativeArg a5, NativeArg a6)
+        {
+            return Check(Call__int__(obj, type, slot, a1, a2, a3, a4, a5, a6));
+        }
+
+        internal static int Call(__ComObject obj, RuntimeTypeHandle type, int slot, NativeArg a1, NativeArg a2, NativeArg a3, NativeArg a4, NativeArg a5, NativeArg a6, NativeArg a7, NativeArg a8)
+        {
+            return Check(Call__int__(obj, type, slot, a1, a2, a3, a4, a5, a6, a7, a8));
         }
 
     }

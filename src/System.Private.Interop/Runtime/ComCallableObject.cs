@@ -60,6 +60,18 @@ namespace System.Runtime.InteropServices
             return slots;
         }
 
+        /// <summary>The vtable of a WinRT delegate's CCW: IUnknown's three slots, then Invoke.</summary>
+        internal static IntPtr NewDelegateVtable<TVtbl>(out TVtbl vtbl, IntPtr invoke) where TVtbl : unmanaged
+        {
+            IntPtr* slots = (IntPtr*)NativeMemory.Alloc((nuint)(4 * sizeof(IntPtr)));
+            slots[0] = s_pfnQueryInterface;
+            slots[1] = s_pfnAddRef;
+            slots[2] = s_pfnRelease;
+            slots[3] = invoke;
+            vtbl = *(TVtbl*)slots;
+            return (IntPtr)slots;
+        }
+
         private static IntPtr NewVtable(params IntPtr[] methods)
         {
             IntPtr* slots = (IntPtr*)NativeMemory.Alloc((nuint)((6 + methods.Length) * sizeof(IntPtr)));

@@ -290,5 +290,146 @@ namespace __Interop
 
         /// <summary>Out: a Windows.UI.Xaml.Interop.TypeName, as the System.Type it names.</summary>
         internal static Type Stub_58<TThis>(__ComObject __this, int __methodIndex) { return McgMarshal.TypeNameToType(Out<TThis, TypeName>(__this, __methodIndex)); }
+
+        /// <summary>In: objects as IInspectable, boxed; each released after the call.</summary>
+        private static IntPtr[] Inspectables(params object[] values)
+        {
+            IntPtr[] pointers = new IntPtr[values.Length];
+            try
+            {
+                for (int i = 0; i < values.Length; i++)
+                    pointers[i] = McgMarshal.ObjectToIInspectable(values[i]);
+                return pointers;
+            }
+            catch
+            {
+                Release(pointers);
+                throw;
+            }
+        }
+
+        private static void Release(IntPtr[] pointers)
+        {
+            foreach (IntPtr p in pointers)
+                McgMarshal.ComSafeRelease(p);
+        }
+
+        /// <summary>In: an object; out: an object (IInspectable, unboxed).</summary>
+        internal static object Stub_59<TThis>(__ComObject __this, object a1, int __methodIndex)
+        {
+            IntPtr[] args = Inspectables(a1);
+            try
+            {
+                IntPtr result;
+                ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, args[0], &result);
+                return InspectableToObject(result);
+            }
+            finally
+            {
+                Release(args);
+            }
+        }
+
+        /// <summary>In: two objects.</summary>
+        internal static void Stub_60<TThis>(__ComObject __this, object a1, object a2, int __methodIndex)
+        {
+            IntPtr[] args = Inspectables(a1, a2);
+            try
+            {
+                ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, args[0], args[1]);
+            }
+            finally
+            {
+                Release(args);
+            }
+        }
+
+        /// <summary>In: two objects; out: an object.</summary>
+        internal static object Stub_61<TThis>(__ComObject __this, object a1, object a2, int __methodIndex)
+        {
+            IntPtr[] args = Inspectables(a1, a2);
+            try
+            {
+                IntPtr result;
+                ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, args[0], args[1], &result);
+                return InspectableToObject(result);
+            }
+            finally
+            {
+                Release(args);
+            }
+        }
+
+        /// <summary>In: three objects.</summary>
+        internal static void Stub_62<TThis>(__ComObject __this, object a1, object a2, object a3, int __methodIndex)
+        {
+            IntPtr[] args = Inspectables(a1, a2, a3);
+            try
+            {
+                ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, args[0], args[1], args[2]);
+            }
+            finally
+            {
+                Release(args);
+            }
+        }
+
+        /// <summary>In: an object, a Type (a TypeName by value: its name and kind in two registers), an object and a
+        /// string (HSTRING); out: an object. IValueConverter's Convert and ConvertBack.</summary>
+        internal static object Stub_63<TThis>(__ComObject __this, object value, Type type, object parameter, string text, int __methodIndex)
+        {
+            IntPtr[] args = Inspectables(value, parameter);
+            TypeName typeName = McgMarshal.TypeToTypeName(type);
+            IntPtr hstring = McgMarshal.StringToHString(text);
+            try
+            {
+                IntPtr result;
+                ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, args[0], typeName.Name, typeName.Kind, args[1], hstring, &result);
+                return InspectableToObject(result);
+            }
+            finally
+            {
+                Release(args);
+                McgMarshal.FreeHString(typeName.Name);
+                McgMarshal.FreeHString(hstring);
+            }
+        }
+
+        /// <summary>In: a string (HSTRING) and the outer object of a composable factory; out: its inner object and the instance.</summary>
+        internal static IntPtr Stub_64<TThis>(__ComObject __this, string name, IntPtr outer, out IntPtr inner, int __methodIndex)
+        {
+            IntPtr hstring = McgMarshal.StringToHString(name);
+            try
+            {
+                IntPtr innerResult, instance;
+                ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, hstring, outer, &innerResult, &instance);
+                inner = innerResult;
+                return instance;
+            }
+            finally
+            {
+                McgMarshal.FreeHString(hstring);
+            }
+        }
+
+        /// <summary>In: an action, two lists (IBindableVector), two indexes and the outer object of a composable
+        /// factory; out: its inner object and the instance. INotifyCollectionChangedEventArgsFactory's one method.</summary>
+        internal static IntPtr Stub_65<TThis>(__ComObject __this, int action, global::System.Collections.IList newItems, global::System.Collections.IList oldItems, int newIndex, int oldIndex, IntPtr outer, out IntPtr inner, int __methodIndex)
+        {
+            IntPtr pNew = McgMarshal.ObjectToComInterface(newItems, IList);
+            IntPtr pOld = McgMarshal.ObjectToComInterface(oldItems, IList);
+            try
+            {
+                IntPtr innerResult, instance;
+                ComCallHelpers.Call(__this, typeof(TThis).TypeHandle, __methodIndex, action, pNew, pOld, newIndex, oldIndex, outer, &innerResult, &instance);
+                inner = innerResult;
+                return instance;
+            }
+            finally
+            {
+                McgMarshal.ComSafeRelease(pNew);
+                McgMarshal.ComSafeRelease(pOld);
+            }
+        }
     }
 }

@@ -16,6 +16,18 @@ namespace System.Runtime.InteropServices
     {
     }
 
+    /// <summary>Windows.Foundation.Uri's IUriRuntimeClass, as which a System.Uri crosses.</summary>
+    [Guid("9e365e57-48b2-4160-956f-c7385120bbfc")]
+    internal interface IUriRuntimeClass
+    {
+    }
+
+    /// <summary>Windows.Foundation.Uri's IUriRuntimeClassFactory.</summary>
+    [Guid("44a9796f-723e-4fdf-a218-033e75b0c084")]
+    internal interface IUriRuntimeClassFactory
+    {
+    }
+
     /// <summary>Windows.UI.Xaml.Interop.TypeName, as which a System.Type crosses.</summary>
     internal struct TypeName
     {
@@ -65,7 +77,24 @@ namespace System.Runtime.InteropServices
             object target;
             if (TryGetCcwTarget(pComItf, out target))
                 return Unbox(target);
-            return UnboxPropertyValue(pComItf) ?? GetOrCreateRcw(pComItf, interfaceType);
+            return UnboxUri(pComItf) ?? UnboxPropertyValue(pComItf) ?? GetOrCreateRcw(pComItf, interfaceType);
+        }
+
+        /// <summary>The System.Uri for a native Windows.Foundation.Uri; null when the object is none.</summary>
+        private static object UnboxUri(IntPtr pComItf)
+        {
+            Guid iid = typeof(IUriRuntimeClass).GUID;
+            IntPtr pUri;
+            if (QueryInterface(pComItf, ref iid, out pUri) < 0)
+                return null;
+            try
+            {
+                return global::__Interop.McgHelpers.UnboxSystemUri(GetOrCreateRcw(pUri, typeof(IUriRuntimeClass).TypeHandle));
+            }
+            finally
+            {
+                ComSafeRelease(pUri);
+            }
         }
 
         public static object ComInterfaceToObject_NoUnboxing(IntPtr pComItf, RuntimeTypeHandle interfaceType)
@@ -146,15 +175,18 @@ namespace System.Runtime.InteropServices
 
             lock (s_rcws)
             {
+                // The RCW made for this identity is reused when it is of the class asked for (an RCW made for another
+                // interface, e.g. as IInspectable, does not hide the class that this interface has).
+                McgTypeTable.Entry entry = McgTypeTable.Find(interfaceType);
                 WeakReference<__ComObject> weak;
                 __ComObject rcw;
-                if (s_rcws.TryGetValue(pIdentity, out weak) && weak.TryGetTarget(out rcw))
+                if (s_rcws.TryGetValue(pIdentity, out weak) && weak.TryGetTarget(out rcw)
+                    && (entry == null || entry.CreateRcw == null || Type.GetTypeFromHandle(interfaceType).IsInstanceOfType(rcw)))
                 {
                     ComSafeRelease(pIdentity);
                     return rcw;
                 }
 
-                McgTypeTable.Entry entry = McgTypeTable.Find(interfaceType);
                 rcw = entry != null && entry.CreateRcw != null ? entry.CreateRcw() : new __ComObject();
                 rcw.Attach(pIdentity);
                 if (entry != null)
@@ -190,6 +222,8 @@ namespace System.Runtime.InteropServices
         {
             if (obj == null)
                 return IntPtr.Zero;
+            if (IsObjectType(interfaceType))
+                obj = Box(obj);
             __ComObject rcw = obj as __ComObject;
             if (rcw != null)
             {
@@ -198,9 +232,34 @@ namespace System.Runtime.InteropServices
                 GC.KeepAlive(rcw);
                 return p;
             }
-            if (IsObjectType(interfaceType))
-                obj = Box(obj);
             return GetCcwForObject(obj, interfaceType);
+        }
+
+        /// <summary>The CCW of a .NET delegate for the WinRT delegate type <paramref name="interfaceType"/>, AddRef'd.</summary>
+        public static IntPtr DelegateToComInterface(Delegate del, RuntimeTypeHandle interfaceType)
+        {
+            return ObjectToComInterface(del, interfaceType);
+        }
+
+        /// <summary>The activation factory of the WinRT class <paramref name="typeName"/> (RoGetActivationFactory),
+        /// as an RCW holding its <paramref name="factoryInterface"/>.</summary>
+        public static __ComObject GetActivationFactory(string typeName, RuntimeTypeHandle factoryInterface)
+        {
+            IntPtr name = StringToHString(typeName);
+            Guid iid = McgTypeTable.GetIid(factoryInterface);
+            IntPtr factory;
+            int hr = ExternalInterop.RoGetActivationFactory((void*)name, &iid, (void**)&factory);
+            FreeHString(name);
+            if (hr < 0)
+                throw GetExceptionForHR(hr);
+            try
+            {
+                return GetOrCreateRcw(factory, factoryInterface);
+            }
+            finally
+            {
+                ComSafeRelease(factory);
+            }
         }
 
         /// <summary>The .NET target of one of our CCWs.</summary>
@@ -245,10 +304,12 @@ namespace System.Runtime.InteropServices
             { typeof(global::Windows.Foundation.Rect), global::Windows.Foundation.PropertyType.Rect },
         };
 
-        /// <summary>The WinRT box of a string, scalar, array of a PropertyType, KeyValuePair or KeyValuePair[];
-        /// any other object as it is.</summary>
+        /// <summary>The WinRT box of a string, scalar, array of a PropertyType, KeyValuePair or KeyValuePair[], or the
+        /// Windows.Foundation.Uri of a System.Uri; any other object as it is.</summary>
         internal static object Box(object obj)
         {
+            if (obj is Uri)
+                return global::__Interop.McgHelpers.BoxSystemUri(obj);
             Type type = obj.GetType();
             global::Windows.Foundation.PropertyType propertyType;
             if (type != typeof(object) && s_propertyTypes.TryGetValue(type, out propertyType))
@@ -344,6 +405,99 @@ namespace System.Runtime.InteropServices
             if (type == null)
                 throw new TypeLoadException(name);
             return type;
+        }
+
+        public static void SaveLastWin32Error()
+        {
+            Marshal.SetLastPInvokeError(Marshal.GetLastSystemError());
+        }
+
+        public static void UnicodeStringToStringBuilder(ushort* newBuffer, global::System.Text.StringBuilder stringBuilder)
+        {
+            stringBuilder.Clear();
+            if (newBuffer != null)
+                stringBuilder.Append(new string((char*)newBuffer));
+        }
+
+        /// <summary>Copies <paramref name="managedArray"/> into a native ANSI buffer of as many bytes: a character
+        /// outside ASCII becomes '?', or throws when <paramref name="throwOnUnmappableChar"/> is set.</summary>
+        public static void WideCharArrayToAnsiCharArray(char[] managedArray, byte* pNative, bool bestFit, bool throwOnUnmappableChar)
+        {
+            for (int i = 0; i < managedArray.Length; i++)
+            {
+                char c = managedArray[i];
+                if (c >= 0x80 && throwOnUnmappableChar)
+                    throw new ArgumentException("The character '" + c + "' has no ANSI equivalent.", nameof(managedArray));
+                pNative[i] = c < 0x80 ? (byte)c : (byte)'?';
+            }
+        }
+
+        // The delegate being called through a native entry that DelegateToFunctionPointer handed out: the delegate,
+        // or for an open static delegate the function pointer of its method.
+        [ThreadStatic]
+        private static object t_currentCallee;
+
+        // Each delegate handed out, and the forwarder whose native entry native code calls.
+        private static readonly ConditionalWeakTable<Delegate, Delegate> s_reverseForwarders = new ConditionalWeakTable<Delegate, Delegate>();
+
+        public static T GetCurrentCalleeDelegate<T>() where T : class
+        {
+            return (T)t_currentCallee;
+        }
+
+        public static IntPtr GetCurrentCalleeOpenStaticDelegateFunctionPointer()
+        {
+            return (IntPtr)t_currentCallee;
+        }
+
+        /// <summary>A native function pointer that calls <paramref name="del"/>: through its delegate type's
+        /// ReverseDelegateStub (or ReverseOpenStaticDelegateStub for an open static delegate), after making it the current
+        /// callee; valid while the delegate lives. A NativeWrapperDelegate's delegate gives its own pointer back.</summary>
+        public static IntPtr DelegateToFunctionPointer(Delegate del)
+        {
+            if (del == null)
+                return IntPtr.Zero;
+            NativeFunctionPointerWrapper wrapper = del.Target as NativeFunctionPointerWrapper;
+            if (wrapper != null)
+                return wrapper.NativeFunctionPointer;
+            return Marshal.GetFunctionPointerForDelegate(s_reverseForwarders.GetValue(del, CreateReverseForwarder));
+        }
+
+        /// <summary>A delegate of the stub's native signature, closed over the callee, that stores it as the current
+        /// callee and calls the stub with its arguments.</summary>
+        private static Delegate CreateReverseForwarder(Delegate del)
+        {
+            bool openStatic = del.Method.IsStatic && del.Target == null;
+            global::System.Reflection.MethodInfo stub = McgTypeTable.Find(del.GetType().TypeHandle).DelegateStubs.GetMethod(
+                openStatic ? "ReverseOpenStaticDelegateStub" : "ReverseDelegateStub", global::System.Reflection.BindingFlags.Static | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic);
+            List<Type> parameters = new List<Type>();
+            foreach (global::System.Reflection.ParameterInfo parameter in stub.GetParameters())
+                parameters.Add(parameter.ParameterType);
+            parameters.Insert(0, typeof(object));
+            var forwarder = new global::System.Reflection.Emit.DynamicMethod("ReverseForwarder", stub.ReturnType, parameters.ToArray(), typeof(McgMarshal).Module, true);
+            global::System.Reflection.Emit.ILGenerator il = forwarder.GetILGenerator();
+            il.Emit(global::System.Reflection.Emit.OpCodes.Ldarg_0);
+            il.Emit(global::System.Reflection.Emit.OpCodes.Stsfld, typeof(McgMarshal).GetField(nameof(t_currentCallee), global::System.Reflection.BindingFlags.Static | global::System.Reflection.BindingFlags.NonPublic));
+            for (short i = 1; i < parameters.Count; i++)
+                il.Emit(global::System.Reflection.Emit.OpCodes.Ldarg, i);
+            il.Emit(global::System.Reflection.Emit.OpCodes.Call, stub);
+            il.Emit(global::System.Reflection.Emit.OpCodes.Ret);
+            parameters.RemoveAt(0);
+            parameters.Add(stub.ReturnType);
+            object callee = openStatic ? (object)del.Method.MethodHandle.GetFunctionPointer() : del;
+            return forwarder.CreateDelegate(global::System.Linq.Expressions.Expression.GetDelegateType(parameters.ToArray()), callee);
+        }
+
+        /// <summary>A delegate of <paramref name="delegateType"/> that calls the native function <paramref name="pfn"/>
+        /// through the type's NativeWrapperDelegate; null for 0.</summary>
+        public static Delegate FunctionPointerToDelegate(IntPtr pfn, RuntimeTypeHandle delegateType)
+        {
+            if (pfn == IntPtr.Zero)
+                return null;
+            Type wrapperType = McgTypeTable.Find(delegateType).DelegateStubs.GetNestedType("NativeWrapperDelegate", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic);
+            const global::System.Reflection.BindingFlags instance = global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic;
+            object wrapper = Activator.CreateInstance(wrapperType, instance, null, new object[] { pfn }, null);
+            return Delegate.CreateDelegate(Type.GetTypeFromHandle(delegateType), wrapper, wrapperType.GetMethod("Invoke", instance));
         }
 
         /// <summary>A new HSTRING holding <paramref name="value"/> (0 for null or empty); the receiver frees it.</summary>

@@ -18,6 +18,7 @@ namespace System.Runtime.InteropServices
         {
             internal Func<__ComObject> CreateRcw;
             internal Func<IntPtr> GetCcwVtable;
+            internal Type DelegateStubs;
         }
 
         private static readonly Dictionary<RuntimeTypeHandle, Entry> s_entries = new Dictionary<RuntimeTypeHandle, Entry>();
@@ -27,6 +28,14 @@ namespace System.Runtime.InteropServices
         {
             lock (s_entries)
                 s_entries[interfaceType.TypeHandle] = new Entry { CreateRcw = createRcw, GetCcwVtable = getCcwVtable };
+        }
+
+        /// <summary>A delegate type that crosses as a native function pointer: <paramref name="stubs"/> holds its
+        /// ReverseDelegateStub, ReverseOpenStaticDelegateStub and NativeWrapperDelegate.</summary>
+        internal static void RegisterDelegate(Type delegateType, Type stubs)
+        {
+            lock (s_entries)
+                s_entries[delegateType.TypeHandle] = new Entry { DelegateStubs = stubs };
         }
 
         /// <summary>A generic interface: each of its instantiations gets the instantiation of <paramref name="rcwClass"/>
@@ -61,7 +70,7 @@ namespace System.Runtime.InteropServices
         /// <summary>The CCW-exposable interface with IID <paramref name="iid"/>, if <paramref name="target"/> implements it.</summary>
         internal static bool FindCcwInterface(Guid iid, object target, out RuntimeTypeHandle interfaceType, out IntPtr vtable)
         {
-            foreach (Type type in target.GetType().GetInterfaces())
+            foreach (Type type in CcwCandidates(target))
             {
                 Entry entry = Find(type.TypeHandle);
                 if (entry != null && entry.GetCcwVtable != null && GetIid(type.TypeHandle) == iid)
@@ -76,11 +85,18 @@ namespace System.Runtime.InteropServices
             return false;
         }
 
+        /// <summary>The types a CCW of <paramref name="target"/> may answer for: its interfaces, and a delegate's own type.</summary>
+        private static Type[] CcwCandidates(object target)
+        {
+            Type[] interfaces = target.GetType().GetInterfaces();
+            return target is Delegate ? global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Prepend(interfaces, target.GetType())) : interfaces;
+        }
+
         /// <summary>The IIDs of the CCW-exposable interfaces that <paramref name="target"/> implements.</summary>
         internal static List<Guid> GetCcwIids(object target)
         {
             List<Guid> iids = new List<Guid>();
-            foreach (Type type in target.GetType().GetInterfaces())
+            foreach (Type type in CcwCandidates(target))
             {
                 Entry entry = Find(type.TypeHandle);
                 if (entry != null && entry.GetCcwVtable != null)
@@ -132,6 +148,8 @@ namespace System.Runtime.InteropServices
             { typeof(KeyValuePair<,>), "02b51929-c1c4-4a7e-8940-0312b5c18500" },      // IKeyValuePair<K,V>
             { typeof(global::System.Collections.IList), "393de7de-6fd0-4c0d-bb71-47244a113e93" },       // IBindableVector
             { typeof(global::System.Collections.IEnumerable), "036d2c08-df29-41af-8aa2-d774be62ba6f" }, // IBindableIterable
+            { typeof(global::System.Collections.Specialized.INotifyCollectionChanged), "28b167d5-1a31-465b-9b25-d5c3ae686c40" },
+            { typeof(global::System.Collections.Specialized.NotifyCollectionChangedEventHandler), "ca10b37c-f382-4591-8557-5e24965279b0" },
         };
 
         private static readonly Dictionary<Type, string> s_fundamental = new Dictionary<Type, string>

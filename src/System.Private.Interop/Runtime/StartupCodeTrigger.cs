@@ -36,6 +36,7 @@ namespace Mcg
         private sealed class KeyValuePair_A_string_j_int_V__RCW : global::System.Collections.Generic.KeyValuePair_A_string_j_int_V___Impl.Dispatcher { }
         private sealed class KeyValuePair_A_int_j__o__V__RCW : global::System.Collections.Generic.KeyValuePair_A_int_j__o__V___Impl.Dispatcher { }
         private sealed class IList_RCW : global::System.Collections.IList__Impl.Dispatcher { }
+        private sealed class IAsyncAction_RCW : global::Windows.Foundation.IAsyncAction__Impl.Dispatcher { }
         private sealed class IEnumerable_RCW : global::System.Collections.IEnumerable__Impl.Dispatcher { }
         private sealed class IReadOnlyList_A__sc_IEnumerable_V__RCW : global::System.Collections.Generic.IReadOnlyList_A__sc_IEnumerable_V___Impl.Dispatcher { }
         private sealed class IReadOnlyList_A__scg_IEnumerable_A_char_V__V__RCW : global::System.Collections.Generic.IReadOnlyList_A__scg_IEnumerable_A_char_V__V___Impl.Dispatcher { }
@@ -80,10 +81,17 @@ namespace Mcg
             McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<int, object>), () => new KeyValuePair_A_int_j__o__V__RCW());
             McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<string, object>), null, global::System.Collections.Generic.KeyValuePair_A_string_j__o__V___Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::Windows.Foundation.Collections.IKeyValuePair<string, ulong>), null, global::System.Collections.Generic.KeyValuePair_A_string_j_ulong_V___Impl.Vtbl.GetVtable);
+            McgTypeTable.Register(typeof(global::Windows.Foundation.IAsyncAction), () => new IAsyncAction_RCW());
+            McgTypeTable.Register(typeof(global::Windows.Foundation.AsyncActionCompletedHandler), null, global::Windows.Foundation.AsyncActionCompletedHandler__Impl.Vtbl.GetVtable);
+            McgTypeTable.Register(typeof(global::System.Collections.Specialized.INotifyCollectionChanged), null, global::System.Collections.Specialized.INotifyCollectionChanged__Impl.Vtbl.GetVtable);
+            McgTypeTable.Register(typeof(global::System.Collections.Specialized.NotifyCollectionChangedEventHandler), null, global::System.Collections.Specialized.NotifyCollectionChangedEventHandler__Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::System.Collections.IList), () => new IList_RCW(), global::System.Collections.IList__Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::System.Collections.IEnumerable), () => new IEnumerable_RCW(), global::System.Collections.IEnumerable__Impl.Vtbl.GetVtable);
             McgTypeTable.Register(typeof(global::System.Collections.Generic.IReadOnlyList<global::System.Collections.IEnumerable>), () => new IReadOnlyList_A__sc_IEnumerable_V__RCW());
             McgTypeTable.Register(typeof(global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IEnumerable<char>>), () => new IReadOnlyList_A__scg_IEnumerable_A_char_V__V__RCW());
+
+            // The delegates that cross as native function pointers.
+            McgTypeTable.RegisterDelegate(typeof(global::Interop.mincore.EtwEnableCallback), typeof(global::Interop_mincore_EtwEnableCallback__System_Diagnostics_Tracing__Impl));
 
             // The generic WinRT collections of any element type: IIterable<T>, IVectorView<T>, IIterator<T>.
             McgTypeTable.RegisterGeneric(typeof(global::System.Collections.Generic.IEnumerable<>), typeof(IEnumerable_RCW<>), global::System.Collections.Generic.IEnumerable__Impl.Vtbl.GetVtable);

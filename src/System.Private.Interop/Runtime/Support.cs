@@ -111,6 +111,9 @@ namespace System.Runtime.InteropServices
 
         [DllImport("api-ms-win-core-winrt-string-l1-1-0.dll")]
         internal static extern int WindowsDeleteString(void* hstring);
+
+        [DllImport("api-ms-win-core-winrt-l1-1-0.dll")]
+        internal static extern int RoGetActivationFactory(void* activatableClassId, Guid* iid, void** factory);
     }
 
     /// <summary>Base of the delegates that wrap a native function pointer.</summary>
@@ -154,6 +157,23 @@ namespace System.Runtime.InteropServices.WindowsRuntime
         internal static int StdCall__int__(IntPtr pfn, void* pThis, __Interop.NativeArg a1, __Interop.NativeArg a2)
         {
             return ((delegate* unmanaged<void*, long, long, int>)pfn)(pThis, a1.Value, a2.Value);
+        }
+    }
+}
+
+namespace __Interop
+{
+    /// <summary>Calls of native and managed function pointers with the signatures the generated code names.</summary>
+    internal static unsafe class Intrinsics
+    {
+        internal static void StdCall__92(IntPtr pfn, void* sourceId, int isEnabled, byte level, ulong matchAnyKeywords, ulong matchAllKeywords, void* filterData, IntPtr callbackContext)
+        {
+            ((delegate* unmanaged<void*, int, byte, ulong, ulong, void*, IntPtr, void>)pfn)(sourceId, isEnabled, level, matchAnyKeywords, matchAllKeywords, filterData, callbackContext);
+        }
+
+        internal static void Call__93(IntPtr pfn, ref Guid sourceId, int isEnabled, byte level, ulong matchAnyKeywords, ulong matchAllKeywords, global::Interop.mincore.EVENT_FILTER_DESCRIPTOR* filterData, IntPtr callbackContext)
+        {
+            ((delegate*<ref Guid, int, byte, ulong, ulong, global::Interop.mincore.EVENT_FILTER_DESCRIPTOR*, IntPtr, void>)pfn)(ref sourceId, isEnabled, level, matchAnyKeywords, matchAllKeywords, filterData, callbackContext);
         }
     }
 }
