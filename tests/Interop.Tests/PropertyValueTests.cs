@@ -258,6 +258,26 @@ namespace Interop.Tests
         }
 
         [Fact]
+        public unsafe void CcwInspectableSlotsDescribeItsObject()
+        {
+            IntPtr p = McgMarshal.ObjectToIInspectable(2.5);
+            IntPtr* vtable = *(IntPtr**)p;
+            uint count;
+            Guid* iids;
+            Assert.Equal(0, ((delegate* unmanaged<IntPtr, uint*, Guid**, int>)vtable[3])(p, &count, &iids));
+            Assert.Contains(typeof(IPropertyValue).GUID, new ReadOnlySpan<Guid>(iids, (int)count).ToArray());
+            Marshal.FreeCoTaskMem((IntPtr)iids);
+            IntPtr name;
+            Assert.Equal(0, ((delegate* unmanaged<IntPtr, IntPtr*, int>)vtable[4])(p, &name));
+            Assert.Equal(typeof(PropertyValueImpl).FullName, McgMarshal.HStringToString(name));
+            McgMarshal.FreeHString(name);
+            int trust;
+            Assert.Equal(0, ((delegate* unmanaged<IntPtr, int*, int>)vtable[5])(p, &trust));
+            Assert.Equal(0, trust);
+            Host.Release(p);
+        }
+
+        [Fact]
         public void CcwKeepsItsObjectAliveUntilTheLastRelease()
         {
             WeakReference weak;
