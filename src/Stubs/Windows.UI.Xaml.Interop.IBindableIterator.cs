@@ -63,50 +63,19 @@ namespace Windows.UI.Xaml.Interop {
             [UnmanagedCallersOnly]
             private static unsafe int get_Current__n(IntPtr pComThis, IntPtr* unsafe_returnValue__retval)
             {
-                *unsafe_returnValue__retval = IntPtr.Zero;
-                try
-                {
-                    object returnValue = ((global::Windows.UI.Xaml.Interop.IBindableIterator)McgMarshal.ThisPointerToTargetObject(pComThis)).Current;
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    *unsafe_returnValue__retval = McgMarshal.ObjectToIInspectable(returnValue);
-                    return 0; //S_OK
-                }
-                catch (global::System.Exception unsafe_exception)
-                {
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_returnValue__retval, (global::Windows.UI.Xaml.Interop.IBindableIterator it) => McgMarshal.ObjectToIInspectable(it.Current));
             }
 
             [UnmanagedCallersOnly]
             private static unsafe int get_HasCurrent__n(IntPtr pComThis, byte* unsafe_value__retval)
             {
-                try
-                {
-                    *unsafe_value__retval = ((global::Windows.UI.Xaml.Interop.IBindableIterator)McgMarshal.ThisPointerToTargetObject(pComThis)).HasCurrent ? (byte)1 : (byte)0;
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    return 0; //S_OK
-                }
-                catch (global::System.Exception unsafe_exception)
-                {
-                    *unsafe_value__retval = 0;
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_value__retval, (global::Windows.UI.Xaml.Interop.IBindableIterator it) => it.HasCurrent ? (byte)1 : (byte)0);
             }
 
             [UnmanagedCallersOnly]
             private static unsafe int MoveNext__n(IntPtr pComThis, byte* unsafe_value__retval)
             {
-                try
-                {
-                    *unsafe_value__retval = ((global::Windows.UI.Xaml.Interop.IBindableIterator)McgMarshal.ThisPointerToTargetObject(pComThis)).MoveNext() ? (byte)1 : (byte)0;
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    return 0; //S_OK
-                }
-                catch (global::System.Exception unsafe_exception)
-                {
-                    *unsafe_value__retval = 0;
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_value__retval, (global::Windows.UI.Xaml.Interop.IBindableIterator it) => it.MoveNext() ? (byte)1 : (byte)0);
             }
         }
     }

@@ -64,34 +64,13 @@ namespace Windows.UI.Xaml.Interop {
             [UnmanagedCallersOnly]
             private static unsafe int GetAt__n(IntPtr pComThis, uint unsafe_index, IntPtr* unsafe_returnValue__retval)
             {
-                *unsafe_returnValue__retval = IntPtr.Zero;
-                try
-                {
-                    object returnValue = ((global::Windows.UI.Xaml.Interop.IBindableVectorView)McgMarshal.ThisPointerToTargetObject(pComThis)).GetAt(unsafe_index);
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    *unsafe_returnValue__retval = McgMarshal.ObjectToIInspectable(returnValue);
-                    return 0; //S_OK
-                }
-                catch (global::System.Exception unsafe_exception)
-                {
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_returnValue__retval, (global::Windows.UI.Xaml.Interop.IBindableVectorView view) => McgMarshal.ObjectToIInspectable(view.GetAt(unsafe_index)));
             }
 
             [UnmanagedCallersOnly]
             private static unsafe int get_Size__n(IntPtr pComThis, uint* unsafe_value__retval)
             {
-                try
-                {
-                    *unsafe_value__retval = ((global::Windows.UI.Xaml.Interop.IBindableVectorView)McgMarshal.ThisPointerToTargetObject(pComThis)).Size;
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    return 0; //S_OK
-                }
-                catch (global::System.Exception unsafe_exception)
-                {
-                    *unsafe_value__retval = 0;
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_value__retval, (global::Windows.UI.Xaml.Interop.IBindableVectorView view) => view.Size);
             }
 
             [UnmanagedCallersOnly]

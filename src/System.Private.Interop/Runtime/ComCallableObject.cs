@@ -106,6 +106,26 @@ namespace System.Runtime.InteropServices
             return Type.GetTypeFromHandle(RuntimeTypeHandle.FromIntPtr(((Block*)pComItf)->InterfaceType));
         }
 
+        /// <summary>A CCW slot that answers one value: <paramref name="get"/> on the target, written to
+        /// <paramref name="result"/> (its default on failure), or the HRESULT of the exception it throws.</summary>
+        internal static int Answer<TTarget, T>(IntPtr pComThis, T* result, Func<TTarget, T> get) where T : unmanaged
+        {
+            try
+            {
+                T value = get((TTarget)FromBlock(pComThis).Target);
+                DebugAnnotations.PreviousCallContainsUserCode();
+                if (result != null)
+                    *result = value;
+                return 0; // S_OK
+            }
+            catch (Exception e)
+            {
+                if (result != null)
+                    *result = default(T);
+                return McgMarshal.GetHRForExceptionWinRT(e);
+            }
+        }
+
         private static readonly Dictionary<IntPtr, object> s_handlers = new Dictionary<IntPtr, object>();
 
         /// <summary>How the slots of a generic interface's CCW reach the code for its type arguments: the handler that

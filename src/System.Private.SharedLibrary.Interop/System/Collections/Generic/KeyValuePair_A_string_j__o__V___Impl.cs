@@ -56,35 +56,13 @@ namespace System.Collections.Generic
             [UnmanagedCallersOnly]
             private static unsafe int get_Key__n(IntPtr pComThis, IntPtr* unsafe_key__retval)
             {
-                *unsafe_key__retval = IntPtr.Zero;
-                try
-                {
-                    var __this = (global::Windows.Foundation.Collections.IKeyValuePair<string, object>)McgMarshal.ThisPointerToTargetObject(pComThis);
-                    *unsafe_key__retval = McgMarshal.StringToHString(__this.Key);
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    return 0; //S_OK
-                }
-                catch (Exception unsafe_exception)
-                {
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_key__retval, (global::Windows.Foundation.Collections.IKeyValuePair<string, object> pair) => McgMarshal.StringToHString(pair.Key));
             }
 
             [UnmanagedCallersOnly]
             private static unsafe int get_Value__n(IntPtr pComThis, IntPtr* unsafe_value__retval)
             {
-                *unsafe_value__retval = IntPtr.Zero;
-                try
-                {
-                    var __this = (global::Windows.Foundation.Collections.IKeyValuePair<string, object>)McgMarshal.ThisPointerToTargetObject(pComThis);
-                    *unsafe_value__retval = McgMarshal.ObjectToIInspectable(__this.Value);
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    return 0; //S_OK
-                }
-                catch (Exception unsafe_exception)
-                {
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_value__retval, (global::Windows.Foundation.Collections.IKeyValuePair<string, object> pair) => McgMarshal.ObjectToIInspectable(pair.Value));
             }
         }
     }

@@ -56,35 +56,13 @@ namespace System.Collections.Generic
             [UnmanagedCallersOnly]
             private static unsafe int get_Key__n(IntPtr pComThis, IntPtr* unsafe_key__retval)
             {
-                *unsafe_key__retval = IntPtr.Zero;
-                try
-                {
-                    var __this = (global::Windows.Foundation.Collections.IKeyValuePair<string, ulong>)McgMarshal.ThisPointerToTargetObject(pComThis);
-                    *unsafe_key__retval = McgMarshal.StringToHString(__this.Key);
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    return 0; //S_OK
-                }
-                catch (Exception unsafe_exception)
-                {
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_key__retval, (global::Windows.Foundation.Collections.IKeyValuePair<string, ulong> pair) => McgMarshal.StringToHString(pair.Key));
             }
 
             [UnmanagedCallersOnly]
             private static unsafe int get_Value__n(IntPtr pComThis, ulong* unsafe_value__retval)
             {
-                *unsafe_value__retval = 0;
-                try
-                {
-                    var __this = (global::Windows.Foundation.Collections.IKeyValuePair<string, ulong>)McgMarshal.ThisPointerToTargetObject(pComThis);
-                    *unsafe_value__retval = __this.Value;
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    return 0; //S_OK
-                }
-                catch (Exception unsafe_exception)
-                {
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_value__retval, (global::Windows.Foundation.Collections.IKeyValuePair<string, ulong> pair) => pair.Value);
             }
         }
     }

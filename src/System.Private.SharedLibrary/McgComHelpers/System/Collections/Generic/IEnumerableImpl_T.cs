@@ -64,19 +64,14 @@ namespace System.Collections.Generic
             [UnmanagedCallersOnly]
             private static unsafe int First__n(IntPtr pComThis, IntPtr* unsafe_returnValue__retval)
             {
-                *unsafe_returnValue__retval = IntPtr.Zero;
-                try
-                {
-                    Func<object, IntPtr> first = ComCallableObject.GetHandler<Func<object, IntPtr>>(pComThis, type =>
-                        typeof(IEnumerable__Impl<>).MakeGenericType(type.GetGenericArguments()).GetMethod("First", global::System.Reflection.BindingFlags.Static | global::System.Reflection.BindingFlags.NonPublic).CreateDelegate<Func<object, IntPtr>>());
-                    *unsafe_returnValue__retval = first(McgMarshal.ThisPointerToTargetObject(pComThis));
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    return 0; //S_OK
-                }
-                catch (Exception unsafe_exception)
-                {
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_returnValue__retval, (object enumerable) => FirstFor(pComThis)(enumerable));
+            }
+
+            /// <summary>IEnumerable__Impl&lt;T&gt;.First for the T of the IIterable&lt;T&gt; that <paramref name="pComThis"/> was handed out for.</summary>
+            private static Func<object, IntPtr> FirstFor(IntPtr pComThis)
+            {
+                return ComCallableObject.GetHandler<Func<object, IntPtr>>(pComThis, type =>
+                    typeof(IEnumerable__Impl<>).MakeGenericType(type.GetGenericArguments()).GetMethod("First", global::System.Reflection.BindingFlags.Static | global::System.Reflection.BindingFlags.NonPublic).CreateDelegate<Func<object, IntPtr>>());
             }
         }
     }

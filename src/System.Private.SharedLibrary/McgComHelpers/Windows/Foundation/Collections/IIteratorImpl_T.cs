@@ -212,31 +212,13 @@ namespace Windows.Foundation.Collections
             [UnmanagedCallersOnly]
             private static unsafe int get_HasCurrent__n(IntPtr pComThis, byte* unsafe_hasCurrent)
             {
-                try
-                {
-                    *unsafe_hasCurrent = Thunks.For(pComThis).HasCurrent(McgMarshal.ThisPointerToTargetObject(pComThis)) ? (byte)1 : (byte)0;
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    return 0; //S_OK
-                }
-                catch (Exception unsafe_exception)
-                {
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_hasCurrent, (object it) => Thunks.For(pComThis).HasCurrent(it) ? (byte)1 : (byte)0);
             }
 
             [UnmanagedCallersOnly]
             private static unsafe int MoveNext__n(IntPtr pComThis, byte* unsafe_hasCurrent)
             {
-                try
-                {
-                    *unsafe_hasCurrent = Thunks.For(pComThis).MoveNext(McgMarshal.ThisPointerToTargetObject(pComThis)) ? (byte)1 : (byte)0;
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    return 0; //S_OK
-                }
-                catch (Exception unsafe_exception)
-                {
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_hasCurrent, (object it) => Thunks.For(pComThis).MoveNext(it) ? (byte)1 : (byte)0);
             }
 
             [UnmanagedCallersOnly]

@@ -372,19 +372,7 @@ namespace Windows.Foundation
             /// <summary>A scalar getter of the IPropertyValue CCW: the value through <paramref name="get"/>, or the HRESULT of its exception.</summary>
             unsafe private static int GetScalar__n<T>(System.IntPtr pComThis, T* unsafe_value__retval, global::System.Func<global::Windows.Foundation.IPropertyValue, T> get) where T : unmanaged
             {
-                try
-                {
-                    var __this = (global::Windows.Foundation.IPropertyValue)McgMarshal.ThisPointerToTargetObject(pComThis);
-                    T _retval = get(__this);
-                    DebugAnnotations.PreviousCallContainsUserCode();
-                    if (unsafe_value__retval != null) *unsafe_value__retval = _retval;
-                    return global::System.Runtime.InteropServices.WindowsRuntime.WindowsRuntimeImports.S_OK;
-                }
-                catch (global::System.Exception __exception__)
-                {
-                    if (unsafe_value__retval != null) *unsafe_value__retval = default(T);
-                    return McgMarshal.GetHRForExceptionWinRT(__exception__);
-                }
+                return ComCallableObject.Answer(pComThis, unsafe_value__retval, get);
             }
 
             [UnmanagedCallersOnly]
