@@ -63,26 +63,25 @@ namespace System.Runtime.InteropServices
         /// <summary>The vtable of a WinRT delegate's CCW: IUnknown's three slots, then Invoke.</summary>
         internal static IntPtr NewDelegateVtable<TVtbl>(out TVtbl vtbl, IntPtr invoke) where TVtbl : unmanaged
         {
-            IntPtr* slots = (IntPtr*)NativeMemory.Alloc((nuint)(4 * sizeof(IntPtr)));
-            slots[0] = s_pfnQueryInterface;
-            slots[1] = s_pfnAddRef;
-            slots[2] = s_pfnRelease;
-            slots[3] = invoke;
+            IntPtr slots = NewVtable(3, invoke);
             vtbl = *(TVtbl*)slots;
-            return (IntPtr)slots;
+            return slots;
         }
 
         private static IntPtr NewVtable(params IntPtr[] methods)
         {
-            IntPtr* slots = (IntPtr*)NativeMemory.Alloc((nuint)((6 + methods.Length) * sizeof(IntPtr)));
-            slots[0] = s_pfnQueryInterface;
-            slots[1] = s_pfnAddRef;
-            slots[2] = s_pfnRelease;
-            slots[3] = s_pfnGetIids;
-            slots[4] = s_pfnGetRuntimeClassName;
-            slots[5] = s_pfnGetTrustLevel;
+            return NewVtable(6, methods);
+        }
+
+        /// <summary>The first <paramref name="shared"/> of the shared slots (IUnknown's three, IInspectable's three), then <paramref name="methods"/>.</summary>
+        private static IntPtr NewVtable(int shared, params IntPtr[] methods)
+        {
+            IntPtr[] sharedSlots = { s_pfnQueryInterface, s_pfnAddRef, s_pfnRelease, s_pfnGetIids, s_pfnGetRuntimeClassName, s_pfnGetTrustLevel };
+            IntPtr* slots = (IntPtr*)NativeMemory.Alloc((nuint)((shared + methods.Length) * sizeof(IntPtr)));
+            for (int i = 0; i < shared; i++)
+                slots[i] = sharedSlots[i];
             for (int i = 0; i < methods.Length; i++)
-                slots[6 + i] = methods[i];
+                slots[shared + i] = methods[i];
             return (IntPtr)slots;
         }
 

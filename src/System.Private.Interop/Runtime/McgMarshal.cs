@@ -83,17 +83,25 @@ namespace System.Runtime.InteropServices
         /// <summary>The System.Uri for a native Windows.Foundation.Uri; null when the object is none.</summary>
         private static object UnboxUri(IntPtr pComItf)
         {
-            Guid iid = typeof(IUriRuntimeClass).GUID;
-            IntPtr pUri;
-            if (QueryInterface(pComItf, ref iid, out pUri) < 0)
+            __ComObject rcw = RcwIfImplemented(pComItf, typeof(IUriRuntimeClass).TypeHandle);
+            return rcw == null ? null : global::__Interop.McgHelpers.UnboxSystemUri(rcw);
+        }
+
+        /// <summary>The RCW of <paramref name="pComItf"/>'s object for <paramref name="interfaceType"/> (QueryInterface'd
+        /// for it); null when the object does not implement it.</summary>
+        private static __ComObject RcwIfImplemented(IntPtr pComItf, RuntimeTypeHandle interfaceType)
+        {
+            Guid iid = McgTypeTable.GetIid(interfaceType);
+            IntPtr p;
+            if (QueryInterface(pComItf, ref iid, out p) < 0)
                 return null;
             try
             {
-                return global::__Interop.McgHelpers.UnboxSystemUri(GetOrCreateRcw(pUri, typeof(IUriRuntimeClass).TypeHandle));
+                return GetOrCreateRcw(p, interfaceType);
             }
             finally
             {
-                ComSafeRelease(pUri);
+                ComSafeRelease(p);
             }
         }
 
@@ -128,19 +136,9 @@ namespace System.Runtime.InteropServices
         /// null when the object is no IPropertyValue.</summary>
         private static object UnboxPropertyValue(IntPtr pComItf)
         {
-            Guid iid = typeof(global::Windows.Foundation.IPropertyValue).GUID;
-            IntPtr pValue;
-            if (QueryInterface(pComItf, ref iid, out pValue) < 0)
+            __ComObject rcw = RcwIfImplemented(pComItf, typeof(global::Windows.Foundation.IPropertyValue).TypeHandle);
+            if (rcw == null)
                 return null;
-            __ComObject rcw;
-            try
-            {
-                rcw = GetOrCreateRcw(pValue, typeof(global::Windows.Foundation.IPropertyValue).TypeHandle);
-            }
-            finally
-            {
-                ComSafeRelease(pValue);
-            }
             switch (global::Windows.Foundation.IPropertyValue__Impl.Stubs.get_Type(rcw))
             {
                 case global::Windows.Foundation.PropertyType.UInt8: return global::Windows.Foundation.IPropertyValue__Impl.Stubs.GetUInt8(rcw);
@@ -401,7 +399,11 @@ namespace System.Runtime.InteropServices
             }
             Type type = Type.GetType(name);
             foreach (global::System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-                type = type ?? assembly.GetType(name);
+            {
+                if (type != null)
+                    break;
+                type = assembly.GetType(name);
+            }
             if (type == null)
                 throw new TypeLoadException(name);
             return type;

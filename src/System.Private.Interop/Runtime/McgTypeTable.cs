@@ -70,13 +70,12 @@ namespace System.Runtime.InteropServices
         /// <summary>The CCW-exposable interface with IID <paramref name="iid"/>, if <paramref name="target"/> implements it.</summary>
         internal static bool FindCcwInterface(Guid iid, object target, out RuntimeTypeHandle interfaceType, out IntPtr vtable)
         {
-            foreach (Type type in CcwCandidates(target))
+            foreach (Type type in CcwInterfaces(target))
             {
-                Entry entry = Find(type.TypeHandle);
-                if (entry != null && entry.GetCcwVtable != null && GetIid(type.TypeHandle) == iid)
+                if (GetIid(type.TypeHandle) == iid)
                 {
                     interfaceType = type.TypeHandle;
-                    vtable = entry.GetCcwVtable();
+                    vtable = Find(interfaceType).GetCcwVtable();
                     return true;
                 }
             }
@@ -85,24 +84,38 @@ namespace System.Runtime.InteropServices
             return false;
         }
 
-        /// <summary>The types a CCW of <paramref name="target"/> may answer for: its interfaces, and a delegate's own type.</summary>
-        private static Type[] CcwCandidates(object target)
-        {
-            Type[] interfaces = target.GetType().GetInterfaces();
-            return target is Delegate ? global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Prepend(interfaces, target.GetType())) : interfaces;
-        }
-
         /// <summary>The IIDs of the CCW-exposable interfaces that <paramref name="target"/> implements.</summary>
         internal static List<Guid> GetCcwIids(object target)
         {
             List<Guid> iids = new List<Guid>();
-            foreach (Type type in CcwCandidates(target))
-            {
-                Entry entry = Find(type.TypeHandle);
-                if (entry != null && entry.GetCcwVtable != null)
-                    iids.Add(GetIid(type.TypeHandle));
-            }
+            foreach (Type type in CcwInterfaces(target))
+                iids.Add(GetIid(type.TypeHandle));
             return iids;
+        }
+
+        // Per class of .NET object, the types its CCW answers for, found once.
+        private static readonly Dictionary<Type, Type[]> s_ccwInterfaces = new Dictionary<Type, Type[]>();
+
+        /// <summary>The types that have a CCW vtable among those a CCW of <paramref name="target"/> may answer for: its
+        /// interfaces, and a delegate's own type.</summary>
+        private static Type[] CcwInterfaces(object target)
+        {
+            Type targetType = target.GetType();
+            Type[] types;
+            lock (s_ccwInterfaces)
+            {
+                if (s_ccwInterfaces.TryGetValue(targetType, out types))
+                    return types;
+            }
+            List<Type> exposed = new List<Type>();
+            if (target is Delegate)
+                exposed.Add(targetType);
+            exposed.AddRange(targetType.GetInterfaces());
+            exposed.RemoveAll(type => { Entry entry = Find(type.TypeHandle); return entry == null || entry.GetCcwVtable == null; });
+            types = exposed.ToArray();
+            lock (s_ccwInterfaces)
+                s_ccwInterfaces[targetType] = types;
+            return types;
         }
 
         /// <summary>The IID of an interface: its [Guid], or for a parameterized WinRT interface the WinRT SHA-1 rule.</summary>
