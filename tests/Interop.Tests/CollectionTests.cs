@@ -19,16 +19,9 @@ namespace Interop.Tests
             Host.Attach(typeof(McgMarshal).Assembly);
         }
 
-        /// <summary>The RCW of a host object for <typeparamref name="T"/>; the host's reference is dropped.</summary>
-        static T Wrap<T>(IntPtr native) => Wrap<T, T>(native);
+        static T Wrap<T>(IntPtr native) => Vectors.Wrap<T>(native);
 
-        /// <summary>The RCW of a host object for <typeparamref name="TInterface"/>, used as <typeparamref name="T"/>.</summary>
-        static T Wrap<T, TInterface>(IntPtr native)
-        {
-            var rcw = (T)McgMarshal.ComInterfaceToObject(native, typeof(TInterface).TypeHandle);
-            Host.Release(native);
-            return rcw;
-        }
+        static T Wrap<T, TInterface>(IntPtr native) => Vectors.Wrap<T, TInterface>(native);
 
         /// <summary>The pointer of a host object for <typeparamref name="T"/> (QueryInterface); the given reference is dropped.</summary>
         static IntPtr As<T>(IntPtr native)

@@ -21,9 +21,7 @@ namespace Interop.Tests
         static T Wrap<T>(int hr, IntPtr native)
         {
             Assert.Equal(0, hr);
-            var rcw = (T)McgMarshal.ComInterfaceToObject(native, typeof(T).TypeHandle);
-            Host.Release(native);
-            return rcw;
+            return Vectors.Wrap<T>(native);
         }
 
         static IBindCtx BindCtx() { IntPtr p; return Wrap<IBindCtx>(Host.CreateBindCtx(0, out p), p); }

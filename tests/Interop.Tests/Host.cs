@@ -4,7 +4,7 @@ using StandIn;
 
 namespace Interop.Tests
 {
-    /// <summary>Wraps native stand-in vectors as the library's callers do, with McgMarshal.ComInterfaceToObject.</summary>
+    /// <summary>Wraps native stand-in objects as the library's callers do, with McgMarshal.ComInterfaceToObject.</summary>
     internal static class Vectors
     {
         static Vectors()
@@ -16,9 +16,18 @@ namespace Interop.Tests
         internal static __ComObject Wrap<TList, T>(string signature, T[] items, out IntPtr native) where T : unmanaged
         {
             native = Host.CreateVector(signature, items);
-            var rcw = (__ComObject)McgMarshal.ComInterfaceToObject(native, typeof(TList).TypeHandle);
-            Host.Release(native); // the RCW holds its own references
+            return Wrap<__ComObject, TList>(native);
+        }
+
+        /// <summary>The RCW of a host object for <typeparamref name="TInterface"/>, used as <typeparamref name="T"/>;
+        /// the host's reference is dropped (the RCW holds its own).</summary>
+        internal static T Wrap<T, TInterface>(IntPtr native)
+        {
+            var rcw = (T)McgMarshal.ComInterfaceToObject(native, typeof(TInterface).TypeHandle);
+            Host.Release(native);
             return rcw;
         }
+
+        internal static T Wrap<T>(IntPtr native) => Wrap<T, T>(native);
     }
 }

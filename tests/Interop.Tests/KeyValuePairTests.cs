@@ -24,10 +24,7 @@ namespace Interop.Tests
 
         static object HostRcw<K, V>(string keyType, object key, string valueType, object value)
         {
-            IntPtr native = Host.CreateKeyValuePair(keyType, key, valueType, value);
-            object rcw = McgMarshal.ComInterfaceToObject(native, typeof(IKeyValuePair<K, V>).TypeHandle);
-            Host.Release(native);
-            return rcw;
+            return Vectors.Wrap<object, IKeyValuePair<K, V>>(Host.CreateKeyValuePair(keyType, key, valueType, value));
         }
 
         /// <summary>A host PropertyValue holding <paramref name="text"/>, handed to a host pair.</summary>

@@ -23,12 +23,7 @@ namespace Interop.Tests
         }
 
         /// <summary>The IPropertyValue RCW of a host PropertyValue.</summary>
-        static IPropertyValue Wrap(IntPtr native)
-        {
-            var value = (IPropertyValue)McgMarshal.ComInterfaceToObject(native, typeof(IPropertyValue).TypeHandle);
-            Host.Release(native);
-            return value;
-        }
+        static IPropertyValue Wrap(IntPtr native) => Vectors.Wrap<IPropertyValue>(native);
 
         static IPropertyValue HostValue<T>(PropertyType type, params T[] items) where T : unmanaged => Wrap(Host.CreatePropertyValue(type, items));
 

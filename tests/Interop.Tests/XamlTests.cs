@@ -20,12 +20,7 @@ namespace Interop.Tests
             Host.Attach(typeof(McgMarshal).Assembly);
         }
 
-        static T Wrap<T>(IntPtr native)
-        {
-            var rcw = (T)McgMarshal.ComInterfaceToObject(native, typeof(T).TypeHandle);
-            Host.Release(native);
-            return rcw;
-        }
+        static T Wrap<T>(IntPtr native) => Vectors.Wrap<T>(native);
 
         static T Factory<T>(string className) => (T)(object)McgMarshal.GetActivationFactory(className, typeof(T).TypeHandle);
 
