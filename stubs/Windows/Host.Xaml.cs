@@ -16,9 +16,6 @@ namespace StandIn
         [DllImport(Native)] static extern int StandIn_ReadHandlerLog(IntPtr handler, char* report, uint capacity);
         [DllImport(Native)] static extern int StandIn_CreateAsyncAction(IntPtr* action);
         [DllImport(Native)] static extern int StandIn_CompleteAsyncAction(IntPtr handler);
-        // Named apart from the API so that other parts of Host may declare it too.
-        [DllImport(Native, EntryPoint = "RoGetActivationFactory")] static extern int XamlRoGetActivationFactory(IntPtr activatableClassId, Guid* iid, IntPtr* factory);
-        [DllImport(Native, EntryPoint = "WindowsCreateString")] static extern int XamlWindowsCreateString(char* source, uint length, IntPtr* hstring);
 
         /// <summary>A new native observable bindable vector (IBindableVector, IBindableIterable, INotifyCollectionChanged)
         /// holding <paramref name="items"/>: IInspectable pointers, null allowed, AddRef'd by the vector. Each change raises
@@ -114,22 +111,5 @@ namespace StandIn
         /// <summary>What a WinRT async action does with the AsyncActionCompletedHandler <paramref name="handler"/> put as its
         /// Completed (a new CreateAsyncAction's): Invoke(the action, Completed). Returns the HRESULT of the Invoke.</summary>
         public static int CompleteAsyncAction(IntPtr handler) => StandIn_CompleteAsyncAction(handler);
-
-        /// <summary>RoGetActivationFactory: the activation factory of <paramref name="className"/> (Windows.Foundation.Uri,
-        /// Windows.UI.Xaml.Data.PropertyChangedEventArgs, Windows.UI.Xaml.Interop.NotifyCollectionChangedEventArgs),
-        /// QueryInterface'd for <paramref name="iid"/>, which the caller owns. Throws on failure (REGDB_E_CLASSNOTREG for
-        /// another class).</summary>
-        public static IntPtr ActivationFactory(string className, Guid iid)
-        {
-            IntPtr hstring, factory;
-            int hr;
-            fixed (char* pName = className)
-                hr = XamlWindowsCreateString(pName, (uint)className.Length, &hstring);
-            if (hr < 0) Marshal.ThrowExceptionForHR(hr);
-            hr = XamlRoGetActivationFactory(hstring, &iid, &factory);
-            WindowsDeleteString(hstring);
-            if (hr < 0) Marshal.ThrowExceptionForHR(hr);
-            return factory;
-        }
     }
 }

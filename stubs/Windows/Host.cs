@@ -279,9 +279,6 @@ namespace StandIn
         /// <summary>CreateBindCtx: a new IBindCtx (bind options cbStruct 16, grfMode STGM_READWRITE), which the caller owns.</summary>
         [DllImport(Native)] public static extern int CreateBindCtx(uint reserved, out IntPtr ppbc);
 
-        /// <summary>GetRunningObjectTable: the one process-wide IRunningObjectTable, AddRef'd for the caller.</summary>
-        [DllImport(Native)] public static extern int GetRunningObjectTable(uint reserved, out IntPtr pprot);
-
         /// <summary>CreateItemMoniker: a new item moniker (display name delimiter + item), which the caller owns.</summary>
         [DllImport(Native, CharSet = CharSet.Unicode)] public static extern int CreateItemMoniker(string delimiter, string item, out IntPtr ppmk);
 

@@ -88,12 +88,6 @@ namespace Windows.Foundation
         void GetRectArray(out Rect[] value);
     }
 
-    [Guid("61c17706-2d65-11e0-9ae8-d48564015472")]
-    public interface IReference<T> : IPropertyValue
-    {
-        T Value { get; }
-    }
-
     [Guid("61c17707-2d65-11e0-9ae8-d48564015472")]
     public interface IReferenceArray<T> : IPropertyValue
     {

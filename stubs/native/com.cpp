@@ -64,8 +64,6 @@ EXPORT const char16_t* WindowsGetStringRawBuffer(HSTRING string, uint32_t* lengt
     return string ? string->buffer : s_empty;
 }
 
-EXPORT uint32_t WindowsGetStringLen(HSTRING string) { return string ? string->length : 0; }
-
 EXPORT uint32_t StandIn_Release(IUnknown* unknown) { return unknown->Release(); }
 
 HRESULT InspectableGetIids(const GUID* iids, uint32_t n, uint32_t* count, GUID** out)

@@ -13,9 +13,10 @@
 #include <sys/random.h>
 #include <time.h>
 #include <unistd.h>
+#include <wctype.h>
 
-constexpr uint32_t ERROR_FILE_NOT_FOUND = 2, ERROR_INVALID_HANDLE = 6, ERROR_INSUFFICIENT_BUFFER = 122,
-                   ERROR_MR_MID_NOT_FOUND = 317, WAIT_TIMEOUT = 258, WAIT_FAILED = 0xFFFFFFFF;
+constexpr uint32_t ERROR_FILE_NOT_FOUND = 2, ERROR_INVALID_HANDLE = 6, ERROR_INVALID_PARAMETER = 87,
+                   ERROR_INSUFFICIENT_BUFFER = 122, ERROR_MR_MID_NOT_FOUND = 317, WAIT_TIMEOUT = 258, WAIT_FAILED = 0xFFFFFFFF;
 
 namespace
 {
@@ -208,24 +209,31 @@ EXPORT uint32_t FormatMessage(uint32_t flags, void*, uint32_t messageId, uint32_
     for (const auto& m : messages)
         if ((flags & 0x1000) && m.id == messageId)
         {
-            if (!buffer || !nSize)
+            if (!buffer || strlen(m.text) >= nSize)
             {
                 t_lastError = ERROR_INSUFFICIENT_BUFFER;
                 return 0;
             }
-            uint32_t n = std::min((uint32_t)strlen(m.text), nSize - 1);
-            memcpy(buffer, m.text, n);
-            buffer[n] = 0;
+            uint32_t n = (uint32_t)strlen(m.text);
+            memcpy(buffer, m.text, n + 1);
             return n;
         }
     t_lastError = ERROR_MR_MID_NOT_FOUND;
     return 0;
 }
 
+static const char16_t* const s_locales[] = {u"", u"de-DE", u"en-US", u"fr-FR", u"ja-JP"};
+
+// Case folding as Windows does it, beyond ASCII.
+static char16_t Fold(char16_t c)
+{
+    static const locale_t utf8 = newlocale(LC_CTYPE_MASK, "C.UTF-8", (locale_t)0);
+    return (char16_t)towlower_l(c, utf8);
+}
+
 EXPORT int32_t EnumSystemLocalesEx(int32_t (*proc)(char16_t*, uint32_t, intptr_t), uint32_t, intptr_t lParam, void*)
 {
-    static const char16_t* const locales[] = {u"", u"de-DE", u"en-US", u"fr-FR", u"ja-JP"};
-    for (const char16_t* locale : locales)
+    for (const char16_t* locale : s_locales)
     {
         char16_t name[8];
         memcpy(name, locale, (std::char_traits<char16_t>::length(locale) + 1) * sizeof(char16_t));
@@ -234,12 +242,18 @@ EXPORT int32_t EnumSystemLocalesEx(int32_t (*proc)(char16_t*, uint32_t, intptr_t
     return 1;
 }
 
-EXPORT int32_t FindNLSStringEx(const char16_t*, uint32_t flags, const char16_t* source, int32_t cchSource,
+EXPORT int32_t FindNLSStringEx(const char16_t* localeName, uint32_t flags, const char16_t* source, int32_t cchSource,
                                const char16_t* value, int32_t cchValue, int32_t* pcchFound, void*, void*, intptr_t)
 {
+    auto named = [&](const char16_t* locale) { return std::u16string(locale) == localeName; };
+    if (localeName && std::none_of(std::begin(s_locales), std::end(s_locales), named))
+    {
+        t_lastError = ERROR_INVALID_PARAMETER;
+        return -1;
+    }
     int32_t n = cchSource < 0 ? (int32_t)std::char_traits<char16_t>::length(source) : cchSource;
     int32_t m = cchValue < 0 ? (int32_t)std::char_traits<char16_t>::length(value) : cchValue;
-    auto fold = [&](char16_t c) { return (flags & 0x11) && c >= u'A' && c <= u'Z' ? (char16_t)(c + 32) : c; };
+    auto fold = [&](char16_t c) { return flags & 0x11 ? Fold(c) : c; };
     auto matches = [&](int32_t at) {
         for (int32_t k = 0; k < m; k++)
             if (fold(source[at + k]) != fold(value[k])) return false;

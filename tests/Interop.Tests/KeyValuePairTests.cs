@@ -75,11 +75,11 @@ namespace Interop.Tests
         }
 
         [Fact]
-        public void NullsCrossAsNull()
+        public void NullsCrossAsNullAndStringsAsEmpty()
         {
             var strings = HostPair<string, string>("String", null, "String", "");
-            Assert.Null(strings.Key);
-            Assert.Null(strings.Value);
+            Assert.Equal("", strings.Key);
+            Assert.Equal("", strings.Value);
             Assert.Null(HostPair<int, object>("Int32", 1, "Object", IntPtr.Zero).Value);
             Assert.Null(HostPair<string, Type>("String", "t", "Type", ((string)null, 2)).Value);
         }

@@ -87,6 +87,9 @@ namespace Interop.Tests
             HostValue(PropertyType.PointArray, new Point(1, 2)).GetPointArray(out points);
             HostValue(PropertyType.SizeArray, new Size(3, 4)).GetSizeArray(out sizes);
             HostValue(PropertyType.RectArray, new Rect(1, 2, 3, 4)).GetRectArray(out rects);
+            IntPtr empty = Host.CreatePropertyValue(PropertyType.String, "");
+            Assert.Equal("", McgMarshal.IInspectableToObject(empty));
+            Host.Release(empty);
 
             Assert.Equal(new byte[] { 1, 255 }, u8);
             Assert.Equal(new short[] { -1 }, i16);
@@ -99,7 +102,7 @@ namespace Interop.Tests
             Assert.Equal(new[] { 0.25, 8.0 }, f64);
             Assert.Equal("ab", new string(chars));
             Assert.Equal(new[] { false, true }, flags);
-            Assert.Equal(new[] { "x", null, "z" }, strings);
+            Assert.Equal(new[] { "x", "", "z" }, strings);
             Assert.Equal(new object[] { 42, "s", null }, objects);
             Assert.Equal(new[] { id }, guids);
             Assert.Equal(new[] { when }, times);

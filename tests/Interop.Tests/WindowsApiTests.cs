@@ -82,6 +82,13 @@ namespace Interop.Tests
             fixed (char* missing = "/no/such/path/here")
                 Assert.Equal(0, api_ms_win_core_file_l1_2_1_dll.GetLongPathNameW(missing, buffer, 1024));
             Assert.Equal(2, api_ms_win_core_errorhandling_l1_1_1_dll.GetLastError());
+
+            string file = Path.GetTempFileName();
+            fixed (char* underFile = file + "/x")
+                Assert.Equal(0, api_ms_win_core_file_l1_2_1_dll.GetLongPathNameW(underFile, buffer, 1024));
+            int saved = Marshal.GetLastPInvokeError();
+            File.Delete(file);
+            Assert.Equal(api_ms_win_core_errorhandling_l1_1_1_dll.GetLastError(), saved);
         }
 
         static readonly List<string> s_locales = new List<string>();

@@ -411,7 +411,7 @@ namespace System.Runtime.InteropServices
 
         public static void SaveLastWin32Error()
         {
-            Marshal.SetLastPInvokeError(Marshal.GetLastSystemError());
+            Marshal.SetLastPInvokeError(global::__Interop.api_ms_win_core_errorhandling_l1_1_1_dll.GetLastError());
         }
 
         public static void UnicodeStringToStringBuilder(ushort* newBuffer, global::System.Text.StringBuilder stringBuilder)
@@ -562,7 +562,7 @@ namespace System.Runtime.InteropServices
         public static string HStringToString(IntPtr hstring)
         {
             if (hstring == IntPtr.Zero)
-                return null;
+                return string.Empty;
             uint length;
             char* buffer = ExternalInterop.WindowsGetStringRawBuffer(hstring.ToPointer(), &length);
             return new string(buffer, 0, (int)length);
