@@ -209,12 +209,12 @@ EXPORT uint32_t FormatMessage(uint32_t flags, void*, uint32_t messageId, uint32_
     for (const auto& m : messages)
         if ((flags & 0x1000) && m.id == messageId)
         {
-            if (!buffer || strlen(m.text) >= nSize)
+            uint32_t n = (uint32_t)strlen(m.text);
+            if (!buffer || n >= nSize)
             {
                 t_lastError = ERROR_INSUFFICIENT_BUFFER;
                 return 0;
             }
-            uint32_t n = (uint32_t)strlen(m.text);
             memcpy(buffer, m.text, n + 1);
             return n;
         }
