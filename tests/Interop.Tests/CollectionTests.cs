@@ -73,7 +73,7 @@ namespace Interop.Tests
             var list = Wrap<IList>(HostBindableVector("a"));
 
             Assert.Throws<ArgumentOutOfRangeException>(() => list[1]);
-            Assert.Throws<ArgumentOutOfRangeException>(() => list[1] = "x");
+            Assert.Equal("index", Assert.Throws<ArgumentOutOfRangeException>(() => list[1] = "x").ParamName);
             Assert.Throws<ArgumentOutOfRangeException>(() => list.Insert(2, "x"));
             Assert.Throws<ArgumentOutOfRangeException>(() => list.RemoveAt(1));
             Assert.Throws<ArgumentOutOfRangeException>(() => list[-1]);

@@ -14,6 +14,7 @@ namespace Interop.Tests
             Assert.Equal(new Guid("092b849b-60b1-52be-a44a-6fe8e933cbe4"), McgTypeTable.GetIid(typeof(IEnumerable<object>).TypeHandle));
             Assert.Equal(new Guid("4bd682dd-7554-40e9-9a9b-82654ede7e62"), McgTypeTable.GetIid(typeof(Windows.Foundation.IPropertyValue).TypeHandle));
             Assert.Equal(new Guid("393de7de-6fd0-4c0d-bb71-47244a113e93"), McgTypeTable.GetIid(typeof(System.Collections.IList).TypeHandle));
+            Assert.Equal(new Guid("a0f388a0-3c24-5c00-aafd-59c4113f5ac8"), McgTypeTable.GetIid(typeof(IList<System.Collections.Specialized.NotifyCollectionChangedEventHandler>).TypeHandle));
         }
 
         [Fact]

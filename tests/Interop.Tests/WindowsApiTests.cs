@@ -234,6 +234,23 @@ namespace Interop.Tests
             GC.KeepAlive(open);
         }
 
+        delegate int Scale(int value);
+
+        static class ScaleStubs
+        {
+            internal static int ReverseDelegateStub(int value) { return McgMarshal.GetCurrentCalleeDelegate<Scale>()(value); }
+        }
+
+        [Fact]
+        public void DelegateOfPlainParametersCrossesAsFunctionPointer()
+        {
+            McgTypeTable.RegisterDelegate(typeof(Scale), typeof(ScaleStubs));
+            Scale twice = value => value * 2;
+
+            Assert.Equal(42, ((delegate* unmanaged<int, int>)McgMarshal.DelegateToFunctionPointer(twice))(21));
+            GC.KeepAlive(twice);
+        }
+
         [Fact]
         public void NativeEtwEnableCallbackFromDotNet()
         {

@@ -487,7 +487,24 @@ namespace System.Runtime.InteropServices
             parameters.RemoveAt(0);
             parameters.Add(stub.ReturnType);
             object callee = openStatic ? (object)del.Method.MethodHandle.GetFunctionPointer() : del;
-            return forwarder.CreateDelegate(global::System.Linq.Expressions.Expression.GetDelegateType(parameters.ToArray()), callee);
+            Type delegateType = global::System.Linq.Expressions.Expression.GetDelegateType(parameters.ToArray());
+            return forwarder.CreateDelegate(delegateType.IsGenericType ? s_nonGenericDelegateTypes.GetValue(delegateType, NonGenericDelegateType) : delegateType, callee);
+        }
+
+        // For each generic Func or Action that a forwarder's signature gave, a delegate type of the same signature that
+        // Marshal.GetFunctionPointerForDelegate takes (it refuses generic delegate types).
+        private static readonly ConditionalWeakTable<Type, Type> s_nonGenericDelegateTypes = new ConditionalWeakTable<Type, Type>();
+
+        private static Type NonGenericDelegateType(Type genericDelegateType)
+        {
+            global::System.Reflection.MethodInfo invoke = genericDelegateType.GetMethod("Invoke");
+            global::System.Reflection.Emit.TypeBuilder builder = global::System.Reflection.Emit.AssemblyBuilder.DefineDynamicAssembly(new global::System.Reflection.AssemblyName("ReverseForwarder"), global::System.Reflection.Emit.AssemblyBuilderAccess.Run)
+                .DefineDynamicModule("ReverseForwarder").DefineType("ReverseForwarder", global::System.Reflection.TypeAttributes.Public | global::System.Reflection.TypeAttributes.Sealed, typeof(MulticastDelegate));
+            builder.DefineConstructor(global::System.Reflection.MethodAttributes.Public | global::System.Reflection.MethodAttributes.HideBySig | global::System.Reflection.MethodAttributes.RTSpecialName,
+                global::System.Reflection.CallingConventions.Standard, new[] { typeof(object), typeof(IntPtr) }).SetImplementationFlags(global::System.Reflection.MethodImplAttributes.Runtime);
+            builder.DefineMethod("Invoke", global::System.Reflection.MethodAttributes.Public | global::System.Reflection.MethodAttributes.HideBySig | global::System.Reflection.MethodAttributes.NewSlot | global::System.Reflection.MethodAttributes.Virtual,
+                invoke.ReturnType, Array.ConvertAll(invoke.GetParameters(), parameter => parameter.ParameterType)).SetImplementationFlags(global::System.Reflection.MethodImplAttributes.Runtime);
+            return builder.CreateType();
         }
 
         /// <summary>A delegate of <paramref name="delegateType"/> that calls the native function <paramref name="pfn"/>
@@ -552,8 +569,7 @@ namespace System.Runtime.InteropServices
             return e == null ? 0 : e.HResult;
         }
 
-        /// <summary>The .NET string for an HSTRING; null for the null HSTRING (a null string handed out crosses as it,
-        /// and callers such as WindowsFoundationUri2SystemUri test for null).</summary>
+        /// <summary>The .NET string for an HSTRING; the empty string for the null HSTRING, which is how WinRT holds it.</summary>
         public static string HStringToString(HSTRING hstring)
         {
             return HStringToString(hstring.handle);

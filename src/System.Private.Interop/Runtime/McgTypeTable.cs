@@ -184,7 +184,7 @@ namespace System.Runtime.InteropServices
             if (s_fundamental.TryGetValue(type, out sig))
                 return sig;
             if (s_projected.TryGetValue(type, out sig))
-                return "{" + sig + "}";
+                return typeof(Delegate).IsAssignableFrom(type) ? "delegate({" + sig + "})" : "{" + sig + "}";
             if (type.IsGenericType)
             {
                 Type definition = type.GetGenericTypeDefinition();

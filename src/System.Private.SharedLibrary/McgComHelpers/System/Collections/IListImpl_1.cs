@@ -40,7 +40,7 @@ namespace System.Collections
                 if (index < 0)
                     throw new global::System.ArgumentOutOfRangeException("index");
 
-                Stubs.SetAt(_this, (UInt32)index, value);
+                SetAt(_this, (UInt32)index, value);
             }
 
             public static int Add(__ComObject _this, System.Object value)
