@@ -36,11 +36,11 @@ namespace System.Collections.Generic
 
             public unsafe static bool IndexOf(global::System.__ComObject __this, global::System.Exception value, out uint index)
             {
-                uint found;
+                uint foundIndex;
                 byte foundRaw;
-                __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<global::System.Exception>).TypeHandle, 9, ToHResult(value), (void*)&found, (void*)&foundRaw);
+                __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<global::System.Exception>).TypeHandle, 9, ToHResult(value), (void*)&foundIndex, (void*)&foundRaw);
                 DebugAnnotations.PreviousCallContainsUserCode();
-                index = found;
+                index = foundIndex;
                 return foundRaw != 0;
             }
 

@@ -171,8 +171,8 @@ namespace System.Collections.Generic
             public static System.Int32 IndexOf(__ComObject _this, System.Boolean item)
             {
                 uint indexUint;
-                bool foundIndex = Stubs.IndexOf(_this, item, out indexUint);
-                if (!foundIndex)
+                bool found = Stubs.IndexOf(_this, item, out indexUint);
+                if (!found)
                     return -1;
 
                 if (int.MaxValue < indexUint)
@@ -317,8 +317,8 @@ namespace System.Collections.Generic
             public static bool Remove(__ComObject _this, System.Boolean item)
             {
                 uint indexUint;
-                bool foundIndex = Stubs.IndexOf(_this, item, out indexUint);
-                if (!foundIndex)
+                bool found = Stubs.IndexOf(_this, item, out indexUint);
+                if (!found)
                     return false;
 
                 if (int.MaxValue < indexUint)

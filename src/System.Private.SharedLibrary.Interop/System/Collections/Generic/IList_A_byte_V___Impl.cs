@@ -141,8 +141,8 @@ namespace System.Collections.Generic
             public static System.Int32 IndexOf(__ComObject _this, System.Byte item)
             {
                 uint indexUint;
-                bool foundIndex = Stubs.IndexOf(_this, item, out indexUint);
-                if (!foundIndex)
+                bool found = Stubs.IndexOf(_this, item, out indexUint);
+                if (!found)
                     return -1;
 
                 if (int.MaxValue < indexUint)
@@ -287,8 +287,8 @@ namespace System.Collections.Generic
             public static bool Remove(__ComObject _this, System.Byte item)
             {
                 uint indexUint;
-                bool foundIndex = Stubs.IndexOf(_this, item, out indexUint);
-                if (!foundIndex)
+                bool found = Stubs.IndexOf(_this, item, out indexUint);
+                if (!found)
                     return false;
 
                 if (int.MaxValue < indexUint)

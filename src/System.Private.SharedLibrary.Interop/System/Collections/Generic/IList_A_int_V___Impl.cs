@@ -15,41 +15,41 @@ namespace System.Collections.Generic
         {
             public unsafe static int GetAt(global::System.__ComObject __this, uint index)
             {
-                int hr, retVal;
-                int HResult = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<int>).TypeHandle, 6, index, (void*)&hr);
+                int unmanagedRetVal, retVal;
+                int hr = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<int>).TypeHandle, 6, index, (void*)&unmanagedRetVal);
                 DebugAnnotations.PreviousCallContainsUserCode();
-                retVal = hr;
+                retVal = unmanagedRetVal;
                 return retVal;
             }
 
 
             public static uint get_Size(global::System.__ComObject __this)
             {
-                uint hr;
-                hr = __Interop.ForwardComStubs.Stub_5<global::System.Collections.Generic.IList<int>>(__this, 7);
+                uint retVal;
+                retVal = __Interop.ForwardComStubs.Stub_5<global::System.Collections.Generic.IList<int>>(__this, 7);
                 DebugAnnotations.PreviousCallContainsUserCode();
-                return hr;
+                return retVal;
             }
 
 
             public static global::System.Collections.Generic.IReadOnlyList<int> GetView(global::System.__ComObject __this)
             {
-                global::System.Collections.Generic.IReadOnlyList<int> hr;
-                hr = __Interop.ForwardComStubs.Stub_2<global::System.Collections.Generic.IList<int>, global::System.Collections.Generic.IReadOnlyList<int>>(__this, 8);
+                global::System.Collections.Generic.IReadOnlyList<int> retVal;
+                retVal = __Interop.ForwardComStubs.Stub_2<global::System.Collections.Generic.IList<int>, global::System.Collections.Generic.IReadOnlyList<int>>(__this, 8);
                 DebugAnnotations.PreviousCallContainsUserCode();
-                return hr;
+                return retVal;
             }
 
 
             public unsafe static bool IndexOf(global::System.__ComObject __this, int value, out uint index)
             {
-                uint hr;
+                uint unmanagedIndex;
                 bool retVal;
-                byte retValRaw;
-                int HResult = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<int>).TypeHandle, 9, value, (void*)&hr, (void*)&retValRaw);
+                byte unmanagedFound;
+                int hr = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<int>).TypeHandle, 9, value, (void*)&unmanagedIndex, (void*)&unmanagedFound);
                 DebugAnnotations.PreviousCallContainsUserCode();
-                retVal = retValRaw != 0;
-                index = hr;
+                retVal = unmanagedFound != 0;
+                index = unmanagedIndex;
                 return retVal;
             }
 
@@ -101,11 +101,11 @@ namespace System.Collections.Generic
                 uint length = (items == null ? 0 : (uint)items.Length);
                 fixed (int* itemsLocal = __Interop.McgHelpers.GetArrayForCompat(items))
                 {
-                    uint inserted;
+                    uint unmanagedRetVal;
                     uint retVal;
-                    int HResult = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<int>).TypeHandle, 16, startIndex, length, (void*)itemsLocal, (void*)&inserted);
+                    int hr = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<int>).TypeHandle, 16, startIndex, length, (void*)itemsLocal, (void*)&unmanagedRetVal);
                     DebugAnnotations.PreviousCallContainsUserCode();
-                    retVal = inserted;
+                    retVal = unmanagedRetVal;
                     return retVal;
                 }
             }
@@ -116,7 +116,7 @@ namespace System.Collections.Generic
                 uint length = (items == null ? 0 : (uint)items.Length);
                 fixed (int* itemsLocal = __Interop.McgHelpers.GetArrayForCompat(items))
                 {
-                    int HResult = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<int>).TypeHandle, 17, length, (void*)itemsLocal);
+                    int hr = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<int>).TypeHandle, 17, length, (void*)itemsLocal);
                     DebugAnnotations.PreviousCallContainsUserCode();
                 }
             }

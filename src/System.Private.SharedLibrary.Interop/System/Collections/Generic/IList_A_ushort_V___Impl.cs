@@ -15,41 +15,41 @@ namespace System.Collections.Generic
         {
             public unsafe static ushort GetAt(global::System.__ComObject __this, uint index)
             {
-                ushort hr, retVal;
-                int HResult = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<ushort>).TypeHandle, 6, index, (void*)&hr);
+                ushort unmanagedRetVal, retVal;
+                int hr = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<ushort>).TypeHandle, 6, index, (void*)&unmanagedRetVal);
                 DebugAnnotations.PreviousCallContainsUserCode();
-                retVal = hr;
+                retVal = unmanagedRetVal;
                 return retVal;
             }
 
 
             public static uint get_Size(global::System.__ComObject __this)
             {
-                uint hr;
-                hr = __Interop.ForwardComStubs.Stub_5<global::System.Collections.Generic.IList<ushort>>(__this, 7);
+                uint retVal;
+                retVal = __Interop.ForwardComStubs.Stub_5<global::System.Collections.Generic.IList<ushort>>(__this, 7);
                 DebugAnnotations.PreviousCallContainsUserCode();
-                return hr;
+                return retVal;
             }
 
 
             public static global::System.Collections.Generic.IReadOnlyList<ushort> GetView(global::System.__ComObject __this)
             {
-                global::System.Collections.Generic.IReadOnlyList<ushort> hr;
-                hr = __Interop.ForwardComStubs.Stub_2<global::System.Collections.Generic.IList<ushort>, global::System.Collections.Generic.IReadOnlyList<ushort>>(__this, 8);
+                global::System.Collections.Generic.IReadOnlyList<ushort> retVal;
+                retVal = __Interop.ForwardComStubs.Stub_2<global::System.Collections.Generic.IList<ushort>, global::System.Collections.Generic.IReadOnlyList<ushort>>(__this, 8);
                 DebugAnnotations.PreviousCallContainsUserCode();
-                return hr;
+                return retVal;
             }
 
 
             public unsafe static bool IndexOf(global::System.__ComObject __this, ushort value, out uint index)
             {
-                uint hr;
+                uint unmanagedIndex;
                 bool retVal;
-                byte retValRaw;
-                int HResult = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<ushort>).TypeHandle, 9, value, (void*)&hr, (void*)&retValRaw);
+                byte unmanagedFound;
+                int hr = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<ushort>).TypeHandle, 9, value, (void*)&unmanagedIndex, (void*)&unmanagedFound);
                 DebugAnnotations.PreviousCallContainsUserCode();
-                retVal = retValRaw != 0;
-                index = hr;
+                retVal = unmanagedFound != 0;
+                index = unmanagedIndex;
                 return retVal;
             }
 
@@ -77,7 +77,7 @@ namespace System.Collections.Generic
 
             public static void Append(global::System.__ComObject __this, ushort value)
             {
-                int HResult = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<ushort>).TypeHandle, 13, value);
+                int hr = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<ushort>).TypeHandle, 13, value);
                 DebugAnnotations.PreviousCallContainsUserCode();
             }
 
@@ -101,11 +101,11 @@ namespace System.Collections.Generic
                 uint length = (items == null ? 0 : (uint)items.Length);
                 fixed (ushort* itemsLocal = __Interop.McgHelpers.GetArrayForCompat(items))
                 {
-                    uint inserted;
+                    uint unmanagedRetVal;
                     uint retVal;
-                    int HResult = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<ushort>).TypeHandle, 16, startIndex, length, (void*)itemsLocal, (void*)&inserted);
+                    int hr = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<ushort>).TypeHandle, 16, startIndex, length, (void*)itemsLocal, (void*)&unmanagedRetVal);
                     DebugAnnotations.PreviousCallContainsUserCode();
-                    retVal = inserted;
+                    retVal = unmanagedRetVal;
                     return retVal;
                 }
             }
@@ -116,7 +116,7 @@ namespace System.Collections.Generic
                 uint length = (items == null ? 0 : (uint)items.Length);
                 fixed (ushort* itemsLocal = __Interop.McgHelpers.GetArrayForCompat(items))
                 {
-                    int HResult = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<ushort>).TypeHandle, 17, length, (void*)itemsLocal);
+                    int hr = __Interop.ComCallHelpers.Call(__this, typeof(global::System.Collections.Generic.IList<ushort>).TypeHandle, 17, length, (void*)itemsLocal);
                     DebugAnnotations.PreviousCallContainsUserCode();
                 }
             }
