@@ -262,7 +262,7 @@ namespace System.Runtime.InteropServices.WindowsRuntime
             get
             {
                 uint size = global::System.Collections.Generic.IReadOnlyList__Impl<T>.Stubs.get_Size(_rcw);
-                if (0x7FFFFFFF < size)
+                if (int.MaxValue < size)
                     throw McgCoreHelpers.CreateInvalidOperationException(global::Mcg.System.SR.Excep_CollectionBackingListTooLarge);
                 return (int)size;
             }

@@ -31,7 +31,7 @@ namespace System.Runtime.InteropServices.WindowsRuntime {
         // System.Collections.IEnumerable implementation.
         //
         global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator() {
-            return ((global::System.Collections.IEnumerable)_list).GetEnumerator();
+            return _list.GetEnumerator();
         }
         // IEnumerable<object> 
         global::System.Collections.Generic.IEnumerator<object> global::System.Collections.Generic.IEnumerable<object>.GetEnumerator () {
@@ -80,21 +80,21 @@ namespace System.Runtime.InteropServices.WindowsRuntime {
         }
         // ICollection
         void global::System.Collections.ICollection.CopyTo (global::System.Array array, int index) {
-            ((global::System.Collections.ICollection)_list).CopyTo(array, index);
+            _list.CopyTo(array, index);
         }
         int global::System.Collections.ICollection.Count {
             get {
-                return ((global::System.Collections.ICollection)_list).Count;
+                return _list.Count;
             }
         }
         object global::System.Collections.ICollection.SyncRoot {
             get {
-                return ((global::System.Collections.ICollection)_list).SyncRoot;
+                return _list.SyncRoot;
             }
         }
         bool global::System.Collections.ICollection.IsSynchronized {
             get {
-                return ((global::System.Collections.ICollection)_list).IsSynchronized;
+                return _list.IsSynchronized;
             }
         }
     }

@@ -147,7 +147,7 @@ namespace System.Collections.Generic
             {
                 uint index;
                 bool exists;
-                exists = IList_A_int_V___Impl.Stubs.IndexOf(_this, (int)item, out index);
+                exists = IList_A_int_V___Impl.Stubs.IndexOf(_this, item, out index);
                 if (!exists)
                     return -1;
 
@@ -164,7 +164,7 @@ namespace System.Collections.Generic
                 if (index < 0)
                     throw new System.ArgumentOutOfRangeException("index");
 
-                InsertAtHelper(_this, (uint)index, (int)item);
+                InsertAtHelper(_this, (uint)index, item);
             }
 
             public static void RemoveAt(global::System.__ComObject
@@ -180,7 +180,7 @@ namespace System.Collections.Generic
             {
                 try
                 {
-                    return IList_A_int_V___Impl.Stubs.GetAt(_this, (uint)index);
+                    return IList_A_int_V___Impl.Stubs.GetAt(_this, index);
                 }
                 catch (Exception ex)
                 {
@@ -195,7 +195,7 @@ namespace System.Collections.Generic
             {
                 try
                 {
-                    IList_A_int_V___Impl.Stubs.SetAt(_this, (uint)index, (int)value);
+                    IList_A_int_V___Impl.Stubs.SetAt(_this, index, value);
                 }
                 catch (Exception ex)
                 {
@@ -210,7 +210,7 @@ namespace System.Collections.Generic
             {
                 try
                 {
-                    IList_A_int_V___Impl.Stubs.InsertAt(_this, (uint)index, (int)item);
+                    IList_A_int_V___Impl.Stubs.InsertAt(_this, index, item);
                 }
                 catch (Exception ex)
                 {
@@ -225,7 +225,7 @@ namespace System.Collections.Generic
             {
                 try
                 {
-                    IList_A_int_V___Impl.Stubs.RemoveAt(_this, (uint)index);
+                    IList_A_int_V___Impl.Stubs.RemoveAt(_this, index);
                 }
                 catch (Exception ex)
                 {
@@ -261,7 +261,7 @@ namespace System.Collections.Generic
             public static void Add(global::System.__ComObject
             _this, int item)
             {
-                IList_A_int_V___Impl.Stubs.Append(_this, (int)item);
+                IList_A_int_V___Impl.Stubs.Append(_this, item);
             }
 
             public static void Clear(global::System.__ComObject
@@ -275,7 +275,7 @@ namespace System.Collections.Generic
             {
                 uint index;
 
-                return IList_A_int_V___Impl.Stubs.IndexOf(_this, (int)item, out index);
+                return IList_A_int_V___Impl.Stubs.IndexOf(_this, item, out index);
             }
 
             public static void CopyTo(global::System.__ComObject
@@ -301,7 +301,7 @@ namespace System.Collections.Generic
                 uint index;
                 bool exists;
 
-                exists = IList_A_int_V___Impl.Stubs.IndexOf(_this, (int)item, out index);
+                exists = IList_A_int_V___Impl.Stubs.IndexOf(_this, item, out index);
                 if (!exists)
                     return false;
 

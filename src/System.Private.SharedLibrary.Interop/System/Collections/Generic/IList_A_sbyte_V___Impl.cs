@@ -287,7 +287,7 @@ namespace System.Collections.Generic
                 sbyte[] array,
                 int arrayIndex)
             {
-                int count = (int)Count(_this);
+                int count = Count(_this);
 
                 System.Exception exception = McgHelpers.CheckCopyTo(count, array, arrayIndex);
                 if (null != exception)

@@ -281,7 +281,7 @@ namespace System.Collections.Generic
 
             public static void CopyTo(System.__ComObject _this, uint[] array, int arrayIndex)
             {
-                int count = (int)Count(_this);
+                int count = Count(_this);
 
                 System.Exception exception = McgHelpers.CheckCopyTo(count, array, arrayIndex);
                 if (null != exception)

@@ -59,7 +59,7 @@ namespace System.Collections
                     
                     if (unsafe_returnValue__retval != (void*)0)
                     {
-                        *(IntPtr*)unsafe_returnValue__retval = (IntPtr)McgMarshal.ObjectToComInterface(returnValue__retval, typeof(global::Windows.UI.Xaml.Interop.IBindableIterator).TypeHandle);
+                        *(IntPtr*)unsafe_returnValue__retval = McgMarshal.ObjectToComInterface(returnValue__retval, typeof(global::Windows.UI.Xaml.Interop.IBindableIterator).TypeHandle);
                     }
                 
     			    return 0; //S_OK

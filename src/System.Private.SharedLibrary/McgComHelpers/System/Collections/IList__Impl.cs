@@ -49,7 +49,7 @@ namespace System.Collections
                 Stubs.Append(_this, value);
                 size = Stubs.get_Size(_this);
 
-                if (0x7FFFFFFF < size)
+                if (int.MaxValue < size)
                 {
                     throw McgCoreHelpers.CreateInvalidOperationException(Mcg.System.SR.Excep_CollectionBackingListTooLarge);
                 }
@@ -85,7 +85,7 @@ namespace System.Collections
                 if (false == found)
                     return -1;
 
-                if (0x7FFFFFFF < index)
+                if (int.MaxValue < index)
                 {
                     throw McgCoreHelpers.CreateInvalidOperationException(Mcg.System.SR.Excep_CollectionBackingListTooLarge);
                 }
@@ -108,7 +108,7 @@ namespace System.Collections
                 if (false == found)
                     return;
 
-                if (0x7FFFFFFF < index)
+                if (int.MaxValue < index)
                 {
                     throw McgCoreHelpers.CreateInvalidOperationException(Mcg.System.SR.Excep_CollectionBackingListTooLarge);
                 }
@@ -133,7 +133,7 @@ namespace System.Collections
                 catch (global::System.Exception ex)
                 {
                     // if this is index out of bound, map it to a correct type
-                    if ((int)System.Runtime.InteropServices.WindowsRuntime.HResults.E_BOUNDS == ex.HResult)
+                    if (System.Runtime.InteropServices.WindowsRuntime.HResults.E_BOUNDS == ex.HResult)
                         throw new global::System.ArgumentOutOfRangeException("index");
 
                     throw;
@@ -149,7 +149,7 @@ namespace System.Collections
                 catch (global::System.Exception ex)
                 {
                     // if this is index out of bound, map it to a correct type
-                    if ((int)System.Runtime.InteropServices.WindowsRuntime.HResults.E_BOUNDS == ex.HResult)
+                    if (System.Runtime.InteropServices.WindowsRuntime.HResults.E_BOUNDS == ex.HResult)
                         throw new global::System.ArgumentOutOfRangeException("index");
 
                     throw;
@@ -165,7 +165,7 @@ namespace System.Collections
                 catch (global::System.Exception ex)
                 {
                     // if this is index out of bound, map it to a correct type
-                    if ((int)System.Runtime.InteropServices.WindowsRuntime.HResults.E_BOUNDS == ex.HResult)
+                    if (System.Runtime.InteropServices.WindowsRuntime.HResults.E_BOUNDS == ex.HResult)
                         throw new global::System.ArgumentOutOfRangeException("index");
 
                     throw;
@@ -180,7 +180,7 @@ namespace System.Collections
                 uint size;
                 size = Stubs.get_Size(_this);
 
-                if (0x7FFFFFFF < size)
+                if (int.MaxValue < size)
                 {
                     throw McgCoreHelpers.CreateInvalidOperationException(Mcg.System.SR.Excep_CollectionBackingListTooLarge);
                 }
@@ -275,7 +275,7 @@ namespace System.Collections
                     
                     if (unsafe_returnValue__retval != (void*)0)
                     {
-                        *(IntPtr*)unsafe_returnValue__retval = (IntPtr)McgMarshal.ObjectToIInspectable(returnValue__retval);
+                        *(IntPtr*)unsafe_returnValue__retval = McgMarshal.ObjectToIInspectable(returnValue__retval);
                     }
                 
     			    return 0; //S_OK
@@ -337,7 +337,7 @@ namespace System.Collections
                     
                     if (unsafe_returnValue__retval != (void*)0)
                     {
-                        *(IntPtr*)unsafe_returnValue__retval = (IntPtr)McgMarshal.ObjectToComInterface(returnValue__retval, typeof(global::Windows.UI.Xaml.Interop.IBindableVectorView).TypeHandle);
+                        *(IntPtr*)unsafe_returnValue__retval = McgMarshal.ObjectToComInterface(returnValue__retval, typeof(global::Windows.UI.Xaml.Interop.IBindableVectorView).TypeHandle);
                     }
                 
     			    return 0; //S_OK
