@@ -138,14 +138,14 @@ namespace Mcg.System
             return global::System.Runtime.CompilerServices.McgResource.GetResourceString(resourceKey, defaultString);
         }
 
-        internal static global::System.String Format(global::System.String resourceId, params global::System.Object[] args)
+        internal static global::System.String Format(global::System.String resourceFormat, params global::System.Object[] args)
         {
             if (args != null)
             {
-                return global::System.String.Format(resourceId, args);
+                return global::System.String.Format(resourceFormat, args);
             }
 
-            return resourceId;
+            return resourceFormat;
         }
         internal static global::System.String GetString(global::System.String resourceId, params global::System.Object[] args)
         {
@@ -368,17 +368,16 @@ namespace __Interop
 
         internal static unsafe global::System.Uri WindowsFoundationUri2SystemUri(global::System.IntPtr windowsUri)
         {
-            var __IUriRuntimeClassHandle = typeof(global::System.Runtime.InteropServices.IUriRuntimeClass).TypeHandle;
-            global::System.Runtime.InteropServices.HSTRING absoluteUri_hstring = default(global::System.Runtime.InteropServices.HSTRING);
+            global::System.Runtime.InteropServices.HSTRING rawUri_hstring = default(global::System.Runtime.InteropServices.HSTRING);
 
             void* __pThis = (void*)windowsUri;
-            string absoluteUri;
+            string rawUri;
             try
             {
-                var pfnget_AbsoluteUri = ((global::System.IntPtr*)(*(global::System.IntPtr*)__pThis))[16];
+                var pfnget_RawUri = ((global::System.IntPtr*)(*(global::System.IntPtr*)__pThis))[16];
 
-                var returnValueHRESULT = global::System.Runtime.InteropServices.WindowsRuntime.Intrinsics.StdCall__int__(pfnget_AbsoluteUri, __pThis
-            ,(void*)&absoluteUri_hstring
+                var returnValueHRESULT = global::System.Runtime.InteropServices.WindowsRuntime.Intrinsics.StdCall__int__(pfnget_RawUri, __pThis
+            ,(void*)&rawUri_hstring
             );
                 global::System.Runtime.InteropServices.DebugAnnotations.PreviousCallContainsUserCode();
 
@@ -387,15 +386,15 @@ namespace __Interop
                     throw global::System.Runtime.InteropServices.McgMarshal.GetExceptionForHR(returnValueHRESULT, isWinRTScenario: true);
                 }
 
-                absoluteUri = global::System.Runtime.InteropServices.McgMarshal.HStringToString(absoluteUri_hstring);
+                rawUri = global::System.Runtime.InteropServices.McgMarshal.HStringToString(rawUri_hstring);
             }
             finally
             {
-                global::System.Runtime.InteropServices.McgMarshal.FreeHString(absoluteUri_hstring.handle);
+                global::System.Runtime.InteropServices.McgMarshal.FreeHString(rawUri_hstring.handle);
             }
 
-            if (absoluteUri == null) return null;
-            return new global::System.Uri(absoluteUri);
+            if (rawUri == null) return null;
+            return new global::System.Uri(rawUri);
         }
 
         internal static global::System.Uri WindowsFoundationUri2SystemUriForUnbox(global::System.__ComObject windowsUri)
@@ -450,8 +449,8 @@ namespace __Interop
             if (null == source)
                 return null;
 
-            int uncoded_cb = checked((source.Length + 1) * 2 /*SIZEOF(TCHAR)*/);
-            char* _dest = (char*)global::System.Runtime.InteropServices.ExternalInterop.CoTaskMemAlloc(new global::System.IntPtr (uncoded_cb));
+            int cb = checked((source.Length + 1) * 2 /*SIZEOF(TCHAR)*/);
+            char* _dest = (char*)global::System.Runtime.InteropServices.ExternalInterop.CoTaskMemAlloc(new global::System.IntPtr (cb));
             if (_dest == null)
                 throw new global::System.OutOfMemoryException();
 
@@ -522,10 +521,10 @@ namespace __Interop
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static global::System.Int32 GetReadOnlyCollectionCount(global::System.__ComObject __this, global::System.RuntimeTypeHandle instanceTypeIndex)
+        internal static global::System.Int32 GetReadOnlyCollectionCount(global::System.__ComObject __this, global::System.RuntimeTypeHandle targetInterfaceType)
         {
             return global::System.Runtime.InteropServices.McgMarshal.FastCast<global::System.Runtime.InteropServices.WindowsRuntime.IReadOnlyCollectionAdapter>(global::System.Runtime.InteropServices.McgMarshal.GetDynamicAdapter(__this,
-            instanceTypeIndex,
+            targetInterfaceType,
             new global::System.RuntimeTypeHandle())).Count;
         }
 

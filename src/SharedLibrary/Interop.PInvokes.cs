@@ -1,5 +1,5 @@
-// The raw P/Invokes behind the wrappers in Interop.Generated.cs, by their Windows DLL names,
-// and the Windows structures they pass (Interop.mincore).
+// The raw P/Invokes behind the wrappers in Interop.Generated.cs, by their DLL names (the Windows DLLs,
+// the runtime module [MRT], the image's exports *), and the Windows structures they pass (Interop, Interop.mincore).
 using global::System;
 using global::System.Runtime.InteropServices;
 
