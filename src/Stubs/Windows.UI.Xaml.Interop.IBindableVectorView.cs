@@ -85,11 +85,11 @@ namespace Windows.UI.Xaml.Interop {
                     *unsafe_returnValue__retval = found ? (byte)1 : (byte)0;
                     return 0; //S_OK
                 }
-                catch (global::System.Exception unsafe_exception)
+                catch (global::System.Exception __exception__)
                 {
                     *unsafe_index = 0;
                     *unsafe_returnValue__retval = 0;
-                    return McgMarshal.GetHRForExceptionWinRT(unsafe_exception);
+                    return McgMarshal.GetHRForExceptionWinRT(__exception__);
                 }
             }
         }

@@ -6,12 +6,12 @@ namespace System.Runtime.InteropServices.WindowsRuntime {
         public sealed override object Initialize(object pairs) {
             _pairs = pairs;
             var pairsArray = pairs as KeyValuePair<K,V>[];
-            object[] iKeyValuePairTs = new object[pairsArray.Length];
+            object[] boxedPairs = new object[pairsArray.Length];
             for (int i = 0; i < pairsArray.Length; ++i) {
-                iKeyValuePairTs[i] = new CLRIKeyValuePairImpl<K,V>(ref pairsArray[i]);
+                boxedPairs[i] = new CLRIKeyValuePairImpl<K,V>(ref pairsArray[i]);
             }
 
-            return new ReferenceArrayImpl<object>(iKeyValuePairTs, PropertyType.InspectableArray);
+            return new ReferenceArrayImpl<object>(boxedPairs, PropertyType.InspectableArray);
         }
         public sealed override object GetTarget() {
             return _pairs;

@@ -20,7 +20,7 @@ namespace System.Collections.Generic
                 return global::__Interop.McgHelpers.GetNonGenericEnumerator(this, typeof(global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.IEnumerable<char>>).TypeHandle);
             }
 
-            #region IReadOnlyCollection<IEnumerable<Char>>) overrides
+            #region IReadOnlyCollection<IEnumerable<Char>> overrides
             int global::System.Collections.Generic.IReadOnlyCollection<global::System.Collections.Generic.IEnumerable<char>>.Count
             {
                 get 
@@ -31,7 +31,7 @@ namespace System.Collections.Generic
                 }
             }
 
-            #endregion // End of IReadOnlyCollection<IEnumerable<Char>>) overrides
+            #endregion // End of IReadOnlyCollection<IEnumerable<Char>> overrides
         }
     }
 }

@@ -23,16 +23,14 @@ namespace System.Collections.Specialized
 
                     // Now call the method
                     EventRegistrationToken __retVal = default(EventRegistrationToken);
-                    Int32 __retVal1;
-                    __retVal1 = __Interop.ComCallHelpers.Call(
+                    __Interop.ComCallHelpers.Call(
                         __this,
                         typeof(global::System.Collections.Specialized.INotifyCollectionChanged).TypeHandle,
                         6,
                         pValue,
                         &__retVal);
                     DebugAnnotations.PreviousCallContainsUserCode();
-                    EventRegistrationToken __retVal2 = __retVal;
-                    return __retVal2;
+                    return __retVal;
                 }
                 finally
                 {

@@ -428,16 +428,14 @@ namespace System.Runtime.InteropServices.ComTypes {
         internal static class Stubs {
             unsafe internal static void Read(global::System.__ComObject __this, byte[] pv, int cb, System.IntPtr pcbRead) {
                 fixed (byte* pv_ = global::__Interop.McgHelpers.GetArrayForCompat(pv)) {
-                    var __playload_boundaryStart = pv_;
-                    int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IStream).TypeHandle, 3, (__playload_boundaryStart), cb, pcbRead));
+                    int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IStream).TypeHandle, 3, pv_, cb, pcbRead));
                     DebugAnnotations.PreviousCallContainsUserCode();
                 }
             }
             
             unsafe internal static void Write(global::System.__ComObject __this, byte[] pv, int cb, System.IntPtr pcbWritten) {
                 fixed (byte* pv_ = global::__Interop.McgHelpers.GetArrayForCompat(pv)) {
-                    var __playload_boundaryStart = pv_;
-                    int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IStream).TypeHandle, 4, (__playload_boundaryStart), cb, pcbWritten));
+                    int __retVal = (global::__Interop.ComCallHelpers.Call(__this, typeof(System.Runtime.InteropServices.ComTypes.IStream).TypeHandle, 4, pv_, cb, pcbWritten));
                     DebugAnnotations.PreviousCallContainsUserCode();
                 }
             }
