@@ -1,4 +1,4 @@
-// Runs the library's jobs against the stand-in Windows host (stubs/).
+// Runs what the library does against the stand-in Windows host (stubs/).
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -10,7 +10,7 @@ static unsafe class Program
     {
         Host.Attach(typeof(McgMarshal).Assembly);
 
-        // Job 1: a WinRT IVector<Int32> used as a .NET IList<int>.
+        // A WinRT IVector<Int32> used as a .NET IList<int>.
         IntPtr vector = Host.CreateVector("i4", new[] { 1, 2, 3 });
         var list = (IList<int>)McgMarshal.ComInterfaceToObject(vector, typeof(IList<int>).TypeHandle);
         var items = new int[list.Count];
@@ -32,7 +32,7 @@ static unsafe class Program
         }
         Host.Release(vector);
 
-        // Job 5: a host PropertyValue read in .NET, and .NET values read by the host through their CCWs.
+        // A host PropertyValue read in .NET, and .NET values read by the host through their CCWs.
         IntPtr boxed = Host.CreatePropertyValue(Windows.Foundation.PropertyType.Double, 2.5);
         var value = (Windows.Foundation.IPropertyValue)McgMarshal.ComInterfaceToObject(boxed, typeof(Windows.Foundation.IPropertyValue).TypeHandle);
         Console.WriteLine("host value: " + value.Type + " " + value.GetDouble() + ", unboxed: " + McgMarshal.IInspectableToObject(boxed));
@@ -48,7 +48,7 @@ static unsafe class Program
         Console.WriteLine("host read: " + type + " 300 as UInt8: HRESULT 0x" + hr.ToString("X8") + " (DISP_E_OVERFLOW)");
         Host.Release(ccw);
 
-        // Jobs 2 and 3: a host bindable vector as a .NET IList, and a .NET list driven by the host as XAML would.
+        // A host bindable vector as a .NET IList, and a .NET list driven by the host as XAML would.
         IntPtr text = Host.CreatePropertyValue(Windows.Foundation.PropertyType.String, "host item");
         IntPtr bindable = Host.CreateBindableVector(text);
         Host.Release(text);
@@ -62,7 +62,7 @@ static unsafe class Program
         Console.WriteLine("the list now: [" + string.Join(", ", objects) + "]");
         Host.Release(ccw);
 
-        // Job 4: a host key/value pair whose value is a Type, and a .NET pair read by the host.
+        // A host key/value pair whose value is a Type, and a .NET pair read by the host.
         IntPtr pair = Host.CreateKeyValuePair("String", "answer", "Type", ("Int32", 0));
         var typed = (Windows.Foundation.Collections.IKeyValuePair<string, Type>)McgMarshal.ComInterfaceToObject(pair, typeof(Windows.Foundation.Collections.IKeyValuePair<string, Type>).TypeHandle);
         Console.WriteLine("host pair: " + typed.Key + " = " + typed.Value);
@@ -71,7 +71,7 @@ static unsafe class Program
         Console.WriteLine("host read a .NET pair: " + Host.ReadKeyValuePairs(ccw, false));
         Host.Release(ccw);
 
-        // Job 6: a .NET object in the running object table under an item moniker, bound to again through it.
+        // A .NET object in the running object table under an item moniker, bound to again through it.
         IntPtr pbc, pmk;
         Host.CreateBindCtx(0, out pbc);
         Host.CreateItemMoniker("!", "example", out pmk);
@@ -91,7 +91,7 @@ static unsafe class Program
         Console.WriteLine("moniker " + displayName + " binds to the registered object: " + ReferenceEquals(bound, registered));
         rot.Revoke(cookie);
 
-        // Job 7: a System.Uri as a Windows.Foundation.Uri and back; a host async action completing a .NET handler.
+        // A System.Uri as a Windows.Foundation.Uri and back; a host async action completing a .NET handler.
         ccw = McgMarshal.ObjectToIInspectable(new Uri("http://Example.com/path?q=1"));
         Console.WriteLine("uri round trip: " + McgMarshal.IInspectableToObject(ccw));
         Host.Release(ccw);
@@ -100,7 +100,7 @@ static unsafe class Program
         Host.CompleteAsyncAction(ccw);
         Host.Release(ccw);
 
-        // Job 8: Windows API wrappers, and a .NET ETW enable callback called by the host's provider registration.
+        // Windows API wrappers, and a .NET ETW enable callback called by the host's provider registration.
         var temp = new System.Text.StringBuilder(260);
         __Interop.api_ms_win_core_file_l1_2_1_dll.GetTempPathW(260, temp);
         Console.WriteLine("process " + __Interop.api_ms_win_core_processthreads_l1_1_2_dll.GetCurrentProcessId() + ", temp path " + temp);

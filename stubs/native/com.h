@@ -71,6 +71,6 @@ struct RefCount
 HRESULT CreateString(const char16_t* chars, HSTRING* string);
 HRESULT Duplicate(HSTRING string, HSTRING* copy);
 
-// GetIids / GetRuntimeClassName / GetTrustLevel for an object with the given interfaces and class name.
+// GetIids / GetRuntimeClassName for an object with the given interfaces and class name.
 HRESULT InspectableGetIids(const GUID* iids, uint32_t n, uint32_t* count, GUID** out);
 HRESULT InspectableClassName(const char16_t* name, HSTRING* out);

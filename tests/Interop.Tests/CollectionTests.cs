@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Interop.Tests
 {
-    // Jobs 1-3: WinRT vectors, views and iterables used from .NET, and .NET collections handed to WinRT.
+    // WinRT vectors, views and iterables used from .NET, and .NET collections handed to WinRT.
     public class CollectionTests
     {
         static CollectionTests()
@@ -19,9 +19,9 @@ namespace Interop.Tests
             Host.Attach(typeof(McgMarshal).Assembly);
         }
 
-        static T Wrap<T>(IntPtr native) => Vectors.Wrap<T>(native);
+        static T Wrap<T>(IntPtr native) => Rcws.Wrap<T>(native);
 
-        static T Wrap<T, TInterface>(IntPtr native) => Vectors.Wrap<T, TInterface>(native);
+        static T Wrap<T, TInterface>(IntPtr native) => Rcws.Wrap<T, TInterface>(native);
 
         /// <summary>The pointer of a host object for <typeparamref name="T"/> (QueryInterface); the given reference is dropped.</summary>
         static IntPtr As<T>(IntPtr native)
@@ -86,9 +86,9 @@ namespace Interop.Tests
         public void TypedVectorsEnumerateAndGiveViews()
         {
             IntPtr native;
-            var ints = (IList<int>)Vectors.Wrap<IList<int>, int>("i4", new[] { 3, 4, 5 }, out native);
-            var shorts = (IList<ushort>)Vectors.Wrap<IList<ushort>, ushort>("u2", new ushort[] { 7 }, out native);
-            var errors = (IList<Exception>)Vectors.Wrap<IList<Exception>, int>("struct(Windows.Foundation.HResult;i4)", new[] { 0, unchecked((int)0x80004005) }, out native);
+            var ints = (IList<int>)Rcws.Wrap<IList<int>, int>("i4", new[] { 3, 4, 5 }, out native);
+            var shorts = (IList<ushort>)Rcws.Wrap<IList<ushort>, ushort>("u2", new ushort[] { 7 }, out native);
+            var errors = (IList<Exception>)Rcws.Wrap<IList<Exception>, int>("struct(Windows.Foundation.HResult;i4)", new[] { 0, unchecked((int)0x80004005) }, out native);
 
             Assert.Equal(new[] { 3, 4, 5 }, ints.ToArray());
             Assert.Equal(new object[] { 3, 4, 5 }, ((IEnumerable)ints).Cast<object>().ToArray());
@@ -103,11 +103,11 @@ namespace Interop.Tests
             ints.Add(6);
             Assert.Equal(4, view.Count);
 
-            var flags = Vectors.Wrap<IList<bool>, byte>("b1", new byte[] { 0, 1 }, out native);
+            var flags = Rcws.Wrap<IList<bool>, byte>("b1", new byte[] { 0, 1 }, out native);
             Assert.Equal(new[] { false, true }, IList_A_bool_V___Impl.Stubs.GetView(flags).ToArray());
-            var chars = Vectors.Wrap<IList<char>, char>("c2", "hi".ToCharArray(), out native);
+            var chars = Rcws.Wrap<IList<char>, char>("c2", "hi".ToCharArray(), out native);
             Assert.Equal('i', IList_A_char_V___Impl.Stubs.GetView(chars)[1]);
-            var empty = Vectors.Wrap<IList<sbyte>, sbyte>("i1", new sbyte[0], out native);
+            var empty = Rcws.Wrap<IList<sbyte>, sbyte>("i1", new sbyte[0], out native);
             Assert.Empty(IList_A_sbyte_V___Impl.Stubs.GetView(empty));
         }
 
@@ -115,7 +115,7 @@ namespace Interop.Tests
         public void HostIterablesGiveTheirItemsThroughIterators()
         {
             IntPtr native;
-            var chars = Vectors.Wrap<IList<char>, char>("c2", "abc".ToCharArray(), out native);
+            var chars = Rcws.Wrap<IList<char>, char>("c2", "abc".ToCharArray(), out native);
             IIterator<char> it = IEnumerable_A_char_V___Impl.Stubs.First(chars);
 
             Assert.True(it.HasCurrent);
@@ -129,7 +129,7 @@ namespace Interop.Tests
             Assert.Equal(0u, it.GetMany(rest));
             Assert.Throws<ArgumentOutOfRangeException>(() => it.Current);
 
-            var bytes = Vectors.Wrap<IList<byte>, byte>("u1", new byte[] { 9, 255 }, out native);
+            var bytes = Rcws.Wrap<IList<byte>, byte>("u1", new byte[] { 9, 255 }, out native);
             IIterator<byte> bit = IEnumerable_A_byte_V___Impl.Stubs.First(bytes);
             var all = new byte[2];
             Assert.Equal(2u, bit.GetMany(all));

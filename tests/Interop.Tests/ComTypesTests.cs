@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Interop.Tests
 {
-    // Job 6: COM bind contexts, the running object table, monikers and streams through their RCWs.
+    // COM bind contexts, the running object table, monikers and streams through their RCWs.
     public unsafe class ComTypesTests
     {
         const int S_FALSE = 1;
@@ -21,7 +21,7 @@ namespace Interop.Tests
         static T Wrap<T>(int hr, IntPtr native)
         {
             Assert.Equal(0, hr);
-            return Vectors.Wrap<T>(native);
+            return Rcws.Wrap<T>(native);
         }
 
         static IBindCtx BindCtx() { IntPtr p; return Wrap<IBindCtx>(Host.CreateBindCtx(0, out p), p); }

@@ -5,9 +5,9 @@ using StandIn;
 namespace Interop.Tests
 {
     /// <summary>Wraps native stand-in objects as the library's callers do, with McgMarshal.ComInterfaceToObject.</summary>
-    internal static class Vectors
+    internal static class Rcws
     {
-        static Vectors()
+        static Rcws()
         {
             Host.Attach(typeof(McgMarshal).Assembly);
         }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Interop.Tests
 {
-    // Job 4: WinRT key/value pairs read in .NET, and .NET pairs read by the host.
+    // WinRT key/value pairs read in .NET, and .NET pairs read by the host.
     public class KeyValuePairTests
     {
         static KeyValuePairTests()
@@ -24,7 +24,7 @@ namespace Interop.Tests
 
         static object HostRcw<K, V>(string keyType, object key, string valueType, object value)
         {
-            return Vectors.Wrap<object, IKeyValuePair<K, V>>(Host.CreateKeyValuePair(keyType, key, valueType, value));
+            return Rcws.Wrap<object, IKeyValuePair<K, V>>(Host.CreateKeyValuePair(keyType, key, valueType, value));
         }
 
         /// <summary>A host PropertyValue holding <paramref name="text"/>, handed to a host pair.</summary>

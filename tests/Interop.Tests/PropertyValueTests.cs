@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Interop.Tests
 {
-    // Job 5: property values both ways, and the boxes of KeyValuePair; the CCW core underneath.
+    // Property values both ways, and the boxes of KeyValuePair; the CCW core underneath.
     public class PropertyValueTests
     {
         const int TYPE_E_TYPEMISMATCH = unchecked((int)0x80028CA0);
@@ -23,7 +23,7 @@ namespace Interop.Tests
         }
 
         /// <summary>The IPropertyValue RCW of a host PropertyValue.</summary>
-        static IPropertyValue Wrap(IntPtr native) => Vectors.Wrap<IPropertyValue>(native);
+        static IPropertyValue Wrap(IntPtr native) => Rcws.Wrap<IPropertyValue>(native);
 
         static IPropertyValue HostValue<T>(PropertyType type, params T[] items) where T : unmanaged => Wrap(Host.CreatePropertyValue(type, items));
 

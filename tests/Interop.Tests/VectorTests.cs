@@ -5,14 +5,14 @@ using Xunit;
 
 namespace Interop.Tests
 {
-    // Job 1: a WinRT vector used as a .NET list.
+    // A WinRT vector used as a .NET list.
     public class VectorTests
     {
         [Fact]
         public void IntVectorIsAnIListOfInt()
         {
             IntPtr native;
-            var list = (IList<int>)Vectors.Wrap<IList<int>, int>("i4", new[] { 10, 20, 30 }, out native);
+            var list = (IList<int>)Rcws.Wrap<IList<int>, int>("i4", new[] { 10, 20, 30 }, out native);
 
             Assert.Equal(3, list.Count);
             Assert.Equal(20, list[1]);
@@ -36,7 +36,7 @@ namespace Interop.Tests
         public void UShortVectorIsAnIListOfUShort()
         {
             IntPtr native;
-            var list = (IList<ushort>)Vectors.Wrap<IList<ushort>, ushort>("u2", new ushort[] { 1, 65535 }, out native);
+            var list = (IList<ushort>)Rcws.Wrap<IList<ushort>, ushort>("u2", new ushort[] { 1, 65535 }, out native);
 
             Assert.Equal((ushort)65535, list[1]);
             list.Add(7);
@@ -55,7 +55,7 @@ namespace Interop.Tests
         {
             IntPtr native;
             const int E_FAIL = unchecked((int)0x80004005);
-            var list = (IList<Exception>)Vectors.Wrap<IList<Exception>, int>("struct(Windows.Foundation.HResult;i4)", new[] { 0, E_FAIL }, out native);
+            var list = (IList<Exception>)Rcws.Wrap<IList<Exception>, int>("struct(Windows.Foundation.HResult;i4)", new[] { 0, E_FAIL }, out native);
 
             Assert.Null(list[0]);
             Assert.Equal(E_FAIL, list[1].HResult);
@@ -71,7 +71,7 @@ namespace Interop.Tests
         public void SByteVectorThroughItsAdapters()
         {
             IntPtr native;
-            var rcw = Vectors.Wrap<IList<sbyte>, sbyte>("i1", new sbyte[] { -1, 2 }, out native);
+            var rcw = Rcws.Wrap<IList<sbyte>, sbyte>("i1", new sbyte[] { -1, 2 }, out native);
 
             Assert.Equal((sbyte)-1, IList_A_sbyte_V___Impl.RCWAdapter.Indexer_Get(rcw, 0));
             IList_A_sbyte_V___Impl.RCWAdapter.Indexer_Set(rcw, 1, -128);
@@ -87,7 +87,7 @@ namespace Interop.Tests
         public void ShortVectorThroughItsAdapters()
         {
             IntPtr native;
-            var rcw = Vectors.Wrap<IList<short>, short>("i2", new short[] { -300, 300 }, out native);
+            var rcw = Rcws.Wrap<IList<short>, short>("i2", new short[] { -300, 300 }, out native);
 
             Assert.Equal((short)-300, IList_A_short_V___Impl.RCWAdapter.Indexer_Get(rcw, 0));
             IList_A_short_V___Impl.RCWAdapter.RemoveAt(rcw, 0);
@@ -103,7 +103,7 @@ namespace Interop.Tests
         public void UIntVectorThroughItsAdapters()
         {
             IntPtr native;
-            var rcw = Vectors.Wrap<IList<uint>, uint>("u4", new uint[] { 1, uint.MaxValue }, out native);
+            var rcw = Rcws.Wrap<IList<uint>, uint>("u4", new uint[] { 1, uint.MaxValue }, out native);
 
             Assert.Equal(uint.MaxValue, IList_A_uint_V___Impl.RCWAdapter.Indexer_Get(rcw, 1));
             IList_A_uint_V___Impl.ICollectionRCWAdapter.Add(rcw, 5);
@@ -117,7 +117,7 @@ namespace Interop.Tests
         public void BoolVectorThroughItsAdapters()
         {
             IntPtr native;
-            var rcw = Vectors.Wrap<IList<bool>, byte>("b1", new byte[] { 1, 0 }, out native);
+            var rcw = Rcws.Wrap<IList<bool>, byte>("b1", new byte[] { 1, 0 }, out native);
 
             Assert.True(IList_A_bool_V___Impl.RCWAdapter.Indexer_Get(rcw, 0));
             Assert.Equal(1, IList_A_bool_V___Impl.RCWAdapter.IndexOf(rcw, false));
@@ -135,7 +135,7 @@ namespace Interop.Tests
         public void ByteVectorThroughItsAdapters()
         {
             IntPtr native;
-            var rcw = Vectors.Wrap<IList<byte>, byte>("u1", new byte[] { 200, 7 }, out native);
+            var rcw = Rcws.Wrap<IList<byte>, byte>("u1", new byte[] { 200, 7 }, out native);
 
             Assert.Equal((byte)200, IList_A_byte_V___Impl.RCWAdapter.Indexer_Get(rcw, 0));
             IList_A_byte_V___Impl.RCWAdapter.Insert(rcw, 2, 9);
@@ -152,7 +152,7 @@ namespace Interop.Tests
         public void CharVectorThroughItsAdapters()
         {
             IntPtr native;
-            var rcw = Vectors.Wrap<IList<char>, char>("c2", "ab".ToCharArray(), out native);
+            var rcw = Rcws.Wrap<IList<char>, char>("c2", "ab".ToCharArray(), out native);
 
             Assert.Equal('b', IList_A_char_V___Impl.RCWAdapter.Indexer_Get(rcw, 1));
             IList_A_char_V___Impl.ICollectionRCWAdapter.Add(rcw, '\u20ac');
@@ -169,15 +169,15 @@ namespace Interop.Tests
         public void IndexPastTheEndComesBackAsArgumentOutOfRange()
         {
             IntPtr native;
-            var list = (IList<int>)Vectors.Wrap<IList<int>, int>("i4", new[] { 1 }, out native);
+            var list = (IList<int>)Rcws.Wrap<IList<int>, int>("i4", new[] { 1 }, out native);
 
             Assert.Throws<ArgumentOutOfRangeException>(() => list[1]);
             Assert.Throws<ArgumentOutOfRangeException>(() => list[5] = 2);
             Assert.Throws<ArgumentOutOfRangeException>(() => list.Insert(2, 2));
             Assert.Throws<ArgumentOutOfRangeException>(() => list.RemoveAt(1));
-            var rcw = Vectors.Wrap<IList<char>, char>("c2", new[] { 'a' }, out native);
+            var rcw = Rcws.Wrap<IList<char>, char>("c2", new[] { 'a' }, out native);
             Assert.Throws<ArgumentOutOfRangeException>(() => IList_A_char_V___Impl.RCWAdapter.Indexer_Get(rcw, 1));
-            var errors = (IList<Exception>)Vectors.Wrap<IList<Exception>, int>("struct(Windows.Foundation.HResult;i4)", new int[0], out native);
+            var errors = (IList<Exception>)Rcws.Wrap<IList<Exception>, int>("struct(Windows.Foundation.HResult;i4)", new int[0], out native);
             Assert.Throws<ArgumentOutOfRangeException>(() => errors[0]);
         }
 
@@ -185,7 +185,7 @@ namespace Interop.Tests
         public void NegativeIndexIsRefusedBeforeAnyCall()
         {
             IntPtr native;
-            var list = (IList<int>)Vectors.Wrap<IList<int>, int>("i4", new[] { 1 }, out native);
+            var list = (IList<int>)Rcws.Wrap<IList<int>, int>("i4", new[] { 1 }, out native);
 
             Assert.Throws<ArgumentOutOfRangeException>(() => list[-1]);
             Assert.Throws<ArgumentOutOfRangeException>(() => list[-1] = 0);
@@ -198,7 +198,7 @@ namespace Interop.Tests
         public void CopyToArgumentErrorsComeFromCheckCopyTo()
         {
             IntPtr native;
-            var list = (IList<int>)Vectors.Wrap<IList<int>, int>("i4", new[] { 1, 2 }, out native);
+            var list = (IList<int>)Rcws.Wrap<IList<int>, int>("i4", new[] { 1, 2 }, out native);
 
             Assert.Throws<ArgumentNullException>(() => list.CopyTo(null, 0));
             Assert.Throws<ArgumentOutOfRangeException>(() => list.CopyTo(new int[2], -1));

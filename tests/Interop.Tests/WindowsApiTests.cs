@@ -13,7 +13,7 @@ using Mincore = InteropLib::Interop.mincore;
 
 namespace Interop.Tests
 {
-    // Job 8: the Windows API wrappers of Interop.Generated.cs, and the ETW enable callback both ways.
+    // The Windows API wrappers of Interop.Generated.cs, and the ETW enable callback both ways.
     public unsafe class WindowsApiTests
     {
         static WindowsApiTests()

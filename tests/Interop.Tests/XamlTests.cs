@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Interop.Tests
 {
-    // Job 7: XAML and Windows.Foundation interop.
+    // XAML and Windows.Foundation interop.
     public class XamlTests
     {
         static XamlTests()
@@ -20,7 +20,7 @@ namespace Interop.Tests
             Host.Attach(typeof(McgMarshal).Assembly);
         }
 
-        static T Wrap<T>(IntPtr native) => Vectors.Wrap<T>(native);
+        static T Wrap<T>(IntPtr native) => Rcws.Wrap<T>(native);
 
         static T Factory<T>(string className) => (T)(object)McgMarshal.GetActivationFactory(className, typeof(T).TypeHandle);
 

@@ -584,7 +584,7 @@ namespace System.Runtime.InteropServices
             return new string(buffer, 0, (int)length);
         }
 
-        /// <summary>A fast-pass HSTRING over the pinned characters of <paramref name="str"/>, valid while they stay pinned.</summary>
+        /// <summary>A fast-pass HSTRING over the pinned characters of <paramref name="sourceString"/>, valid while they stay pinned.</summary>
         public static void StringToHStringReference(char* pchPinnedSourceString, string sourceString, HSTRING_HEADER* pHeader, HSTRING* phString)
         {
             if (sourceString == null)
